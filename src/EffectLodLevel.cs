@@ -1,0 +1,8 @@
+/// <summary>
+/// Only two tiers; Low is 0, the default.
+/// </summary>
+public enum EffectLodLevel
+{
+    Low,
+    High
+}

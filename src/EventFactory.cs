@@ -1,0 +1,6 @@
+/// <summary>
+/// Object factory for BaseEvent types.
+/// </summary>
+public class EventFactory : ObjectFactory<BaseEvent>
+{
+}

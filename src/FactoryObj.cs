@@ -1,0 +1,7 @@
+/// <summary>
+/// Any pooled object exposes recycle.
+/// </summary>
+public interface FactoryObj
+{
+    void recycle();
+}

@@ -1,0 +1,12 @@
+using Data.Beans;
+using UnityEngine;
+
+/// <summary>
+/// Has no fields or behaviour. Constructing it has no effect.
+/// </summary>
+public class GuideData
+{
+    public GuideData()
+    {
+    }
+}

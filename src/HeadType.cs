@@ -1,0 +1,8 @@
+/// <summary>
+/// Local is 0, the default.
+/// </summary>
+public enum HeadType
+{
+    Local,
+    Self
+}

@@ -1,0 +1,8 @@
+public interface IPropertybinder
+{
+    /// <summary>
+    /// callOnFirst is passed when binding; unbind has no arguments.
+    /// </summary>
+    void bind(bool callOnFirst);
+    void unbind();
+}

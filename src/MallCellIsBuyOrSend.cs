@@ -1,0 +1,8 @@
+/// <summary>
+/// Buy is 0, the default.
+/// </summary>
+public enum MallCellIsBuyOrSend
+{
+    Buy,
+    Send
+}

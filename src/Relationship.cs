@@ -1,0 +1,9 @@
+/// <summary>
+/// Friendly is 0, the default of an uninitialised field.
+/// </summary>
+public enum Relationship
+{
+    Friendly,
+    Enemy,
+    Neutral
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// GameServer is 0, the default.
+/// </summary>
+public enum ServerType
+{
+    GameServer,
+    FightServer
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+using cn.sharesdk.unity3d;
+
+public class WindowLoading_login : BaseUIWindow
+{
+    public WindowLoading_login()
+    { 
+    }
+}
