@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Message;
-using Ixlarel.Assets.SubAssetMgrSpace;
 using Data;
 using Data.Beans;
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Data.Beans;
 using UnityEngine.EventSystems;
-using Selective.Effect;
 using DG.Tweening;
 using System;
 

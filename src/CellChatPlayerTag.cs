@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Message;
 using Net;
-using Net.CmdHandler;
 using Data.Beans;
 
 /// <summary>

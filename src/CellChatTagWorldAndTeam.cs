@@ -1,7 +1,6 @@
 using UnityEngine.UI;
 using Message;
 using Net;
-using Net.CmdHandler;
 using Data.Beans;
 
 /// <summary>

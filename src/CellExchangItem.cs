@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 using Data.Beans;
 using Message;
-using Mosframe;
 
 
 /// 兑换信息cell

@@ -1,4 +1,3 @@
-using Core;
 using Data.Beans;
 using DG.Tweening;
 using Message;

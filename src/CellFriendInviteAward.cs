@@ -1,4 +1,3 @@
-using Core;
 using Data.Beans;
 using Message;
 using EventType = Data.EventType;

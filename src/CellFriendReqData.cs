@@ -1,4 +1,3 @@
-using Core;
 using Message;
 using Data;
 using Data.Beans;

@@ -94,7 +94,7 @@ public class CellPushHead : SampleUICell
 
         switch (data.type)
         {
-            case HeadType.Default://默认的特殊设置
+            case HeadType.Local://默认的特殊设置
                 SingletonTemplate<Res>.Singleton.SetImageSprite(imgHead, data.sprieName);
                 break;
             default:

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Message;
 using Data.Beans;
 using Net;
-using Net.CmdHandler;
 
 /// <summary>
 /// Voice cell that only stores its VoiceData; nothing is displayed from it.

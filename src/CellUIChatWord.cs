@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using Message;
 using Data.Beans;
 using Net;
-using Net.CmdHandler;
 
 /// <summary>
 /// Chat bubble for a text message; the same prefab serves own and other players' messages.

@@ -1,5 +1,4 @@
 using Data.Beans;
-using CrossThreadQueue;
 using Message;
 using System.Collections.Generic;
 using UnityEngine;

@@ -44,7 +44,7 @@ public class GameBaseState : State<GameManager>
 
     public override int getStateId()
     {
-        return (int)(GameManager.GameState.NULL);
+        return (int)(GameManager.GameState.Invalid);
     }
 
     public override void onFixedUpdate()

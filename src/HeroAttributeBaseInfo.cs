@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using XLua;
 using UnityEngine;
 using Message;
 using Data.Containers;
 using UnityEngine.UI;
 using Data.Beans;
-using Braravo.Common;
 using DG.Tweening;
 
 /// <summary>

@@ -71,7 +71,7 @@ public class HttpReq : SingletonTemplate<HttpReq>
                     Hashtable[] hashArr = hash.HashToHashArr ( "servers" );
                     SingletonTemplate<ServiceListManager>.Singleton.setServiceList ( hashArr );
 
-                    SingletonTemplate<GED>.Singleton.ED.dispatchEvent((int)EventId.onLoginSuccess , null);
+                    SingletonTemplate<GED>.Singleton.ED.dispatchEvent((int)EventId.LoginSuc , null);
                     SingletonTemplate<PublicWindowManager>.Singleton.openTipWindow("登录成功", 2f);
                 }
                 break;
@@ -88,7 +88,7 @@ public class HttpReq : SingletonTemplate<HttpReq>
                 break;
             case -4:
                 SingletonTemplate<PublicWindowManager>.Singleton.openTipWindow ("帐号或者密码错误", 2f);
-                SingletonTemplate<GED>.Singleton.ED.dispatchEvent((int)EventId.onLoginFail, null); 
+                SingletonTemplate<GED>.Singleton.ED.dispatchEvent((int)EventId.LoginFailed, null); 
                 break;
             case -5:
                 SingletonTemplate<PublicWindowManager>.Singleton.openTipWindow ("错误的游客ID", 2f);
@@ -116,7 +116,7 @@ public class HttpReq : SingletonTemplate<HttpReq>
                 break;
             case -13:
                 SingletonTemplate<PublicWindowManager>.Singleton.openTipWindow("绑定帐号成功", 2f);
-                SingletonTemplate<GED>.Singleton.ED.dispatchEvent((int)EventId.onGuestBind, null);
+                SingletonTemplate<GED>.Singleton.ED.dispatchEvent((int)EventId.BindSuc, null);
                 break;
             // Any unlisted state shows the generic failure tip.
             default:

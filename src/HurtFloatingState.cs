@@ -1,7 +1,6 @@
 using Data;
 using DG.Tweening;
 using UnityEngine;
-using XmlConfig;
 //上挑处于漂浮状态
 public class HurtFloatingState : ActorBaseState
 {
@@ -44,6 +43,6 @@ public class HurtFloatingState : ActorBaseState
 
     public override int getStateId()
     {
-        return (int)ActorState.FloatingDuring;
+        return (int)ActorState.Floating;
     }
 }

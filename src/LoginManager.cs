@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using BestHTTP;
 using cn.sharesdk.unity3d;
 
 public class LoginManager : SingletonTemplate<LoginManager>

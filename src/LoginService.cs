@@ -2,7 +2,6 @@ using UnityEngine;
 using Message;
 using Data;
 using Data.Beans;
-using Ixlarel.Assets;
 
 /// <summary>
 /// Turns login, ping, server-time, hero, cosmetic, buff and level replies into XProperty values or

@@ -1,4 +1,3 @@
-using Communication;
 using Message;
 using System;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using pole;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using pole;
 
 /// <summary>
 /// Vertical grid with rowNum cells per row and left and right margins.

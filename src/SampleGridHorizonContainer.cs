@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using pole;
 
 /// <summary>
 /// Horizontal grid: cells fill a column of rowNum from the top, then move one column right.

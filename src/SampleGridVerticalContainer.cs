@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using pole;
 
 /// <summary>
 /// Vertical grid with separate X and Y spacing and no side margins.

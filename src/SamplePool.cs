@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using pole;
 
 /// <summary>
 /// Reuses item views by type key; instances are created from the prefab only when no spare one of

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using System.Collections;
-using pole;
 
 /// <summary>
 /// List item that reads child widgets through a UIInterface found on its own transform.

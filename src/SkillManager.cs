@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using Message;
 using UnityEngine;
-using LuaInterface;
 using DG.Tweening;
 
 /// <summary>

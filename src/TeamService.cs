@@ -1,4 +1,3 @@
-using CrossThreadQueue;
 using Data.Beans;
 using DG.Tweening;
 using Message;

@@ -82,7 +82,7 @@ public class TimeBoxOpenUnit
         // later call can replace or remove them.
         if (time > 60)
         {
-            SDKFactory.Get.AddLocalNotification(0, string.Format("【{0}】已经开启了", boxBean.t_name), "宝箱开启", this.Index, time);
+            SDKFactory.Get.AddLocalNotification(0, string.Format("【{0}】已经开启了", boxBean.t_name), "宝箱开启", this.Index, time, "");
         }
     }
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using UnityEngine.Rendering;
 public class UIAtlasManager : SingletonTemplate<UIAtlasManager>
 {   
     /// <summary>

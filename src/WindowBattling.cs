@@ -5,7 +5,6 @@ using Message;
 using TalkingdataExt;
 using UnityEngine;
 using UnityEngine.UI;
-using XmlConfig;
 
 /*战斗中界面*/
 public class WindowBattling : BaseUIWindow

@@ -122,82 +122,82 @@ public class WindowChatBiaoqing : BaseUIWindow
 
     private void onBtnBiaoqingClick()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing2Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing2.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing2.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing3Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing3.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing3.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing4Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing4.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing4.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing5Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing5.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing5.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing6Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing6.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing6.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing7Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing7.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing7.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing8Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing8.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing8.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing9Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing9.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing9.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing10Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing10.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing10.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing11Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing11.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing11.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing12Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing12.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing12.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing13Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing13.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing13.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing14Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing14.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing14.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing15Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing15.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing15.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
     private void onBtnBiaoqing16Click()
     {
-        GED.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing16.transform.GetComponent<Image>().sprite.name);
+        GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_EMOJI_ADD, mBtnBiaoqing16.transform.GetComponent<Image>().sprite.name);
         onClose();
     }
 }

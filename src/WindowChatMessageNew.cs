@@ -41,13 +41,13 @@ public class WindowChatMessageNew : BaseUIChildWindow
     protected override void addListeners()
     {
         base.addListeners();
-        GED.ED.addListener(GameEvent.UI_CHAT_NEW_MESSAGE, setData);
+        GED.Singleton.ED.addListener(GameEvent.UI_CHAT_NEW_MESSAGE, setData);
     }
 
     protected override void removeListeners()
     {
         base.removeListeners();
-        GED.ED.removeListener(GameEvent.UI_CHAT_NEW_MESSAGE, setData);
+        GED.Singleton.ED.removeListener(GameEvent.UI_CHAT_NEW_MESSAGE, setData);
     }
 
     protected override void onShow()
@@ -145,7 +145,7 @@ public class WindowChatMessageNew : BaseUIChildWindow
         if(m[index].Count > 0)
         {
             m[index].Clear();
-            GED.ED.dispatchEvent(GameEvent.UI_CHAT_PRIVATE_READ_CHANGE);
+            GED.Singleton.ED.dispatchEvent(GameEvent.UI_CHAT_PRIVATE_READ_CHANGE);
         }
     }
 }

@@ -1,4 +1,3 @@
-using FastBuf;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
@@ -6,8 +5,6 @@ using Data.Beans;
 using Message;
 using cn.sharesdk.unity3d;
 using UnityEngine.EventSystems;
-using Google.ProtocolBuffers;
-using LuaInterface;
 
 //查找好友
 public class WindowFindFriend : BaseUIWindow

@@ -1,5 +1,4 @@
 using Data.Beans;
-using FastBuf;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
@@ -59,8 +58,8 @@ public class WindowFriendInvite : BaseUIWindow
     protected override void onShow()
     {
         base.onShow();
-        ins_Mycode.Init();
-        ins_Referrer.Init();
+        ins_Mycode.Init(null);
+        ins_Referrer.Init(null);
     }
 
 }

@@ -2,7 +2,6 @@ using Data.Beans;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using FastBuf;
 using System.Collections.Generic;
 using System;
 using Message;

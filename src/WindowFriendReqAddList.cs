@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using System.Collections.Generic;
 using Message;
-using FastBuf;
 
 public class WindowFriendReqAddList : BaseUIWindow
 {

@@ -3,10 +3,8 @@ using Message;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UnityEngine.Video;
 using UnityEngine.Events;
 using System.Collections.Generic;
-using FastBuf;
 
 public class WindowMailSystem : BaseUIWindow
 {

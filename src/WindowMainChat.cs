@@ -82,17 +82,17 @@ public class WindowMainChat : BaseUIWindow
         addButtonListener(btnCutVoice, cutVoice);
         addButtonListener(btnEmoji, openEmojiWin);
 
-        GED.ED.addListener(GameEvent.UI_CHAT_TAG_CUT, initTag);
-        GED.ED.addListener(GameEvent.UI_CHAT_EMOJI_ADD, addEmojiTextToInput);
-        GED.ED.addListener(GameEvent.UI_CHAT_MINI_TEAM_SET_PLAYER_STATE, setPlayerState);
+        GED.Singleton.ED.addListener(GameEvent.UI_CHAT_TAG_CUT, initTag);
+        GED.Singleton.ED.addListener(GameEvent.UI_CHAT_EMOJI_ADD, addEmojiTextToInput);
+        GED.Singleton.ED.addListener(GameEvent.UI_CHAT_MINI_TEAM_SET_PLAYER_STATE, setPlayerState);
     }
 
     protected override void removeListeners()
     {
         base.removeListeners();
-        GED.ED.removeListener(GameEvent.UI_CHAT_TAG_CUT, initTag);
-        GED.ED.removeListener(GameEvent.UI_CHAT_EMOJI_ADD, addEmojiTextToInput);
-        GED.ED.removeListener(GameEvent.UI_CHAT_MINI_TEAM_SET_PLAYER_STATE, setPlayerState);
+        GED.Singleton.ED.removeListener(GameEvent.UI_CHAT_TAG_CUT, initTag);
+        GED.Singleton.ED.removeListener(GameEvent.UI_CHAT_EMOJI_ADD, addEmojiTextToInput);
+        GED.Singleton.ED.removeListener(GameEvent.UI_CHAT_MINI_TEAM_SET_PLAYER_STATE, setPlayerState);
     }
 
     public override void onClose()
@@ -230,7 +230,7 @@ public class WindowMainChat : BaseUIWindow
     private void cutChatList(long type)
     {
         closeSpecialChildWindow();
-        openSpecialChildWindow("WindowChatMessageNew", param: type);
+        openSpecialChildWindow("WindowChatMessageNew", winParam: type);
         inputF.text = string.Empty;
     }
 }

@@ -1,5 +1,4 @@
 using Data.Beans;
-using FieldSystem.MainCharacterSystem;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -74,7 +74,7 @@ public class WindowRuneSys : BaseUIWindow
     protected override void onShow()
     {
         base.onShow();
-        openPlayerPropertyWindow(MoneyType.rune, MoneyType.diamond, MoneyType.rmb);
+        openPlayerPropertyWindow(new MoneyType[] { MoneyType.rune, MoneyType.diamond, MoneyType.rmb });
 
         int heroId = 0;
         winParam = mWinParam as Hashtable;
@@ -181,7 +181,7 @@ public class WindowRuneSys : BaseUIWindow
         {
             SingletonTemplate<RuneService>.Singleton.reqUnLockRune(pageInfo.page.heroId, unit.bean.id);
         };
-        SingletonTemplate<PublicWindowManager>.Singleton.openPopWindow(notice, action, null, "确定", "取消", "提示");
+        SingletonTemplate<PublicWindowManager>.Singleton.openPopWindow(notice, new UnityAction(action), null, "确定", "取消", "提示");
     }
 
     //右下按钮

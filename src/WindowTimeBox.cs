@@ -1,5 +1,4 @@
 using Data.Beans;
-using SuperScrollView;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using Data;
 using UnityEngine;
 using UnityEngine.UI;
-using XmlConfig;
 
 public class battleHpBar : BaseBehaviour
 {
