@@ -25,7 +25,7 @@ public class AppConst
     {
         get
         {
-            return "http://203.0.113.10:8080/LoginServer/download?file=Check/";
+            return GameConfig.AssetUrl;
         }
 
 

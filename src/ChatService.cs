@@ -11,6 +11,8 @@ using UnityEngine.Events;
 /// </summary>
 public class ChatService : BaseService<ChatService>
 {
+	public const long WORLD_TAG = (long)ChatTagType.World;
+	public const long TEAM_TAG = (long)ChatTagType.Team;
 	/// <summary>
 	/// Id of the selected chat tab; it starts at 10000, the key world chat uses in chatListMap.
 	/// </summary>

@@ -7,7 +7,6 @@ using Data.Beans;
 using Message;
 using Data.Containers;
 using UnityEngine.UI;
-using Data.Common;
 using DG.Tweening;
 
 public class AttributeData

@@ -163,7 +163,7 @@ public class LoginService : BaseService<LoginService>
 		HeroSkinShow show = HeroSkinShow.Def;
 		// Any other type leaves the show mode at Def and hData at null, so the full received time
 		// is shown.
-		switch (res.type)
+		switch (res.type - (int)DecorateType.Skin + (int)HeroSkinShow.Skin)
 		{
 			case (int)HeroSkinShow.Skin:
 				show = HeroSkinShow.Skin;

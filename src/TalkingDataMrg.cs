@@ -9,6 +9,8 @@ using System.Text;
 /// </summary>
 public class TalkingDataMrg : SingletonTemplate<TalkingDataMrg>
 {
+    // codingFightEvent types: 0 the challenge's ready screen, 2 its result
+    public static class ChallengeType { public const int Begin = 0; public const int End = 2; }
     private TDGAAccount account;
     public TalkingDataMrg()
     {

@@ -2,7 +2,6 @@ using System.Collections;
 using Data;
 using DG.Tweening;
 using Message;
-using TalkingdataExt;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -111,7 +111,7 @@ public class WindowBuildMood : BaseUIWindow
 
     UIInterface CreateItem()
     {
-        UIInterface item = Instantiate(ins);
+        UIInterface item = GameObject.Instantiate(ins);
         item.transform.setParentReset(ins.transform);
         return item;
     }

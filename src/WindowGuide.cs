@@ -2,7 +2,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using Data.Beans;
 using UnityEngine;
-using Data.Container;
 
 
 /// <summary>

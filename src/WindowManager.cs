@@ -778,7 +778,7 @@ public class WindowManager : SingletonTemplate<WindowManager>
     private void registerWindow()
     {
         this.registerWindow<WindowMainScreen>(WinNames.WindowMainScrene);
-        this.registerWindow<WindowLoginScreen>(WinNames.WindowLoginScreen);
+        this.registerWindow<WindowLoginScreen>(WinNames.WindowLogin);
         this.registerWindow<WindowRegisterGame>(WinNames.WindowRegisterGame);
         this.registerWindow<WindowIDLoginGame>(WinNames.WindowIDLoginGame);
         this.registerWindow<WindowChangePassword>(WinNames.WindowChangePassword);

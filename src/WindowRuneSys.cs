@@ -58,17 +58,17 @@ public class WindowRuneSys : BaseUIWindow
         // Bottom buttons start in the default "get rune / unload all" mode whenever listeners are
         // attached.
         BottomBtnState(0);
-        SingletonTemplate<GED>.Singleton.ED.addListener((int)RuneSystem.RefreshRuneType.Bag, UpdateBagItem);
-        SingletonTemplate<GED>.Singleton.ED.addListener((int)RuneSystem.RefreshRuneType.Page, UpdateRuneToPage);
-        SingletonTemplate<GED>.Singleton.ED.addListener((int)RuneSystem.RefreshRuneType.Unlock, UnlockRuneUnit);
+        SingletonTemplate<GED>.Singleton.ED.addListener((int)RuneSysEventId.UpdateBagItem, UpdateBagItem);
+        SingletonTemplate<GED>.Singleton.ED.addListener((int)RuneSysEventId.UpdateRuneToPage, UpdateRuneToPage);
+        SingletonTemplate<GED>.Singleton.ED.addListener((int)RuneSysEventId.UnlockRuneUnit, UnlockRuneUnit);
     }
 
     protected override void removeListeners()
     {
         base.removeListeners();
-        SingletonTemplate<GED>.Singleton.ED.removeListener((int)RuneSystem.RefreshRuneType.Bag, UpdateBagItem);
-        SingletonTemplate<GED>.Singleton.ED.removeListener((int)RuneSystem.RefreshRuneType.Page, UpdateRuneToPage);
-        SingletonTemplate<GED>.Singleton.ED.removeListener((int)RuneSystem.RefreshRuneType.Unlock, UnlockRuneUnit);
+        SingletonTemplate<GED>.Singleton.ED.removeListener((int)RuneSysEventId.UpdateBagItem, UpdateBagItem);
+        SingletonTemplate<GED>.Singleton.ED.removeListener((int)RuneSysEventId.UpdateRuneToPage, UpdateRuneToPage);
+        SingletonTemplate<GED>.Singleton.ED.removeListener((int)RuneSysEventId.UnlockRuneUnit, UnlockRuneUnit);
     }
 
     protected override void onShow()
@@ -181,7 +181,7 @@ public class WindowRuneSys : BaseUIWindow
         {
             SingletonTemplate<RuneService>.Singleton.reqUnLockRune(pageInfo.page.heroId, unit.bean.id);
         };
-        SingletonTemplate<PublicWindowManager>.Singleton.openPopWindow(notice, new UnityAction(action), null, "确定", "取消", "提示");
+        SingletonTemplate<PublicWindowManager>.Singleton.openPopWindow(notice, new UnityEngine.Events.UnityAction(action), null, "确定", "取消", "提示");
     }
 
     //右下按钮

@@ -31,13 +31,13 @@ public class WindowSellRune : BaseUIWindow
         base.addListeners();
         addButtonListener("btn_close", OnClickClose);
         addButtonListener("btnRuneBuy", OnClickSell);
-        SingletonTemplate<GED>.Singleton.ED.addListener((int)RuneSystem.RefreshRuneType.Bag, UpdateBagItem);
+        SingletonTemplate<GED>.Singleton.ED.addListener((int)RuneSysEventId.UpdateBagItem, UpdateBagItem);
     }
 
     protected override void removeListeners()
     {
         base.removeListeners();
-        SingletonTemplate<GED>.Singleton.ED.removeListener((int)RuneSystem.RefreshRuneType.Bag, UpdateBagItem);
+        SingletonTemplate<GED>.Singleton.ED.removeListener((int)RuneSysEventId.UpdateBagItem, UpdateBagItem);
     }
 
     protected override void onShow()

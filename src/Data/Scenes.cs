@@ -1,0 +1,7 @@
+namespace Data
+{
+    public class Scenes
+    {
+        public const string UISCENE = "UIScene";
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using ProtoBuf;
+
+namespace Message
+{
+  /// <summary>
+  /// Fit a rune into a hero's rune page hole.
+  /// </summary>
+  [Serializable, ProtoContract(Name = @"ReqInsertSune")]
+  public class ReqInsertSune : IExtensible
+  {
+    private int _heroId;
+    [ProtoMember(1, IsRequired = true, Name = @"heroId", DataFormat = DataFormat.TwosComplement)]
+    public int heroId
+    {
+      get { return _heroId; }
+      set { _heroId = value; }
+    }
+    private int _holeId;
+    [ProtoMember(2, IsRequired = true, Name = @"holeId", DataFormat = DataFormat.TwosComplement)]
+    public int holeId
+    {
+      get { return _holeId; }
+      set { _holeId = value; }
+    }
+    private int _runeId;
+    [ProtoMember(3, IsRequired = true, Name = @"runeId", DataFormat = DataFormat.TwosComplement)]
+    public int runeId
+    {
+      get { return _runeId; }
+      set { _runeId = value; }
+    }
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+    [ProtoContract(Name = @"MsgID")]
+    public enum MsgID
+    {
+      [ProtoEnum(Name = @"eMsgID", Value = 110203)]
+      eMsgID = 110203
+    }
+  }
+}

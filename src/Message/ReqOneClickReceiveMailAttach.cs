@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace Message
+{
+  /// <summary>
+  /// Claim the attachments of these mails.
+  /// </summary>
+  [Serializable, ProtoContract(Name = @"ReqOneClickReceiveMailAttach")]
+  public class ReqOneClickReceiveMailAttach : IExtensible
+  {
+    private readonly List<long> _mailIdList = new List<long>();
+    [ProtoMember(1, Name = @"mailIdList", DataFormat = DataFormat.TwosComplement)]
+    public List<long> mailIdList
+    {
+      get { return _mailIdList; }
+    }
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+    [ProtoContract(Name = @"MsgID")]
+    public enum MsgID
+    {
+      [ProtoEnum(Name = @"eMsgID", Value = 107203)]
+      eMsgID = 107203
+    }
+  }
+}

@@ -1,0 +1,58 @@
+using System;
+using ProtoBuf;
+
+namespace Message
+{
+  /// <summary>
+  /// A role revives at x, y.
+  /// </summary>
+  [Serializable, ProtoContract(Name = @"ResRelive")]
+  public class ResRelive : IExtensible
+  {
+    private long _roleId;
+    [ProtoMember(1, IsRequired = true, Name = @"roleId", DataFormat = DataFormat.TwosComplement)]
+    public long roleId
+    {
+      get { return _roleId; }
+      set { _roleId = value; }
+    }
+    private int _maxHp;
+    [ProtoMember(2, IsRequired = true, Name = @"maxHp", DataFormat = DataFormat.TwosComplement)]
+    public int maxHp
+    {
+      get { return _maxHp; }
+      set { _maxHp = value; }
+    }
+    private int _curHp;
+    [ProtoMember(3, IsRequired = true, Name = @"curHp", DataFormat = DataFormat.TwosComplement)]
+    public int curHp
+    {
+      get { return _curHp; }
+      set { _curHp = value; }
+    }
+    private float _x;
+    [ProtoMember(4, IsRequired = true, Name = @"x", DataFormat = DataFormat.FixedSize)]
+    public float x
+    {
+      get { return _x; }
+      set { _x = value; }
+    }
+    private float _y;
+    [ProtoMember(5, IsRequired = true, Name = @"y", DataFormat = DataFormat.FixedSize)]
+    public float y
+    {
+      get { return _y; }
+      set { _y = value; }
+    }
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+    [ProtoContract(Name = @"MsgID")]
+    public enum MsgID
+    {
+      [ProtoEnum(Name = @"eMsgID", Value = 102113)]
+      eMsgID = 102113
+    }
+  }
+}
