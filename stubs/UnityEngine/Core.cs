@@ -71,7 +71,7 @@ namespace UnityEngine
         public static void OpenURL(string url) { }
         public static AsyncOperation RequestUserAuthorization(UserAuthorization mode) { return AsyncOperation.Done(); }
         public static bool HasUserAuthorization(UserAuthorization mode) { return true; }
-        static Application() { PlayerLoopDriver.s_OnReset += () => isQuitRequested = false; }
+        static Application() { PlayerLoopDriver.s_OnReset += () => { isQuitRequested = false; logMessageReceived = null; }; }
     }
 
     public class AsyncOperation : YieldInstruction

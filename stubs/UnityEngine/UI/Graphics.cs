@@ -20,7 +20,7 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public Font font;
+        public Font font = new Font();
         public int fontSize = 14;
         public FontStyle fontStyle;
         static readonly TextGenerator s_Generator = new TextGenerator();
