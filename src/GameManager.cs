@@ -98,8 +98,7 @@ public class GameManager : SingletonBehaviour<GameManager>
 		Application.targetFrameRate = 60;
 
         // Subscribed before GameConfig setup, so log messages from setup onward reach
-        // Debuger.OnSystemLog. The handler logs with LogError itself, and those messages come back
-        // into it, so a single log message logs again without end.
+        // Debuger.OnSystemLog.
         Application.logMessageReceived += handleGlobalLog;
 		
 		QualitySettings.vSyncCount = 0;
@@ -265,9 +264,7 @@ public class GameManager : SingletonBehaviour<GameManager>
 
     void handleGlobalLog(string logString, string stackTrace, LogType type)
     {
-        Debug.LogError("报错");
         Debuger.OnSystemLog(logString, stackTrace, type);
-        Debug.LogError(logString + "[" + stackTrace + "]" + type.ToString());
     }
 
 
