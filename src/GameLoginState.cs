@@ -19,6 +19,11 @@ public class GameLoginState : GameBaseState
         {
             SingletonTemplate<ConnectManager>.Singleton.Close();
             SingletonBehaviour<GameManager>.Singleton.ClearSingletonData();
+            // Back from a played session, the services drop that player's data before the next login sends it again.
+            if (SingletonTemplate<PlayerInfo>.Singleton.roleId != 0)
+            {
+                SingletonTemplate<GED>.Singleton.ED.dispatchEvent((int)EventId.OfflineReLogin, null);
+            }
         }
         mEntered = true;
         SingletonTemplate<ServiceListManager>.Singleton.getLoginedServiceId();

@@ -207,6 +207,8 @@ public class GameManager : SingletonBehaviour<GameManager>
         gameObject.getOrAddComponent<CoroutineManager>();
         GameObjectExt.getOrAddComponent<MonoObjectPool>();
         gameObject.getOrAddComponent<AudioManager>();
+        gameObject.getOrAddComponent<SDKHandler>();
+        gameObject.getOrAddComponent<QuickManager>();
         cn.sharesdk.unity3d.ShareSDK comp = gameObject.getOrAddComponent<cn.sharesdk.unity3d.ShareSDK>();
         SingletonTemplate<ShareMrg>.Singleton.initSdk(comp);
 

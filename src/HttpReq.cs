@@ -101,6 +101,7 @@ public class HttpReq : SingletonTemplate<HttpReq>
                 break;
             case -8:
                 SingletonTemplate<PublicWindowManager>.Singleton.openTipWindow ("修改密码成功", 2f);
+                SingletonTemplate<GED>.Singleton.ED.dispatchEvent((int)EventId.ChangePassWordSuc, null);
                 break;
             case -9:
                 SingletonTemplate<PublicWindowManager>.Singleton.openTipWindow("获取验证码成功", 2f);

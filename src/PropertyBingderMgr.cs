@@ -37,12 +37,13 @@ public class PropertyBingderMgr
         }
 
         /// <summary>
-        /// With callOnFirst the callback gets the current value at once.
+        /// With callOnFirst the callback gets the current value at once, if there is one yet (a reply
+        /// property stays null until its first reply).
         /// </summary>
         public void bind(bool callOnFirst)
         {
             mProperty.addListener(mCallback);
-            if (callOnFirst)
+            if (callOnFirst && mProperty.getProperty() != null)
             {
                 mCallback(mProperty.getProperty());
             }

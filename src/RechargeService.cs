@@ -32,6 +32,7 @@ public class RechargeService : BaseService<RechargeService>
         if (resInfo.isOk)
         {
             TalkingDataMrg.Singleton.OnChargeRequest(resInfo.orderId,resInfo.coinId,resInfo.price, AppConst.GetPayPlatform());
+            SingletonBehaviour<QuickManager>.Singleton.reqPay(resInfo.coinId, resInfo.orderId, resInfo.price);
         }
         else
         {

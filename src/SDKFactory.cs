@@ -20,7 +20,7 @@ public class SDKFactory {
 		
 	private static void CreateSdk(){
 		if (sdk == null) {
-			sdk = new AndroidSdk();
+			sdk = Application.platform == RuntimePlatform.Android ? new AndroidSdk() : null;
 			if (sdk == null) {
 				sdk = new SDKNull();
 			}

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Child of WindowBackpack showing the selected BagItem (the window parameter): name, description,
-/// icon and count, with use (when t_auto_use is set; all at once when t_can_use_more is set) and
+/// icon and count, with use (when t_auto_use is set; all at once when t_can_use_more is set; fragments open the exchange store) and
 /// sell (when t_can_sell is set).
 /// </summary>
 public class WindowChildItemExplain : BaseUIChildWindow
@@ -35,6 +35,12 @@ public class WindowChildItemExplain : BaseUIChildWindow
 
     void OnClickUse()
     {
+        // Fragments (t_type 15) are spent in the exchange store, opened once the shop list has come.
+        if (mBean.t_type == 15)
+        {
+            SingletonTemplate<MallStoreService>.Singleton.reqOpenMall(1, () => SingletonTemplate<WindowManager>.Singleton.open(WinNames.WindowExchangeStore));
+            return;
+        }
         int count = mBean.t_can_use_more == 1 ? mItem.count : 1;
         SingletonTemplate<BagService>.Singleton.reqUseItem(mItem.id, count);
     }

@@ -100,6 +100,13 @@ public class WindowLoginScreen : BaseUIWindow
     */
     void resPlayerInfo(ResPlayerInfo res)
     {
+        // No role yet: the create window names it and handles the ResPlayerInfo that follows.
+        if (res.create)
+        {
+            unbindProperties();
+            SingletonTemplate<WindowManager>.Singleton.open("WindowCreateCharacter");
+            return;
+        }
         //赋值
         SingletonTemplate<PlayerInfo>.Singleton.Init(res);
         SingletonTemplate<GED>.Singleton.ED.dispatchEvent(101016, null);

@@ -113,9 +113,6 @@ public class WindowPlayerMoneyData : BaseUIWindow
     protected override void onShow()
     {
         base.onShow();
-        // The third add button is always hidden on show, so its store handler only runs if
-        // something else reactivates it.
-        mBtn3.gameObject.SetActive(false);
     }
 
     private void SetMoneyInfo(BaseEvent e)

@@ -60,8 +60,9 @@ namespace quicksdk
             bool paid = TestNextPayPaid;
             TestNextPayPaid = false;
             if (listener == null) return;
-            var r = new PayResult { orderId = "", cpOrderId = order.cpOrderID, extraParam = order.extrasParams };
-            if (paid) listener.onPaySuccess(r); else listener.onPayFailed(r);
+            // No channel, no channel order: the game's own order id comes back, and an unpaid payment is a cancelled one.
+            var r = new PayResult { orderId = order.cpOrderID, cpOrderId = order.cpOrderID, extraParam = order.extrasParams };
+            if (paid) listener.onPaySuccess(r); else listener.onPayCancel(r);
         }
     }
 }

@@ -24,11 +24,18 @@ namespace cn.sharesdk.unity3d
         public EventHandler authHandler, shareHandler, showUserHandler;
         int reqID;
 
+        // Answered on a later frame, as the SDK answers after the switch to the platform app, not inside the call.
         int Answer(EventHandler handler, PlatformType type)
         {
-            reqID++;
-            if (handler != null) handler(reqID, Cancel, type, null);
-            return reqID;
+            int id = ++reqID;
+            StartCoroutine(Later(() => { if (handler != null) handler(id, Cancel, type, null); }));
+            return id;
+        }
+
+        static IEnumerator Later(System.Action answer)
+        {
+            yield return null;
+            answer();
         }
 
         public int Authorize(PlatformType platform) { return Answer(authHandler, platform); }

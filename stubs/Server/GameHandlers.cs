@@ -28,7 +28,7 @@ namespace ServerStandIn
                     s.Send(new ResPlayerInfo { userId = a.UserId, name = "", serverId = 1, serverName = GameServerStandIn.ServerName, create = true });
                     return;
                 }
-                SendLoginState(s);
+                s.Batch(() => SendLoginState(s));
             });
             On<ReqCreate>((s, r) =>
             {
@@ -39,67 +39,13 @@ namespace ServerStandIn
                     return;
                 }
                 Store.CreateRole(s.Account, name);
-                SendLoginState(s);
+                s.Batch(() => SendLoginState(s));
+                Announce(s.Role);
             });
             On<ReqGameDelayPing>((s, r) => s.Send(new ResGameDelayPing()));
 
-            On<ReqChangePlayerName>((s, r) =>
-            {
-                string name = (r.name ?? "").Trim();
-                if (name == "" || Store.Find(x => x.Role != null && x.Role != s.Role && x.Role.Name == name) != null)
-                {
-                    Tip(s, "该名字已被使用");
-                    return;
-                }
-                s.Role.Name = name;
-                s.Send(new ResChangePlayerName { name = name });
-            });
-            On<ReqChangePlayerSignature>((s, r) =>
-            {
-                s.Role.Sign = r.content ?? "";
-                s.Send(new ResChangePlayerSignature { content = s.Role.Sign });
-            });
-            On<ReqChangePlayerSex>((s, r) =>
-            {
-                s.Role.Sex = 1 - s.Role.Sex;
-                s.Send(new ResChangePlayerSex { sex = s.Role.Sex });
-            });
-            On<ReqChangeHeadId>((s, r) =>
-            {
-                s.Role.HeadId = r.headId;
-                s.Role.HeadType = 0;
-                s.Send(new ResChangeHeadId { headId = r.headId });
-            });
-            // The picture itself went to the login server's SubmitHeadIcon; this records its address.
-            On<ReqUploadHeadIcon>((s, r) =>
-            {
-                s.Role.HeadUrl = r.headUrl ?? "";
-                s.Role.HeadType = 1;
-            });
-            On<ReqUploadVoice>((s, r) =>
-            {
-                s.Role.Voice = r.voice;
-                s.Send(new ResUploadVoice { result = r.voice != null && r.voice.Length > 0 });
-            });
-            // The stand-in keeps no gift codes, so every code is invalid (0 would be success).
-            On<ReqUseCode>((s, r) => s.Send(new ResUseCode { result = 1 }));
             On<ReqUpdateMapPosition>((s, r) => s.Role.Region = r.region ?? "");
             On<ReqEnterBackPage>((s, r) => { });
-            On<ReqPlayerInfo>((s, r) =>
-            {
-                Role o = FindRole(r.roleId);
-                if (o == null)
-                {
-                    Tip(s, "玩家不存在");
-                    return;
-                }
-                s.Send(new ResLookPlayerInfo
-                {
-                    roleId = o.RoleId, name = o.Name, level = o.Level, sex = o.Sex, sign = o.Sign, headId = o.HeadId, headType = o.HeadType,
-                    headUrl = o.HeadUrl, voice = o.Voice, friends = o.Friends.Count,
-                    becareds = Store.All.Count(x => x.Role != null && x.Role.Friends.Any(f => f.roleId == o.RoleId)),
-                });
-            });
             On<ReqQuerySimpleInfo>((s, r) =>
             {
                 Role o = FindRole(r.roleId);
@@ -110,9 +56,6 @@ namespace ServerStandIn
                 }
                 s.Send(new ResSimpleInfo { roleId = o.RoleId, name = o.Name, level = o.Level, sex = o.Sex, headId = o.HeadId, headType = o.HeadType, headUrl = o.HeadUrl, region = o.Region });
             });
-            // No battles are kept yet, so both reports are empty.
-            On<ReqHeroReport>((s, r) => s.Send(new ResHeroReport()));
-            On<ReqBattleReport>((s, r) => s.Send(new ResBattleReport()));
 
             On<ReqReadMail>((s, r) =>
             {
@@ -134,6 +77,21 @@ namespace ServerStandIn
                 res.mailIdList.AddRange(gone);
                 s.Send(res);
             });
+            RegisterTasks();
+            RegisterSignIn();
+            RegisterSettings();
+            RegisterBag();
+            RegisterMall();
+            RegisterRecharge();
+            RegisterBoxes();
+            RegisterFriends();
+            RegisterChat();
+            RegisterProfile();
+            RegisterHeroes();
+            RegisterRunes();
+            RegisterBubbles();
+            RegisterMatch();
+            RegisterBattle();
         }
 
         /// <summary>The player's whole state, in the order the client needs it: time, profile, then the rest.</summary>
@@ -163,12 +121,14 @@ namespace ServerStandIn
             friends.blackPeoples.AddRange(p.Blacks);
             friends.sendGoldRoleId.AddRange(p.SentGold);
             s.Send(friends);
+            InitTasks(p);
             ResAllTaskInfo tasks = new ResAllTaskInfo();
             tasks.tasks.AddRange(p.Tasks);
             s.Send(tasks);
             ResMailInfoList mails = new ResMailInfoList();
             mails.mailList.AddRange(p.Mails);
             s.Send(mails);
+            InitSignIn(p);
             DateTime now = DateTime.Now;
             ResSignInfo sign = new ResSignInfo { curDay = now.Day };
             sign.signInfo.AddRange(p.Signs);
@@ -185,7 +145,7 @@ namespace ServerStandIn
             s.Send(bombs);
             ResBoxList boxes = new ResBoxList();
             boxes.boxes.AddRange(p.Boxes);
-            boxes.timeBoxes.AddRange(p.TimeBoxes);
+            boxes.timeBoxes.AddRange(RunningBoxes(p));
             s.Send(boxes);
             ResChallengedList challenged = new ResChallengedList();
             challenged.ids.AddRange(p.Challenged);
@@ -196,6 +156,8 @@ namespace ServerStandIn
             ResBuffRemainTime buffs = new ResBuffRemainTime();
             buffs.buff.AddRange(p.Buffs);
             s.Send(buffs);
+            s.Send(InviteInfo(p));
+            FriendState(p, 1);
         }
 
         void ClaimMail(Session s, long mailId)
@@ -209,7 +171,7 @@ namespace ServerStandIn
             s.Send(new ResReceiveSingleMailAttach { mailId = mailId });
         }
 
-        /// <summary>A reward of the mail/reward types the client shows: 0 item, 2 money (modelId is the MoneyType).</summary>
+        /// <summary>A reward of the mail/reward types the client shows: 0 item, 1 experience, 2 money (modelId is the MoneyType).</summary>
         void Give(Session s, int type, int modelId, int count)
         {
             Role p = s.Role;
@@ -235,6 +197,10 @@ namespace ServerStandIn
                     case 3: p.Mwsp += count; break;
                 }
                 s.Send(new ResUpdateMoney { gold = p.Gold, diamond = p.Diamond, rmb = p.Rmb, mwsp = p.Mwsp });
+            }
+            else if (type == 1)
+            {
+                AddExp(s, count);
             }
             else
             {

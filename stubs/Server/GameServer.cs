@@ -36,16 +36,32 @@ namespace ServerStandIn
             MemoryStream ms = new MemoryStream();
             ProtoBuf.Serializer.NonGeneric.Serialize(ms, msg);
             byte[] frame = NetFrame.Encode(GameServer.MsgId(msg.GetType()), ms.ToArray());
-            lock (mStream) { mStream.Write(frame, 0, frame.Length); }
-            mSent.Add(msg.GetType().Name);
+            lock (mStream) { (mBatch ?? mStream).Write(frame, 0, frame.Length); }
+            lock (mSent) { mSent.Add(msg.GetType().Name); }
+        }
+
+        MemoryStream mBatch;
+
+        /// <summary>Sends what the action sends in one write, so the client reads it all at once.</summary>
+        public void Batch(Action send)
+        {
+            lock (mStream)
+            {
+                mBatch = new MemoryStream();
+                try { send(); }
+                finally { byte[] all = mBatch.ToArray(); mBatch = null; mStream.Write(all, 0, all.Length); }
+            }
         }
 
         /// <summary>Names of the messages sent since the last call.</summary>
         public string TakeSent()
         {
-            string s = mSent.Count == 0 ? "(no reply)" : string.Join(",", mSent);
-            mSent.Clear();
-            return s;
+            lock (mSent)
+            {
+                string s = mSent.Count == 0 ? "(no reply)" : string.Join(",", mSent);
+                mSent.Clear();
+                return s;
+            }
         }
 
         public bool Closed { get; private set; }
@@ -153,6 +169,7 @@ namespace ServerStandIn
             }
             s.Close();
             lock (mSessions) { mSessions.Remove(s); }
+            if (s.Role != null) { lock (Store) { FriendState(s.Role, PlayerState.HIDDEN); } }
             GameServerStandIn.Log("[game #" + s.Id + "] closed");
         }
 

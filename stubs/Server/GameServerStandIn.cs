@@ -12,7 +12,7 @@ using System.Threading;
 
 namespace ServerStandIn
 {
-    public class GameServerStandIn
+    public partial class GameServerStandIn
     {
         public const string ServerName = "本地一服";
         public int LoginPort { get; private set; }
@@ -31,6 +31,11 @@ namespace ServerStandIn
         public void Start(int loginPort, int assetPort, int gamePort, string assetsRoot)
         {
             AssetsRoot = Path.GetFullPath(assetsRoot);
+            // Reply serializers are built up front, so a burst of replies (the login state) leaves as one burst.
+            foreach (Type t in typeof(Message.ResPlayerInfo).Assembly.GetTypes())
+            {
+                if (t.Namespace == "Message" && t.Name.StartsWith("Res") && t.GetNestedType("MsgID") != null) { ProtoBuf.Serializer.NonGeneric.Serialize(Stream.Null, Activator.CreateInstance(t)); }
+            }
             mGame = new GameServer(this);
             GamePort = mGame.Start(gamePort);
             mLogin = Listen(loginPort, OnLogin);
@@ -80,7 +85,7 @@ namespace ServerStandIn
                     try { c = l.GetContext(); } catch { return; }
                     ThreadPool.QueueUserWorkItem(_ =>
                     {
-                        try { handle(c); } catch (Exception e) { Log("http error " + e.Message); Reply(c, 500, new byte[0], "text/plain"); }
+                        try { handle(c); } catch (Exception e) { Log("http error " + e.Message); c.Response.Abort(); }
                     });
                 }
             }) { IsBackground = true }.Start();
@@ -130,6 +135,14 @@ namespace ServerStandIn
             if (c.Request.HttpMethod == "POST")
             {
                 ReadForm(c.Request, q);
+            }
+            string text;
+            lock (Store) { text = SpacePath(path, q); }
+            if (text != null)
+            {
+                Log("[login] " + c.Request.HttpMethod + " /" + path + " " + string.Join(" ", Keys(q)) + " -> " + text);
+                Reply(c, 200, Encoding.UTF8.GetBytes(text), "text/plain; charset=utf-8");
+                return;
             }
             Dictionary<string, object> reply;
             lock (Store) { reply = LoginPath(path, q); }
@@ -182,7 +195,8 @@ namespace ServerStandIn
                     }
                 case "LoginServer/login":
                     {
-                        Account acc = Store.Find(a => a.Username == V("username"));
+                        // After a registration the client saves the phone number as the login name (WindowRegisterGame.registerSuc).
+                        Account acc = Store.Find(a => a.Username == V("username") || a.Phone == V("username"));
                         if (acc == null) { return State(-6); }
                         return acc.Password == V("password") ? LoginReply(acc) : State(-4);
                     }
@@ -234,6 +248,7 @@ namespace ServerStandIn
             {
                 Server(1, ServerName, 4, acc.Role != null),
                 Server(2, "本地二服", 0, false),
+                Server(3, "本地三服", 1, false),
             };
             return r;
         }

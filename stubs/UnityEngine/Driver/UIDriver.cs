@@ -53,9 +53,18 @@ namespace UnityEngine
             return null;
         }
 
+        // "name#N" is the Nth active sibling of that name (list cells share their template's name).
+        static bool Is(GameObject go, string part)
+        {
+            int at = part.LastIndexOf('#');
+            if (at <= 0 || go.transform.m_Parent == null || !int.TryParse(part.Substring(at + 1), out int n)) return Is(go.name, part);
+            var same = go.transform.m_Parent.m_Children.Where(c => c.gameObject.m_ActiveSelf && Is(c.gameObject.name, part.Substring(0, at))).ToList();
+            return n >= 1 && n <= same.Count && same[n - 1] == go.transform;
+        }
+
         static GameObject Walk(GameObject go, string[] parts, int i)
         {
-            if (!Is(go.name, parts[i])) return null;
+            if (!Is(go, parts[i])) return null;
             if (i == parts.Length - 1) return go;
             foreach (var ch in go.transform.m_Children)
                 if (ch.gameObject.m_ActiveSelf) { var g = Walk(ch.gameObject, parts, i + 1); if (g != null) return g; }

@@ -1,0 +1,113 @@
+using System.Linq;
+using Message;
+using ServerStandIn;
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class HeroTests
+{
+    internal static Role RoleOf(GameSession g, string name)
+    {
+        lock (g.Server.Store) { return g.Server.Store.Find(a => a.Role != null && a.Role.Name == name).Role; }
+    }
+
+    /// <summary>The path of the first active list cell under content that matches (cells are clones with one name: "name#N").</summary>
+    internal static string Cell(string content, System.Func<Transform, bool> match)
+    {
+        Transform parent = UIDriver.Find(content).transform;
+        for (int i = 0, n = 0; i < parent.childCount; i++)
+        {
+            Transform c = parent.GetChild(i);
+            if (!c.gameObject.activeSelf) { continue; }
+            n++;
+            if (match(c)) { return content + "/" + c.name.Replace("(Clone)", "") + "#" + n; }
+        }
+        Assert.Fail("no such cell under " + content + "\n" + UIDriver.Screen());
+        return null;
+    }
+
+    internal static bool Shows(Transform cell, string child) { Transform m = cell.Find(child); return m != null && m.gameObject.activeSelf; }
+
+    internal static bool Says(Transform cell, string text) { return cell.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == text); }
+
+    static string CellWith(string list, string marker) { return Cell(list + "/Content", c => Shows(c, marker)) + "/btn_hero"; }
+
+    internal static string Text(string path) { return UIDriver.Find(path).GetComponent<UnityEngine.UI.Text>().text; }
+
+    [Fact]
+    public void PickDressAndUnlockThroughTheHeroWindow()
+    {
+        using (var game = new GameSession())
+        {
+            game.EnterMainScreen("hero");
+            var wm = SingletonTemplate<WindowManager>.Singleton;
+            game.Click("WindowMainScrene/btn_charcter");
+            game.RunUntil(() => wm.isWindowOpen("WindowHeroAttribute") && !wm.isWindowOpen("WindowLoading"), "the hero window");
+            game.Run(0.2f);
+            Assert.Equal("小布", Text("ins_ModelPreview/txt_heroName"));
+
+            // Pick the hero the role doesn't own: its preview and the unlock prompt show.
+            game.Click(CellWith("com_heroList", "obj_mask"));
+            Assert.Equal("阿朵", Text("ins_ModelPreview/txt_heroName"));
+            Assert.Equal("阿朵", Text("obj_missing/txt_unlockName"));
+            game.Click("obj_missing/btn_unlock");
+            game.RunUntil(() => wm.isWindowOpen("WindowBuyHeroOnMall"), "the mall's buy window");
+            game.Click("WindowBuyHeroOnMall/btnClose");
+            game.Click("com_heroList/Content/cel_hero#1/btn_hero");
+
+            // The skin on trial: unlocking asks, uses the card and shows the skin got for a day.
+            game.Click("ins_Toggle/tab_skin");
+            game.Click(CellWith("ins_skinList", "obj_probations"));
+            Assert.Equal("海盗小布", Text("ins_ModelPreview/txt_heroName"));
+            game.Click("obj_missing/btn_unlock");
+            Assert.Equal("是否使用海盗小布体验卡?", Text("WindowPopup/txtContent"));
+            game.Click("WindowPopup/btnRight");
+            game.RunUntil(() => wm.isWindowOpen("WindowGetHeroSkinShow"), "the got-skin window");
+            Assert.Equal("1天0小时", Text("WindowGetHeroSkinShow/obj_time/txt_day"));
+            game.Click("WindowGetHeroSkinShow/btn_close");
+            Assert.True(SingletonTemplate<PlayerInfo>.Singleton.playerHero.GetDecorateData<HeroSkinInfo>(190102).reminTime > 0);
+
+            // Harmless mistake: a bubble that can't be bought only shows its tip.
+            game.Click("ins_Toggle/tab_popo");
+            game.Click("ins_popoList/Content/cel_hero#2/btn_hero");
+            game.Click("obj_missing/btn_unlock");
+            Assert.Equal("彩虹泡泡不能购买, 请在泡泡合成中解锁", Text("WindowPopup/txtContent"));
+            game.Click("WindowPopup/btnRight");
+            Assert.False(wm.isWindowOpen("WindowBuyHeroOnMall"));
+
+            // The rune page button leaves the window, which sends the outfit; the stand-in keeps the skin for the next login.
+            game.Click("ins_baseInfo/btn_showMingwen");
+            game.RunUntil(() => wm.isWindowOpen("WindowRuneSys") && !wm.isWindowOpen("WindowLoading"), "the hero's rune page");
+            lock (game.Server.Store) { Assert.Equal(190102, RoleOf(game, "hero").Heroes.Single(h => h.heroId == 1901).skinId); }
+            Assert.Empty(game.Exceptions);
+        }
+    }
+
+    [Fact]
+    public void TheStandInKeepsOnlyAnOutfitTheRoleOwns()
+    {
+        using (var game = new GameSession())
+        {
+            game.EnterMainScreen("dress");
+            Role role = RoleOf(game, "dress");
+            HeroInfo h;
+            lock (game.Server.Store)
+            {
+                h = role.Heroes.Single();
+                role.Wings.Add(new DecorateInfo { id = 1, reminTime = -1 });
+                role.Decorates.Add(new DecorateInfo { id = 1, reminTime = -1 });
+                h.decorateId = 1;
+            }
+            var login = SingletonTemplate<LoginService>.Singleton;
+            login.reqDecorateHero(1901, (int)DecorateType.Skin, 190102);   // skin not owned
+            login.reqDecorateHero(1901, (int)DecorateType.Skin, 190201);   // another hero's skin
+            login.reqDecorateHero(1902, (int)DecorateType.Bomb, 1);        // hero not owned
+            login.reqDecorateHero(1901, (int)DecorateType.Bomb, 2);        // bubble not owned
+            login.reqDecorateHero(1901, (int)DecorateType.Wing, 1);
+            login.reqDecorateHero(1901, (int)DecorateType.Decorate, 0);     // 0 takes the decoration off
+            game.RunUntil(() => { lock (game.Server.Store) { return h.decorateId == 0; } }, "the last request");
+            lock (game.Server.Store) { Assert.Equal(new[] { 190101, 1, 1901 }, new[] { h.skinId, h.wingId, h.bombId }); }
+        }
+    }
+}

@@ -1,0 +1,105 @@
+using System.Linq;
+using Message;
+using ServerStandIn;
+using Xunit;
+
+[Collection("engine")]
+public class TaskTests
+{
+    static Role RoleOf(GameSession g, string name)
+    {
+        lock (g.Server.Store) { return g.Server.Store.Find(a => a.Role != null && a.Role.Name == name).Role; }
+    }
+
+    static TaskInfo Task(GameSession g, string name, int id)
+    {
+        lock (g.Server.Store) { return RoleOf(g, name).Tasks.First(t => t.taskId == id); }
+    }
+
+    [Fact]
+    public void ClaimingAGrowthTaskPaysItsRewardAndRaisesTheLevel()
+    {
+        using (var g = new GameSession())
+        {
+            g.EnterMainScreen("tasker");
+            long gold = RoleOf(g, "tasker").Gold, diamonds = RoleOf(g, "tasker").Diamond;
+            g.Click("btn_task");
+            g.RunUntil(() => g.Screen().Contains("WindowGrowupTask"), "the task window");
+            Assert.Contains("txtGoorGet \"去完成\"", g.Screen());
+            g.Click("cellLevelTask/btnGetOrGo");
+            g.RunUntil(() => g.Screen().Contains("WindowPlayerLevelUp"), "the level-up window");
+            string s = g.Screen();
+            Assert.Contains("txtName \"金币\"", s);
+            Assert.Contains("txtGetOrGo \"已领取\"", s);
+            Assert.Contains("txt_count1 \"" + (gold + 200) + "\"", s);
+            Assert.Contains("txtGoorGet \"可领取\"", s);
+            Assert.True(Task(g, "tasker", 1002).rec);
+            Assert.Equal(2, RoleOf(g, "tasker").Level);
+            g.Click("WindowGetItemListShow/btn_close");
+            g.Click("WindowPlayerLevelUp");
+            g.RunUntil(() => !g.Screen().Contains("WindowPlayerLevelUp"), "the level-up window to close");
+            g.Click("com_UILevelTask/btnGet");
+            g.RunUntil(() => g.Screen().Contains("txtGoorGet \"已领取\""), "the headline claimed");
+            Assert.Contains("txt_count2 \"" + (diamonds + 20) + "\"", g.Screen());
+            Assert.True(g.Exceptions.Count == 0, string.Join("\n", g.Exceptions));
+        }
+    }
+
+    [Fact]
+    public void PointsBoxesLevelsAndGoButtonsFollowTheirRules()
+    {
+        using (var g = new GameSession())
+        {
+            g.EnterMainScreen("boxer");
+            g.Click("btn_task");
+            g.RunUntil(() => g.Screen().Contains("WindowGrowupTask"), "the task window");
+            // A locked level shows the client's tip and keeps the selection.
+            g.Click("lv3/btnLevel");
+            g.RunUntil(() => g.Screen().Contains("达到3级才能开启任务哦~"), "the locked-level tip");
+            Assert.Contains("txtTaskExplain \"升到2级\"", g.Screen());
+
+            g.Click("tabDaily");
+            g.RunUntil(() => g.Screen().Contains("WindowDailyTask"), "the daily tab");
+            // Too few points: the tip, and nothing is claimed.
+            g.ClickIn("com_ContainerHorizon/Content", "20", "imgIcon");
+            g.RunUntil(() => g.Screen().Contains("还没有达到奖励条件哦~"), "the too-few-points tip");
+            Assert.False(Task(g, "boxer", 2101).rec);
+
+            g.ClickIn("ContainerVertical/Content", "每日登录", "btnGoOrGet");
+            g.RunUntil(() => g.Screen().Contains("txtTodayPoint \"20\""), "the login task's points");
+            Assert.True(Task(g, "boxer", 2001).rec);
+            Assert.Equal(20, Task(g, "boxer", 2201).percent);
+            g.Click("WindowGetItemListShow/btn_close");
+            g.ClickIn("com_ContainerHorizon/Content", "20", "imgIcon");
+            g.RunUntil(() => Task(g, "boxer", 2101).rec, "the 20-point box");
+            g.ClickIn("com_ContainerHorizon/Content", "60", "imgIcon");
+            g.RunUntil(() => g.Screen().Contains("还没有达到奖励条件哦~"), "the too-few-points tip");
+            Assert.False(Task(g, "boxer", 2102).rec);
+
+            // An unfinished task's button goes to its screen: signing in is done on the main screen.
+            g.ClickIn("ContainerVertical/Content", "每日签到", "btnGoOrGet");
+            g.RunUntil(() => g.Screen().Contains("WindowMainScrene"), "the main screen");
+            Assert.True(g.Exceptions.Count == 0, string.Join("\n", g.Exceptions));
+        }
+    }
+
+    [Fact]
+    public void TheServerPaysNoUnfinishedOrClaimedTaskAndCountsSignInsTowardTasks()
+    {
+        using (var g = new GameSession())
+        {
+            g.EnterMainScreen("ruler");
+            SingletonTemplate<TaskService>.Singleton.reqOpenAward(2003);
+            g.RunUntil(() => g.Screen().Contains("还没有达到领奖条件"), "the server's tip");
+            SingletonTemplate<SignInService>.Singleton.reqSign(0);
+            g.RunUntil(() => SingletonTemplate<TaskSystem>.Singleton.GetTask<DailyTask>(TaskType.Daily).GetDailyTask()[2003].progress == 1, "the sign-in counted");
+            long gold = RoleOf(g, "ruler").Gold;
+            SingletonTemplate<TaskService>.Singleton.reqOpenAward(2003);
+            g.RunUntil(() => Task(g, "ruler", 2003).rec, "the claim");
+            Assert.Equal(gold + 100, RoleOf(g, "ruler").Gold);
+            SingletonTemplate<TaskService>.Singleton.reqOpenAward(2003);
+            g.Run(0.5f);
+            Assert.Equal(gold + 100, RoleOf(g, "ruler").Gold);
+        }
+    }
+}
