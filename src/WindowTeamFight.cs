@@ -131,7 +131,6 @@ public class WindowTeamFight : BaseUIWindow
 
     void OnInvite(long roleId)
     {
-        SingletonTemplate<TeamService>.Singleton.haveBeenInvitedRoleId.Add(roleId);
         SingletonTemplate<TeamService>.Singleton.reqTeamInvite(roleId);
     }
 

@@ -36,6 +36,8 @@ namespace ServerStandIn
         public List<BoxInfo> Boxes = new List<BoxInfo>();
         public List<TimeBoxInfo> TimeBoxes = new List<TimeBoxInfo>();
         public List<int> Challenged = new List<int>();
+        public int PveGold;
+        public DateTime PveDay;
         public List<CardInfo> Cards = new List<CardInfo>();
         public List<SignInfo> Signs = new List<SignInfo>();
         public List<int> SignRewards = new List<int>();

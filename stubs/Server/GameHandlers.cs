@@ -150,6 +150,7 @@ namespace ServerStandIn
             ResChallengedList challenged = new ResChallengedList();
             challenged.ids.AddRange(p.Challenged);
             s.Send(challenged);
+            s.Send(PveGold(p));
             ResCardInfo cards = new ResCardInfo();
             cards.cardInfo.AddRange(p.Cards);
             s.Send(cards);

@@ -86,6 +86,60 @@ public class MatchTests
     }
 
     [Fact]
+    public void TheLeaderInvitesAFriendWhoJoinsAndIsKicked()
+    {
+        using (var game = new GameSession())
+        {
+            game.EnterMainScreen();
+            using (var friend = new Peer(game, "buddy"))
+            {
+                friend.BefriendGame(game);
+                game.Click("WindowMainScrene/btn_match");
+                game.Click("WindowModelSelect/btn_3v3");
+                game.RunUntil(() => BattleSteps.Open("WindowTeamFight"), "the team window");
+                game.Click("WindowTeamFight/com_friendList/content/cel_friend(Clone)/btn_invite");
+                game.RunUntil(() => friend.Has<Message.ResTeamInvite>(), "the invite");
+                friend.Send(new Message.ReqIsAgreeInvite { inviteId = PlayerInfo.Singleton.roleId, agree = true });
+                game.RunUntil(() => TeamService.Singleton.teamList.Count == 2, "the new member");
+                string screen = game.Screen();
+                Assert.Contains("txt_name \"buddy\"", screen);
+                Assert.DoesNotContain("cel_friend(Clone)", screen);
+                game.Click("WindowTeamFight/ins_member1/obj_info/btn_kick");
+                game.RunUntil(() => TeamService.Singleton.teamList.Count == 1 && friend.Has<Message.ResDeleteTeamMember>(), "the kick");
+                Assert.Contains("btn_invite", game.Screen());
+                Assert.Empty(game.Exceptions);
+            }
+        }
+    }
+
+    [Fact]
+    public void AnInviteeAcceptsInItsWindowAndTheLeaderStartsTheTeamsMatch()
+    {
+        using (var game = new GameSession())
+        {
+            game.EnterMainScreen();
+            using (var leader = new Peer(game, "boss"))
+            {
+                leader.Send(new Message.ReqStartTeam());
+                game.RunUntil(() => leader.Has<Message.ResTeamInfo>(), "the leader's team");
+                leader.Send(new Message.ReqTeamInvite { roleId = PlayerInfo.Singleton.roleId });
+                game.RunUntil(() => BattleSteps.Open("WindowFightInvite"), "the invite window");
+                Assert.Contains("玩家[boss]邀请你加入3V3组队游戏", game.Screen());
+                game.Click("WindowFightInvite/btnYes");
+                game.RunUntil(() => BattleSteps.Open("WindowTeamFight") && !BattleSteps.Open("WindowLoading"), "the team window");
+                string screen = game.Screen();
+                Assert.Contains("txt_name \"boss\"", screen);
+                Assert.Contains("txt_name \"tester\"", screen);
+                Assert.DoesNotContain("btn_start [", screen);
+                leader.Send(new Message.ReqMatch { type = (int)ReqFightType.Team });
+                game.RunUntil(() => BattleSteps.Open("WindowReadyScreen"), "the ready screen");
+                Assert.Contains("txt_name \"boss\"", game.Screen());
+                Assert.Empty(game.Exceptions);
+            }
+        }
+    }
+
+    [Fact]
     public void AChallengeLevelStartsItsBattleAndAWinLightsItsStar()
     {
         using (var game = new GameSession())
@@ -97,6 +151,7 @@ public class MatchTests
             game.Click("WindowMainScrene/btn_singleMode");
             game.RunUntil(() => BattleSteps.Open("WindowPVE"), "the single-player window");
             Assert.Contains("txtName \"小镇试炼\"", game.Screen());
+            Assert.Contains("txt_money \"300\"", game.Screen());
             Color Star() { return UIDriver.Find("WindowPVE/com_ContainerGridVertical/content/cel_item(Clone)/img_star1").GetComponent<Image>().color; }
             Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1), Star());
 
@@ -119,6 +174,7 @@ public class MatchTests
             game.RunUntil(() => BattleSteps.Open("WindowPVE"), "the single-player window");
             game.Run(0.2f);
             Assert.Equal(Color.white, Star());
+            Assert.Contains("txt_money \"200\"", game.Screen());
             Assert.Empty(game.Exceptions);
         }
     }

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using Data.Beans;
 using Message;
 
 namespace ServerStandIn
@@ -442,12 +443,26 @@ namespace ServerStandIn
                 });
                 if (mvp > 0 && f.Stats.mvpScore == mvp) { f.S.Role.Mvps++; }
                 HeroExp(f.S, f.Info.heroId, win ? 30 : 10);
+                if (win && (IsRobotMode(fight.Type) || fight.ChallengeId != 0))
+                {
+                    int gold = Math.Min(PveGold(f.S.Role).gold, int.Parse(Table<t_globalBean>().First(x => x.t_id == 1034).t_string_param));
+                    f.S.Role.PveGold += gold;
+                    Give(f.S, 2, 0, gold);
+                    f.S.Send(PveGold(f.S.Role));
+                }
                 if (fight.ChallengeId != 0 && win && !f.S.Role.Challenged.Contains(fight.ChallengeId))
                 {
                     f.S.Role.Challenged.Add(fight.ChallengeId);
                     f.S.Send(new ResAddChallenge { id = fight.ChallengeId });
                 }
             }
+        }
+
+        /// <summary>The PVE gold still to earn today: t_global 1034's daily limit less what won PVE battles paid today.</summary>
+        ResPveGoldRemain PveGold(Role p)
+        {
+            if (p.PveDay != DateTime.UtcNow.Date) { p.PveDay = DateTime.UtcNow.Date; p.PveGold = 0; }
+            return new ResPveGoldRemain { gold = Table<t_globalBean>().First(x => x.t_id == 1034).t_int_param - p.PveGold };
         }
 
         /// <summary>The hero played gains experience, levelling up while t_hero_level has the next level and the exp reaches t_level_exp.</summary>
