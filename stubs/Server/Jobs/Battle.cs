@@ -39,7 +39,7 @@ namespace ServerStandIn
         public const double Fuse = 2.5, LockTime = 3;
         public const int MaxHp = 100, MaxMp = 100;
         public readonly int Type, ChallengeId, MapId, W, H, Unit;
-        public readonly Dictionary<string, string> Map;
+        public readonly t_mapBean Map;
         public readonly List<Fighter> Fighters = new List<Fighter>();
         public readonly List<Bomb> Bombs = new List<Bomb>();
         public readonly List<DropItemInfo> Drops = new List<DropItemInfo>();
@@ -60,8 +60,8 @@ namespace ServerStandIn
             MapId = mapId;
             Type = type;
             ChallengeId = challengeId;
-            Map = Tables.Row(mRoot, "t_mapBean", "id", mapId);
-            JsonElement cfg = JsonDocument.Parse(File.ReadAllText(Path.Combine(mRoot, "MapAssets", "Config", Map["mapBytes"]))).RootElement;
+            Map = GameServer.Table<t_mapBean>(mRoot).FirstOrDefault(x => x.id == mapId);
+            JsonElement cfg = JsonDocument.Parse(File.ReadAllText(Path.Combine(mRoot, "MapAssets", "Config", Map.mapBytes))).RootElement;
             W = cfg.GetProperty("width").GetInt32();
             H = cfg.GetProperty("height").GetInt32();
             Unit = cfg.GetProperty("unit").GetInt32();
@@ -75,8 +75,6 @@ namespace ServerStandIn
                 ObsId[x, y] = id++;
             }
         }
-
-        int MapInt(string key) { return int.Parse(Map[key]); }
 
         /// <summary>Places a role by its camp in a corner of the map, team mates beside it.</summary>
         public Fighter Add(MatchRole r, Session s, int itemId, int itemCount)
@@ -168,8 +166,8 @@ namespace ServerStandIn
         /// <summary>A broken box leaves one of t_map.drop_item (chosen by the cell) with t_map.drop_rate percent.</summary>
         void Drop(int x, int y)
         {
-            string[] items = Map["drop_item"].Split(';').Where(i => i != "").ToArray();
-            if (items.Length == 0 || mRandom.Next(100) >= MapInt("drop_rate")) { return; }
+            string[] items = Map.drop_item.Split(';').Where(i => i != "").ToArray();
+            if (items.Length == 0 || mRandom.Next(100) >= Map.drop_rate) { return; }
             DropItemInfo d = new DropItemInfo { id = mNextBomb++, itemId = int.Parse(items[(x + y) % items.Length]), x = x + 0.5f, y = y + 0.5f };
             Drops.Add(d);
             Vec3 at = new Vec3 { x = d.x, z = d.y };
@@ -182,9 +180,9 @@ namespace ServerStandIn
             foreach (DropItemInfo d in Drops.Where(d => (int)d.x == (int)x && (int)d.y == (int)y).ToList())
             {
                 Drops.Remove(d);
-                string kind = Tables.Row(mRoot, "t_itemBean", "t_id", d.itemId)["t_params1"];
-                if (kind == "1") { f.Pops++; }
-                if (kind == "2") { f.Power++; }
+                int kind = GameServer.Table<t_itemBean>(mRoot).FirstOrDefault(x => x.t_id == d.itemId).t_params1;
+                if (kind == 1) { f.Pops++; }
+                if (kind == 2) { f.Power++; }
                 All(new ResPickDropItem { id = d.id, roleId = f.Info.roleId });
                 Send(f, new ResSynPopoCount { popoCount = f.Pops - Bombs.Count(b => b.Owner == f) });
             }
@@ -223,7 +221,7 @@ namespace ServerStandIn
             Bomb bomb = new Bomb { Id = mNextBomb++, Owner = f, X = (int)x, Y = (int)y, Power = f.Power };
             Bombs.Add(bomb);
             f.Stats.busyCount++;
-            All(new ResCreatePop { id = bomb.Id, itemId = int.Parse(Tables.Rows(mRoot, "t_bombBean")[0]["t_id"]), vec = new Vec3 { x = bomb.X + 0.5f, z = bomb.Y + 0.5f }, power = bomb.Power });
+            All(new ResCreatePop { id = bomb.Id, itemId = GameServer.Table<t_bombBean>(mRoot)[0].t_id, vec = new Vec3 { x = bomb.X + 0.5f, z = bomb.Y + 0.5f }, power = bomb.Power });
             Send(f, new ResSynPopoCount { popoCount = f.Pops - Bombs.Count(b => b.Owner == f) });
             mAfter(Fuse, () => { if (!bomb.Burst && !Over) { Burst(bomb); } });
             return bomb;
@@ -261,7 +259,7 @@ namespace ServerStandIn
                         }
                         if (Obs[x, y] != 0)
                         {
-                            if (Tables.Row(mRoot, "t_mapObsBean", "id", Obs[x, y])["destory"] == "1")
+                            if (GameServer.Table<t_mapObsBean>(mRoot).FirstOrDefault(o => o.id == Obs[x, y]).destory == 1)
                             {
                                 res.damages.Add(new DamageData { id = ObsId[x, y], die = true });
                                 Obs[x, y] = 0;
@@ -320,7 +318,7 @@ namespace ServerStandIn
                 score.infos.AddRange(Fighters.Select(x => x.Camp).Distinct().Select(c => new ResUpdateBattleInfo.ScoreInfo { camp = c, score = Scores[c] }));
                 All(score);
             }
-            mAfter(MapInt("reliveTime") / 1000.0, () =>
+            mAfter(Map.reliveTime / 1000.0, () =>
             {
                 if (Over || !Fighters.Contains(f)) { return; }
                 f.Dead = false;
@@ -332,19 +330,19 @@ namespace ServerStandIn
 
         void CheckEnd()
         {
-            int reach = MapInt("calcReachCount");
+            int reach = Map.calcReachCount;
             if (!Over && reach > 0 && Scores.Any(s => s >= reach)) { Finish(); }
         }
 
         public bool UseSkill(Fighter f, ReqUseSkill r)
         {
-            Dictionary<string, string> hero = Tables.Row(mRoot, "t_heroBean", "t_id", f.Info.heroId);
-            Dictionary<string, string> skill = Tables.Row(mRoot, "t_skillBean", "t_id", r.skillId);
+            t_heroBean hero = GameServer.Table<t_heroBean>(mRoot).FirstOrDefault(x => x.t_id == f.Info.heroId);
+            t_skillBean skill = GameServer.Table<t_skillBean>(mRoot).FirstOrDefault(x => x.t_id == r.skillId);
             DateTime ready;
-            if (f.Dead || f.Locked || !Started || skill == null || (hero["t_skill1_ID"] != skill["t_id"] && hero["t_skill2_ID"] != skill["t_id"])
-                || f.Mp < int.Parse(skill["t_cost_mp"]) || (f.Cooldowns.TryGetValue(r.skillId, out ready) && ready > DateTime.UtcNow)) { return false; }
-            f.Mp -= int.Parse(skill["t_cost_mp"]);
-            f.Cooldowns[r.skillId] = DateTime.UtcNow.AddMilliseconds(int.Parse(skill["t_cooldown"]));
+            if (f.Dead || f.Locked || !Started || skill == null || (hero.t_skill1_ID != skill.t_id && hero.t_skill2_ID != skill.t_id)
+                || f.Mp < skill.t_cost_mp || (f.Cooldowns.TryGetValue(r.skillId, out ready) && ready > DateTime.UtcNow)) { return false; }
+            f.Mp -= skill.t_cost_mp;
+            f.Cooldowns[r.skillId] = DateTime.UtcNow.AddMilliseconds(skill.t_cooldown);
             Send(f, new ResSynMP { roleId = f.Info.roleId, maxMp = MaxMp, curMp = f.Mp });
             ResUseSkill res = new ResUseSkill { roleId = f.Info.roleId, skillId = r.skillId, dir = r.dir, startPos = r.startPos };
             res.movePos.AddRange(r.movePos);
@@ -375,9 +373,9 @@ namespace ServerStandIn
             if (Started || Fighters.Any(o => o.S != null && o.Loaded < 100)) { return; }
             Started = true;
             All(new ResStartBattle());
-            All(new ResGameOverRemainTime { type = 0, remainTime = MapInt("run_time") });
+            All(new ResGameOverRemainTime { type = 0, remainTime = Map.run_time });
             foreach (Fighter o in Fighters) { Send(o, new ResSynPopoCount { popoCount = o.Pops }); }
-            mAfter(MapInt("run_time"), () => { if (!Over) { Finish(); } });
+            mAfter(Map.run_time, () => { if (!Over) { Finish(); } });
         }
 
         /// <summary>The camp with the most kills wins (none on a tie); each player gets ResMapBattleInfo with t_map's win or lose rewards.</summary>
@@ -396,7 +394,7 @@ namespace ServerStandIn
             }
             foreach (Fighter f in Fighters.Where(f => f.S != null))
             {
-                foreach (string pair in Map[f.Camp == winner ? "sucReward" : "failReward"].Split(';').Where(p => p.Contains('_')))
+                foreach (string pair in (f.Camp == winner ? Map.sucReward : Map.failReward).Split(';').Where(p => p.Contains('_')))
                 {
                     string[] p = pair.Split('_');
                     f.Stats.reward.Add(new BattleRoleInfo.BattleItemInfo { itemId = int.Parse(p[0]), count = int.Parse(p[1]) });
@@ -471,10 +469,10 @@ namespace ServerStandIn
             HeroInfo h = s.Role.Heroes.FirstOrDefault(x => x.heroId == heroId);
             if (h == null) { return; }
             h.exp += exp;
-            Func<int, Dictionary<string, string>> level = l => Table("t_hero_levelBean").FirstOrDefault(r => r["t_job_id"] == heroId.ToString() && r["t_level"] == l.ToString());
-            while (level(h.level) != null && level(h.level + 1) != null && h.exp >= int.Parse(level(h.level)["t_level_exp"]))
+            Func<int, t_hero_levelBean> level = l => Table<t_hero_levelBean>().FirstOrDefault(r => r.t_job_id == heroId && r.t_level == l);
+            while (level(h.level) != null && level(h.level + 1) != null && h.exp >= level(h.level).t_level_exp)
             {
-                h.exp -= int.Parse(level(h.level)["t_level_exp"]);
+                h.exp -= level(h.level).t_level_exp;
                 h.level++;
             }
             s.Send(new ResUpdateHeroLevelInfo { heroId = heroId, level = h.level, exp = h.exp });

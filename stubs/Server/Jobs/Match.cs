@@ -1,9 +1,9 @@
 // Stand-in for the game server's matching: rooms of players and robots, hero and item choice, ready, challenges.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
+using Data.Beans;
 using Message;
 
 namespace ServerStandIn
@@ -17,42 +17,12 @@ namespace ServerStandIn
         public bool Started;
     }
 
-    /// <summary>The rows of the shipped tables (assets/tables/&lt;bean&gt;.tsv), by column name.</summary>
-    public static class Tables
-    {
-        static readonly Dictionary<string, List<Dictionary<string, string>>> s_Rows = new Dictionary<string, List<Dictionary<string, string>>>();
-
-        public static List<Dictionary<string, string>> Rows(string assetsRoot, string bean)
-        {
-            string path = Path.Combine(assetsRoot, "tables", bean + ".tsv");
-            List<Dictionary<string, string>> rows;
-            lock (s_Rows)
-            {
-                if (s_Rows.TryGetValue(path, out rows)) { return rows; }
-                string[] lines = File.ReadAllLines(path);
-                string[] names = lines[0].Split('\t').Select(c => c.Split(':')[0]).ToArray();
-                rows = lines.Skip(1).Where(l => l.Trim() != "").Select(l => l.Split('\t').Select((v, i) => new { v, i }).ToDictionary(x => names[x.i], x => x.v)).ToList();
-                s_Rows[path] = rows;
-            }
-            return rows;
-        }
-
-        public static Dictionary<string, string> Row(string assetsRoot, string bean, string key, int id)
-        {
-            return Rows(assetsRoot, bean).FirstOrDefault(r => r[key] == id.ToString());
-        }
-    }
-
     public partial class GameServer
     {
         readonly List<Room> mRooms = new List<Room>();
         readonly List<KeyValuePair<DateTime, Action>> mTimers = new List<KeyValuePair<DateTime, Action>>();
         Thread mTicker;
         long mNextRobot = 5000000;
-
-        List<Dictionary<string, string>> Table(string bean) { return Tables.Rows(mOwner.AssetsRoot, bean); }
-
-        Dictionary<string, string> Row(string bean, string key, int id) { return Tables.Row(mOwner.AssetsRoot, bean, key, id); }
 
         /// <summary>Runs the action under the store's lock after the given seconds (callers hold the lock too).</summary>
         void After(double seconds, Action a)
@@ -111,11 +81,11 @@ namespace ServerStandIn
             On<ReqSelectHero>((s, r) =>
             {
                 Room room = RoomOf(s);
-                Dictionary<string, string> hero = Row("t_heroBean", "t_id", r.heroId);
+                t_heroBean hero = Table<t_heroBean>().FirstOrDefault(x => x.t_id == r.heroId);
                 if (room == null || room.Started || hero == null) { return; }
                 MatchRole me = room.Roles.First(x => x.roleId == s.Role.RoleId);
                 me.heroId = r.heroId;
-                me.skinId = r.skinId != 0 ? r.skinId : int.Parse(hero["t_default_skinId"]);
+                me.skinId = r.skinId != 0 ? r.skinId : hero.t_default_skinId;
                 SendAll(room.Humans.Values, new ResSelectHeroRes { roleID = me.roleId, data = me });
             });
             On<ReqSelectBattleItem>((s, r) =>
@@ -136,17 +106,17 @@ namespace ServerStandIn
             });
             On<ReqStartChallenge>((s, r) =>
             {
-                Dictionary<string, string> level = Row("t_ChallengeBean", "t_id", r.id);
+                t_ChallengeBean level = Table<t_ChallengeBean>().FirstOrDefault(x => x.t_id == r.id);
                 if (level == null || RoomOf(s) != null || FightOf(s) != null) { return; }
                 Room room = new Room { Type = (int)ReqFightType.Challenge };
                 room.Roles.Add(Human(s, 0));
                 room.Humans[s.Role.RoleId] = s;
-                foreach (string m in level["t_monsters"].Split(';').Where(x => x != ""))
+                foreach (string m in level.t_monsters.Split(';').Where(x => x != ""))
                 {
-                    Dictionary<string, string> mon = Row("t_monsterBean", "t_id", int.Parse(m));
-                    room.Roles.Add(new MatchRole { roleId = mNextRobot++, name = mon["t_name"], level = 1, camp = 1, heroId = int.Parse(mon["t_heroId"]), skinId = int.Parse(mon["t_skinId"]), ready = true });
+                    t_monsterBean mon = Table<t_monsterBean>().FirstOrDefault(x => x.t_id == int.Parse(m));
+                    room.Roles.Add(new MatchRole { roleId = mNextRobot++, name = mon.t_name, level = 1, camp = 1, heroId = mon.t_heroId, skinId = mon.t_skinId, ready = true });
                 }
-                StartRoom(room, int.Parse(level["t_map"]), r.id);
+                StartRoom(room, level.t_map, r.id);
             });
         }
 
@@ -247,7 +217,7 @@ namespace ServerStandIn
         /// </summary>
         void Match(Session s, int type)
         {
-            Dictionary<string, string> match = Row("t_matchBean", "id", type);
+            t_matchBean match = Table<t_matchBean>().FirstOrDefault(x => x.id == type);
             if (match == null || RoomOf(s) != null || FightOf(s) != null) { return; }
             List<Session> team = type == (int)ReqFightType.Team ? TeamOf(s) : null;
             if (team != null)
@@ -290,10 +260,10 @@ namespace ServerStandIn
         }
 
         /// <summary>Its players get the room; it starts by itself when its countdown (t_match.countDown) ends.</summary>
-        void OpenRoom(Room room, Dictionary<string, string> match)
+        void OpenRoom(Room room, t_matchBean match)
         {
             mRooms.Add(room);
-            int countDown = int.Parse(match["countDown"]);
+            int countDown = match.countDown;
             After(countDown - 5, () => { if (!room.Started && mRooms.Contains(room)) { SendAll(room.Humans.Values, new ResSendMatchRemain5()); } });
             After(countDown, () => { if (!room.Started && mRooms.Contains(room)) { StartRoom(room); } });
             ResMatchRoles res = new ResMatchRoles { type = room.Type };
@@ -309,17 +279,18 @@ namespace ServerStandIn
         MatchRole Human(Session s, int camp)
         {
             HeroInfo own = s.Role.Heroes.FirstOrDefault();
-            Dictionary<string, string> hero = own != null ? Row("t_heroBean", "t_id", own.heroId) : Table("t_heroBean").First();
-            int skin = own != null && own.skinId != 0 ? own.skinId : int.Parse(hero["t_default_skinId"]);
-            return new MatchRole { roleId = s.Role.RoleId, name = s.Role.Name, level = s.Role.Level, camp = camp, heroId = int.Parse(hero["t_id"]), skinId = skin };
+            t_heroBean hero = own != null ? Table<t_heroBean>().FirstOrDefault(x => x.t_id == own.heroId) : Table<t_heroBean>().First();
+            int skin = own != null && own.skinId != 0 ? own.skinId : hero.t_default_skinId;
+            return new MatchRole { roleId = s.Role.RoleId, name = s.Role.Name, level = s.Role.Level, camp = camp, heroId = hero.t_id, skinId = skin };
         }
 
         MatchRole Robot(int camp)
         {
-            List<Dictionary<string, string>> names = Table("t_robot_nameBean"), heroes = Table("t_heroBean");
+            List<t_robot_nameBean> names = Table<t_robot_nameBean>();
+            List<t_heroBean> heroes = Table<t_heroBean>();
             long id = mNextRobot++;
-            Dictionary<string, string> hero = heroes[(int)(id % heroes.Count)];
-            return new MatchRole { roleId = id, name = names[(int)(id % names.Count)]["name"], level = 1, camp = camp, heroId = int.Parse(hero["t_id"]), skinId = int.Parse(hero["t_default_skinId"]), ready = true };
+            t_heroBean hero = heroes[(int)(id % heroes.Count)];
+            return new MatchRole { roleId = id, name = names[(int)(id % names.Count)].name, level = 1, camp = camp, heroId = hero.t_id, skinId = hero.t_default_skinId, ready = true };
         }
 
         /// <summary>The room's battle on one of its match's maps (or the challenge's map): every player gets ResMapAllInfo.</summary>
@@ -329,7 +300,7 @@ namespace ServerStandIn
             mRooms.Remove(room);
             if (mapId == 0)
             {
-                string[] maps = Row("t_matchBean", "id", room.Type)["maps"].Split(';');
+                string[] maps = Table<t_matchBean>().First(x => x.id == room.Type).maps.Split(';');
                 mapId = int.Parse(maps[new Random().Next(maps.Length)]);
             }
             Fight f = new Fight(mOwner.AssetsRoot, After, mapId, room.Type, challengeId) { Ended = Ended };
@@ -338,7 +309,7 @@ namespace ServerStandIn
                 Session s;
                 room.Humans.TryGetValue(r.roleId, out s);
                 BagItem item = s == null ? null : s.Role.Items.FirstOrDefault(x => x.modelId == r.itemId);
-                f.Add(r, s, item == null ? 0 : item.modelId, item == null ? 0 : Math.Min(item.count, int.Parse(Row("t_matchBean", "id", room.Type)["useItemCount"])));
+                f.Add(r, s, item == null ? 0 : item.modelId, item == null ? 0 : Math.Min(item.count, Table<t_matchBean>().First(x => x.id == room.Type).useItemCount));
             }
             mFights.Add(f);
             ResMapAllInfo all = f.AllInfo();

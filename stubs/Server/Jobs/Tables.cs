@@ -10,33 +10,39 @@ namespace ServerStandIn
 {
     public partial class GameServer
     {
-        readonly Dictionary<Type, IList> mTables = new Dictionary<Type, IList>();
+        static readonly Dictionary<string, IList> s_Tables = new Dictionary<string, IList>();
 
-        /// <summary>All rows of a bean's table (T is the bean class, e.g. t_itemBean), read once.</summary>
-        List<T> Table<T>() where T : new()
+        List<T> Table<T>() where T : new() { return Table<T>(mOwner.AssetsRoot); }
+
+        /// <summary>All rows of a bean's table (T is the bean class, e.g. t_itemBean), read once; battle timers call it from their thread.</summary>
+        internal static List<T> Table<T>(string assetsRoot) where T : new()
         {
+            string key = Path.Combine(assetsRoot, typeof(T).Name);
             IList list;
-            if (mTables.TryGetValue(typeof(T), out list)) { return (List<T>)list; }
-            List<T> rows = new List<T>();
-            using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(mOwner.AssetsRoot, "StreamingAssets", "conf.zip")))
+            lock (s_Tables)
             {
-                ZipArchiveEntry e = zip.GetEntry(typeof(T).Name + ".bytes");
-                if (e != null)
+                if (s_Tables.TryGetValue(key, out list)) { return (List<T>)list; }
+                List<T> rows = new List<T>();
+                using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(assetsRoot, "StreamingAssets", "conf.zip")))
                 {
-                    MemoryStream ms = new MemoryStream();
-                    using (Stream z = e.Open()) { z.CopyTo(ms); }
-                    ms.Position = 0;
-                    DataInputStream dis = new DataInputStream(ms);
-                    while (dis.Available() != 0)
+                    ZipArchiveEntry e = zip.GetEntry(typeof(T).Name + ".bytes");
+                    if (e != null)
                     {
-                        T row = new T();
-                        typeof(T).GetMethod("LoadData").Invoke(row, new object[] { dis });
-                        rows.Add(row);
+                        MemoryStream ms = new MemoryStream();
+                        using (Stream z = e.Open()) { z.CopyTo(ms); }
+                        ms.Position = 0;
+                        DataInputStream dis = new DataInputStream(ms);
+                        while (dis.Available() != 0)
+                        {
+                            T row = new T();
+                            typeof(T).GetMethod("LoadData").Invoke(row, new object[] { dis });
+                            rows.Add(row);
+                        }
                     }
                 }
+                s_Tables[key] = rows;
+                return rows;
             }
-            mTables[typeof(T)] = rows;
-            return rows;
         }
     }
 }
