@@ -36,8 +36,15 @@ namespace ServerStandIn
             MemoryStream ms = new MemoryStream();
             ProtoBuf.Serializer.NonGeneric.Serialize(ms, msg);
             byte[] frame = NetFrame.Encode(GameServer.MsgId(msg.GetType()), ms.ToArray());
-            lock (mStream) { (mBatch ?? mStream).Write(frame, 0, frame.Length); }
+            lock (mStream) { Write(mBatch ?? (Stream)mStream, frame); }
             lock (mSent) { mSent.Add(msg.GetType().Name); }
+        }
+
+        /// <summary>A player who has gone away misses what is sent to it, as on a real server.</summary>
+        void Write(Stream to, byte[] bytes)
+        {
+            try { to.Write(bytes, 0, bytes.Length); }
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException) { Closed = true; }
         }
 
         MemoryStream mBatch;
@@ -49,7 +56,7 @@ namespace ServerStandIn
             {
                 mBatch = new MemoryStream();
                 try { send(); }
-                finally { byte[] all = mBatch.ToArray(); mBatch = null; mStream.Write(all, 0, all.Length); }
+                finally { byte[] all = mBatch.ToArray(); mBatch = null; Write(mStream, all); }
             }
         }
 
