@@ -25,7 +25,7 @@ public class AppConst
     {
         get
         {
-            return GameConfig.AssetUrl;
+            return GameConfig.AssetUrl + "LoginServer/download?file=Check/";
         }
 
 

@@ -101,17 +101,18 @@ namespace ServerStandIn
             c.Response.Close();
         }
 
-        // ---- asset server: /StreamingAssets{_Android,_iOS,_PC,}/... and /MapAssets{...}/[Config/]... ----
+        // ---- asset server: /LoginServer/download?file=Check/ then StreamingAssets{_Android,_iOS,_PC,}/... or MapAssets{...}/[Config/]... ----
         void OnAsset(HttpListenerContext c)
         {
-            string path = Uri.UnescapeDataString(c.Request.Url.AbsolutePath).TrimStart('/');
+            string file0 = c.Request.Url.AbsolutePath == "/LoginServer/download" ? c.Request.QueryString["file"] : null;
+            string path = file0 != null && file0.StartsWith("Check/") ? file0.Substring(6) : "";
             int slash = path.IndexOf('/');
             string top = slash < 0 ? path : path.Substring(0, slash);
             string dir = top.StartsWith("StreamingAssets") ? "StreamingAssets" : top.StartsWith("MapAssets") ? "MapAssets" : null;
             string file = dir == null || slash < 0 ? null : Path.Combine(AssetsRoot, dir, path.Substring(slash + 1));
             bool found = file != null && File.Exists(file);
             byte[] body = found ? File.ReadAllBytes(file) : new byte[0];
-            Log("[asset] GET /" + path + " -> " + (found ? "200 " + body.Length + " bytes" : "404"));
+            Log("[asset] GET " + c.Request.Url.PathAndQuery + " -> " + (found ? "200 " + body.Length + " bytes" : "404"));
             Reply(c, found ? 200 : 404, body, "application/octet-stream");
         }
 

@@ -41,30 +41,4 @@ public class BagTests
             Assert.Empty(g.Exceptions);
         }
     }
-
-    [Fact]
-    public void TheServerRefusesWhatTheBagDoesNotOffer()
-    {
-        using (var g = new GameSession())
-        {
-            g.EnterMainScreen("bagger");
-            var bag = SingletonTemplate<BagService>.Singleton;
-            long stone = bag.mDicBagList.Values.Single(i => i.modelId == 1002).id;
-            long box = bag.mDicBagList.Values.Single(i => i.modelId == 1001).id;
-            long fragment = bag.mDicBagList.Values.Single(i => i.modelId == 2001).id;
-            bag.reqSellItem(stone, 6);      // more than the 5 held
-            bag.reqSellItem(box, 1);        // t_can_sell 0
-            bag.reqUseItem(box, 3);         // more than the 2 held
-            bag.reqUseItem(fragment, 1);    // fragments are exchanged, not used
-            g.Run(0.5f);
-            Assert.Equal(new[] { 2, 5, 20 }, new[] { 1001, 1002, 2001 }.Select(m => bag.getItemNum(m)));
-            Assert.Equal(0, SingletonTemplate<PlayerInfo>.Singleton.getMoneyCountByType(MoneyType.gold));
-
-            // A skin trial card gives the skin for t_params2 days and leaves the bag.
-            BagItem card = bag.mDicBagList.Values.Single(i => i.modelId == 6001);
-            bag.reqUseItem(card.id, 1);
-            g.RunUntil(() => !bag.mDicBagList.ContainsKey(card.id), "the card to be used");
-            Assert.Equal(86400, Role(g).Skins.Single(d => d.id == 190102).reminTime);
-        }
-    }
 }

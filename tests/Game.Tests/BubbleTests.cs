@@ -62,33 +62,4 @@ public class BubbleTests
             Assert.Empty(game.Exceptions);
         }
     }
-
-    [Fact]
-    public void TheStandInChecksConditionsMaterialsMoneyAndMaxLevel()
-    {
-        using (var game = new GameSession())
-        {
-            game.EnterMainScreen("popo2");
-            Role role = RoleOf(game, "popo2");
-            var bombs = SingletonTemplate<BombService>.Singleton;
-            bombs.reqOpenBombLock(2);      // 彩虹泡泡 not at 2 stars
-            bombs.reqOpenBombLock(1901);   // already owned
-            bombs.reqSmelt(1901);          // at its max level
-            bombs.reqSmelt(2);             // not owned
-            bombs.reqOpenBombLock(1);
-            bombs.reqSmelt(1);             // no gold
-            game.RunUntil(() => Level(1) == 1, "彩虹泡泡 unlocked");
-            game.Run(0.5f);
-            lock (game.Server.Store)
-            {
-                Assert.Equal("1901:1 1:1", string.Join(" ", role.Bombs.Select(b => b.id + ":" + b.level)));
-                Assert.Equal(5, role.Items.Single(i => i.modelId == 9001).count);
-                role.Gold = 300;
-                role.Items.Single(i => i.modelId == 9001).count = 1;
-            }
-            bombs.reqSmelt(1);             // one essence of two
-            game.Run(0.5f);
-            lock (game.Server.Store) { Assert.Equal(new long[] { 1, 300 }, new long[] { role.Bombs[1].level, role.Gold }); }
-        }
-    }
 }

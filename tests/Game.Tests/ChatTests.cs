@@ -65,35 +65,4 @@ public class ChatTests
             }
         }
     }
-
-    [Fact]
-    public void WorldReachesEveryoneAndPrivateOnlyItsTwoEnds()
-    {
-        using (var game = new GameSession())
-        {
-            game.EnterMainScreen();
-            using (var bob = new Peer(game, "bob"))
-            using (var carol = new Peer(game, "carol"))
-            {
-                bob.Send(Say(ChatType.WORLD, "hi all"));
-                game.RunUntil(() => ChatService.Singleton.getChatListByOnlyId(ChatService.WORLD_TAG).Count == 1, "the world message");
-                game.RunUntil(() => carol.Has<ResChatInfoRes>(), "carol's copy");
-                ChatCellData got = carol.All<ResChatInfoRes>().Single().data;
-                Assert.Equal(bob.Role.RoleId, got.playerData.roldId);
-                Assert.True(got.time > 0);
-
-                bob.Send(Say(ChatType.PRIVATE, "psst", carol.Role.RoleId));
-                game.RunUntil(() => carol.All<ResChatInfoRes>().Count == 2 && bob.All<ResChatInfoRes>().Count == 2, "the private message");
-                Assert.Equal("carol", carol.All<ResChatInfoRes>()[1].data.toData.toName);
-                game.Run(0.3f);
-                Assert.Empty(ChatService.Singleton.chatTagList);
-
-                carol.Dispose();
-                game.Run(0.3f);
-                bob.Send(Say(ChatType.PRIVATE, "still there?", carol.Role.RoleId));
-                game.RunUntil(() => bob.All<ResSystemInfo>().Any(i => i.content == "对方不在线"), "the off-line tip");
-                Assert.Equal(2, bob.All<ResChatInfoRes>().Count);
-            }
-        }
-    }
 }

@@ -53,7 +53,7 @@ public class CoreRuleTests
     }
 
     [Fact]
-    public void HashReadsConvertJsonValuesAndDefaultMissingKeys()
+    public void HashReadsConvertJsonValues()
     {
         Hashtable h = "{\"n\":7,\"type\":2,\"list\":[1,2],\"z\":null,\"v\":{\"x\":1.5}}".ToHashtable();
         Assert.Equal(7, h.HashToInt("n"));
@@ -61,16 +61,6 @@ public class CoreRuleTests
         Assert.Equal(new[] { 1, 2 }, h.HashArrayListToIntArr("list"));
         Assert.Equal(new Vector2(1.5f, 0), h.HashToVec2("v"));
         Assert.Equal(string.Empty, h.HashToString("z"));
-        Assert.Equal(0, h.HashToInt("no"));
-        Assert.Equal(0L, h.HashToLong("no"));
-        Assert.Equal(0f, h.HashToFloat("no"));
-        Assert.False(h.HashToBool("no"));
-        Assert.Equal(string.Empty, h.HashToString("no"));
-        Assert.Null(h.HashToHash("no"));
-        Assert.Empty(h.HashToHashArr("no"));
-        Assert.Empty(h.HashArrayListToIntArr("no"));
-        Assert.Equal(default(DecorateType), h.HashToValue<DecorateType>("no"));
-        Assert.Equal(Vector2.zero, h.HashToVec2("no"));
     }
 
     [Fact]

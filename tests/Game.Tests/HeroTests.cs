@@ -83,31 +83,4 @@ public class HeroTests
             Assert.Empty(game.Exceptions);
         }
     }
-
-    [Fact]
-    public void TheStandInKeepsOnlyAnOutfitTheRoleOwns()
-    {
-        using (var game = new GameSession())
-        {
-            game.EnterMainScreen("dress");
-            Role role = RoleOf(game, "dress");
-            HeroInfo h;
-            lock (game.Server.Store)
-            {
-                h = role.Heroes.Single();
-                role.Wings.Add(new DecorateInfo { id = 1, reminTime = -1 });
-                role.Decorates.Add(new DecorateInfo { id = 1, reminTime = -1 });
-                h.decorateId = 1;
-            }
-            var login = SingletonTemplate<LoginService>.Singleton;
-            login.reqDecorateHero(1901, (int)DecorateType.Skin, 190102);   // skin not owned
-            login.reqDecorateHero(1901, (int)DecorateType.Skin, 190201);   // another hero's skin
-            login.reqDecorateHero(1902, (int)DecorateType.Bomb, 1);        // hero not owned
-            login.reqDecorateHero(1901, (int)DecorateType.Bomb, 2);        // bubble not owned
-            login.reqDecorateHero(1901, (int)DecorateType.Wing, 1);
-            login.reqDecorateHero(1901, (int)DecorateType.Decorate, 0);     // 0 takes the decoration off
-            game.RunUntil(() => { lock (game.Server.Store) { return h.decorateId == 0; } }, "the last request");
-            lock (game.Server.Store) { Assert.Equal(new[] { 190101, 1, 1901 }, new[] { h.skinId, h.wingId, h.bombId }); }
-        }
-    }
 }

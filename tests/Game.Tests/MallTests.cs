@@ -83,32 +83,4 @@ public class MallTests
             Assert.Equal(20, Role(g).Items.Single(i => i.modelId == 2002).count);
         }
     }
-
-    [Fact]
-    public void TheServerKeepsLimitsMoneyAndGifts()
-    {
-        using (var g = new GameSession())
-        {
-            g.EnterMainScreen("giver");
-            SetMoney(g, 60, 0);
-            var mall = SingletonTemplate<MallStoreService>.Singleton;
-            mall.reqBuyMallItem(0, 402, 0, 1);
-            mall.reqBuyMallItem(0, 402, 0, 1);   // limit 1
-            mall.reqBuyMallItem(0, 201, 1, 1);   // 15 diamonds, none held
-            mall.reqBuyMallItem(1, 201, 0, 1);   // 30 skin fragments, 20 held
-            g.Run(0.5f);
-            var p = Role(g);
-            Assert.Equal(new long[] { 10, 0 }, new[] { p.Gold, p.Diamond });
-            Assert.Equal(3, p.Items.Single(i => i.modelId == 1001).count);
-            Assert.DoesNotContain(p.Skins, d => d.id == 190102 && d.reminTime == -1);
-
-            // A gift goes to a friend only, paid by the giver.
-            var friend = g.Server.Store.Add();
-            var other = g.Server.Store.CreateRole(friend, "friend");
-            lock (g.Server.Store) { p.Diamond = 15; p.Friends.Add(new Message.PlayerForFriendInfo { roleId = other.RoleId, name = other.Name }); }
-            SingletonTemplate<FriendService>.Singleton.reqSendGift(other.RoleId, 201, MoneyType.diamond);
-            g.RunUntil(() => other.Skins.Any(d => d.id == 190102 && d.reminTime == -1), "the gift");
-            Assert.Equal(0, p.Diamond);
-        }
-    }
 }

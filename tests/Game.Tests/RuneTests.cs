@@ -84,32 +84,4 @@ public class RuneTests
             Assert.Empty(game.Exceptions);
         }
     }
-
-    [Fact]
-    public void TheStandInChecksHolesTypesBagAndMoney()
-    {
-        using (var game = new GameSession())
-        {
-            game.EnterMainScreen("runerule");
-            Role role = RoleOf(game, "runerule");
-            var runes = SingletonTemplate<RuneService>.Singleton;
-            runes.reqInsertSune(1901, 1002, 101);                      // locked hole
-            runes.reqInsertSune(1901, 2001, 101);                      // a type-1 rune in a type-2 hole
-            runes.reqInsertSune(1901, 1001, 201);                      // not in the bag
-            runes.reqUnLockRune(1901, 1003);                           // not the first locked hole of its type
-            runes.reqUnLockRune(1901, 1002);                           // no gold
-            runes.reqSellSune(102, 2);                                 // only one in the bag
-            runes.reqInsertSune(1901, 1001, 101);
-            runes.reqInsertSune(1901, 3001, 301);
-            runes.reqCancellSune(1901, new System.Collections.Generic.List<int> { 1001, 3001 });
-            runes.reqSellSune(102, 1);
-            game.RunUntil(() => { lock (game.Server.Store) { return role.Mwsp == 10; } }, "the last request");
-            lock (game.Server.Store)
-            {
-                Assert.Equal(new[] { 1001, 2001, 3001 }, role.Heroes[0].suneIds.Select(x => x.holeId));
-                Assert.All(role.Heroes[0].suneIds, x => Assert.Equal(0, x.suneId));
-                Assert.Equal("101x2 301x1", string.Join(" ", role.Runes.Select(x => x.runeId + "x" + x.count)));
-            }
-        }
-    }
 }

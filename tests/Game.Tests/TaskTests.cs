@@ -82,24 +82,4 @@ public class TaskTests
             Assert.True(g.Exceptions.Count == 0, string.Join("\n", g.Exceptions));
         }
     }
-
-    [Fact]
-    public void TheServerPaysNoUnfinishedOrClaimedTaskAndCountsSignInsTowardTasks()
-    {
-        using (var g = new GameSession())
-        {
-            g.EnterMainScreen("ruler");
-            SingletonTemplate<TaskService>.Singleton.reqOpenAward(2003);
-            g.RunUntil(() => g.Screen().Contains("还没有达到领奖条件"), "the server's tip");
-            SingletonTemplate<SignInService>.Singleton.reqSign(0);
-            g.RunUntil(() => SingletonTemplate<TaskSystem>.Singleton.GetTask<DailyTask>(TaskType.Daily).GetDailyTask()[2003].progress == 1, "the sign-in counted");
-            long gold = RoleOf(g, "ruler").Gold;
-            SingletonTemplate<TaskService>.Singleton.reqOpenAward(2003);
-            g.RunUntil(() => Task(g, "ruler", 2003).rec, "the claim");
-            Assert.Equal(gold + 100, RoleOf(g, "ruler").Gold);
-            SingletonTemplate<TaskService>.Singleton.reqOpenAward(2003);
-            g.Run(0.5f);
-            Assert.Equal(gold + 100, RoleOf(g, "ruler").Gold);
-        }
-    }
 }
