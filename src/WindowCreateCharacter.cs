@@ -31,6 +31,7 @@ public class WindowCreateCharacter : BaseUIWindow
     protected override void onShow()
     {
         base.onShow();
+        mInput_name.text = SingletonTemplate<RandName>.Singleton.GetRandomName();
     }
 
     protected override void addListeners()

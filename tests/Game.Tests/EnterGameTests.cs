@@ -75,6 +75,9 @@ public class EnterGameTests
             game.Click(Enter + "btn_enterGame");
             var wm = SingletonTemplate<WindowManager>.Singleton;
             game.RunUntil(() => wm.isWindowOpen("WindowCreateCharacter"), "the create window");
+            // The window offers a random name from the name pool; emptied, it is refused.
+            Assert.NotEmpty(UIDriver.Find("WindowCreateCharacter/input_name").GetComponent<UnityEngine.UI.InputField>().text);
+            game.Type("WindowCreateCharacter/input_name", "");
             game.Click("WindowCreateCharacter/btn_sure");
             game.Type("WindowCreateCharacter/input_name", "taken");
             game.Click("WindowCreateCharacter/btn_sure");

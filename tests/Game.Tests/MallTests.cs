@@ -62,6 +62,57 @@ public class MallTests
     }
 
     [Fact]
+    public void AWingAndADecorationBoughtAreShownDressedAndKeptOverARestart()
+    {
+        using (var g = new GameSession())
+        {
+            g.EnterMainScreen("dresser");
+            SetMoney(g, 200, 0);
+            g.Click("WindowMainScrene/btn_store");
+            g.RunUntil(() => BattleSteps.Open("WindowMallStore"), "the mall");
+            g.Click("WindowMallStore/com_MainTag/tab_decorate");
+            const string Grid = "WindowMallStore/com_ContainerGridVertical/content";
+            foreach (string name in new[] { "天使之翼", "星光舞台" })
+            {
+                g.ClickIn(Grid, name, "btnCell");   // tried on in the preview
+                g.ClickIn(Grid, name, "btnBuy");
+                g.Click("WindowBuyHeroOnMall/btnGoldBuy");
+                g.RunUntil(() => BattleSteps.Open("WindowGetHeroSkinShow"), "the got window of " + name);
+                Assert.Equal(name, HeroTests.Text("WindowGetHeroSkinShow/ins_model/txt_heroName"));
+                g.Click("WindowGetHeroSkinShow/btn_close");
+            }
+            Assert.Equal(0, Role(g).Gold);
+            g.Click("WindowPlayerMoneyData/btn_return");
+
+            // In the hero window each comes after the "none" cell: picked and left, the hero wears them.
+            string[][] lists = { new[] { "tab_wing", "ins_wingList" }, new[] { "tab_decorate", "ins_dressupList" } };
+            g.RunUntil(() => BattleSteps.Open("WindowMainScrene") && !BattleSteps.Open("WindowLoading"), "the main screen");
+            g.Click("WindowMainScrene/btn_charcter");
+            g.RunUntil(() => BattleSteps.Open("WindowHeroAttribute") && !BattleSteps.Open("WindowLoading"), "the hero window");
+            g.Run(0.2f);
+            foreach (string[] l in lists) { g.Click("ins_Toggle/" + l[0]); g.Click(l[1] + "/Content/cel_hero#2/btn_hero"); }
+            g.Click("WindowPlayerMoneyData/btn_return");
+            var hero = Role(g).Heroes.Single();
+            g.RunUntil(() => { lock (g.Server.Store) { return hero.wingId == 1 && hero.decorateId == 1; } }, "the outfit");
+
+            // After a restart the hero window shows them selected.
+            g.Restart();
+            g.RunUntil(() => UnityEngine.UIDriver.Find("WindowLoginScreen/EnterGame/btn_enterGame") != null, "the automatic login");
+            g.Click("WindowLoginScreen/EnterGame/btn_enterGame");
+            g.RunUntil(() => BattleSteps.Open("WindowMainScrene") && !BattleSteps.Open("WindowLoading"), "the main screen");
+            g.Click("WindowMainScrene/btn_charcter");
+            g.RunUntil(() => BattleSteps.Open("WindowHeroAttribute") && !BattleSteps.Open("WindowLoading"), "the hero window");
+            g.Run(0.2f);
+            foreach (string[] l in lists)
+            {
+                g.Click("ins_Toggle/" + l[0]);
+                Assert.True(HeroTests.Shows(UnityEngine.UIDriver.Find(l[1] + "/Content/cel_hero#2").transform, "obj_select"), l[1]);
+            }
+            Assert.Empty(g.Exceptions);
+        }
+    }
+
+    [Fact]
     public void ExchangeFragmentsFromTheBag()
     {
         using (var g = new GameSession())

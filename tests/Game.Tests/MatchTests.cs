@@ -35,6 +35,17 @@ public class MatchTests
                 Assert.Equal(1, game.Server.Store.All.Single(a => a.Role != null).Role.Items.Single(i => i.modelId == 6001).count);
             game.Click("WindowReadyScreen/ins_selectHero/btn_return");
 
+            // The trial hero (its card is in the bag) asks too; accepted, the card is used and the hero picked.
+            game.Click("WindowReadyScreen/ins_selectHero/obj_heroList/content/cel_hero#2/btn_hero");
+            game.RunUntil(() => BattleSteps.Open("WindowPopup"), "the trial hero card's question");
+            Assert.Contains("txtContent \"是否使用小萌体验卡?\"", game.Screen());
+            game.Click("WindowPopup/btnRight");
+            game.RunUntil(() => game.Screen().Contains("txt_hero \"小萌\""), "the trial hero picked");
+            Assert.True(HeroTests.Shows(UIDriver.Find("WindowReadyScreen/ins_selectHero/obj_heroList/content/cel_hero#2").transform, "obj_select"));
+            lock (game.Server.Store)
+                Assert.DoesNotContain(game.Server.Store.All.Single(a => a.Role != null).Role.Items, i => i.modelId == 7001);
+            game.Click("WindowGetHeroSkinShow/btn_close");
+
             // Cancelling goes back to the main screen with nothing started.
             game.Click("WindowReadyScreen/btn_cancel");
             game.RunUntil(() => BattleSteps.Open("WindowMainScrene") && !BattleSteps.Open("WindowLoading"), "the main screen");

@@ -41,6 +41,20 @@ public class TaskTests
             g.Click("com_UILevelTask/btnGet");
             g.RunUntil(() => g.Screen().Contains("txtGoorGet \"已领取\""), "the headline claimed");
             Assert.Contains("txt_count2 \"" + (diamonds + 20) + "\"", g.Screen());
+
+            // The headline's experience makes a level-3 player: level 3 opens, levels 4 and 5 only tip.
+            g.RunUntil(() => g.Screen().Contains("WindowPlayerLevelUp"), "the level-up window");
+            Assert.Equal(3, RoleOf(g, "tasker").Level);
+            g.Click("WindowGetItemListShow/btn_close");
+            g.Click("WindowPlayerLevelUp");
+            g.Click("lv3/btnLevel");
+            Assert.Contains("txtTaskExplain \"升到4级\"", g.Screen());
+            Assert.Contains("txtTask \"完成3场对战\"", g.Screen());
+            g.Click("lv4/btnLevel");
+            g.RunUntil(() => g.Screen().Contains("达到4级才能开启任务哦~"), "the level-4 tip");
+            g.Click("lv5/btnLevel");
+            g.RunUntil(() => g.Screen().Contains("达到5级才能开启任务哦~"), "the level-5 tip");
+            Assert.Contains("txtTaskExplain \"升到4级\"", g.Screen());
             Assert.True(g.Exceptions.Count == 0, string.Join("\n", g.Exceptions));
         }
     }

@@ -21,7 +21,12 @@ namespace ServerStandIn
                 {
                     HeroInfo h = s.Role.Heroes.FirstOrDefault(x => x.heroId == bean.t_params1);
                     if (h != null && h.own) { Tip(s, "已拥有该英雄"); return; }
-                    if (h == null) { s.Role.Heroes.Add(h = new HeroInfo { heroId = bean.t_params1, level = 1 }); }
+                    if (h == null)
+                    {
+                        // The hero comes in its default skin, which the client has to hold before it hears of the hero.
+                        s.Role.Heroes.Add(h = new HeroInfo { heroId = bean.t_params1, level = 1, skinId = Table<t_heroBean>().First(x => x.t_id == bean.t_params1).t_default_skinId });
+                        GiveGoods(s.Role, s, 2, h.skinId, 1);
+                    }
                     h.reminTime += seconds;
                     TakeItem(s, item, r.count);
                     s.Send(new ResAddHero { hero = h });
@@ -53,10 +58,10 @@ namespace ServerStandIn
             });
         }
 
-        /// <summary>A new role's bag: a gift box, energy stones to sell, hero and skin fragments to exchange; and two time boxes in stock.</summary>
+        /// <summary>A new role's bag: a gift box, energy stones to sell, hero and skin fragments to exchange, a trial card for hero 1001; and two time boxes in stock.</summary>
         public static void StarterBag(Role r)
         {
-            int[][] kit = { new[] { 1001, 2 }, new[] { 1002, 5 }, new[] { 2001, 20 }, new[] { 2002, 20 } };
+            int[][] kit = { new[] { 1001, 2 }, new[] { 1002, 5 }, new[] { 2001, 20 }, new[] { 2002, 20 }, new[] { 7001, 1 } };
             foreach (int[] k in kit) { r.Items.Add(new BagItem { id = r.Items.Count + 1, modelId = k[0], count = k[1] }); }
             r.Boxes.Add(new BoxInfo { id = 1, count = 2 });
         }
