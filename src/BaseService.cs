@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ProtoBuf;
+using ServerReplyHandler = QFramework.Common.CrossThreadQueue.ServerReplyHandler;
 
 /// <summary>
 /// Base of the network services. Messages are matched to their ids through the nested

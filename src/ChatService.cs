@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Message;
 using UnityEngine.Events;
+using ServerReplyHandler = QFramework.Common.CrossThreadQueue.ServerReplyHandler;
 
 /// <summary>
 /// Client-side chat store: keeps up to 20 recent messages per channel or private peer, up to 5

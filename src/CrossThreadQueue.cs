@@ -1,7 +1,3 @@
-// MessageUtils reaches the queue through QFramework.Common; GameManager and the services name it and its
-// delegate without a using, so both names are visible everywhere.
-global using CrossThreadQueue = QFramework.Common.CrossThreadQueue;
-global using ServerReplyHandler = QFramework.Common.CrossThreadQueue.ServerReplyHandler;
 using System.Collections.Generic;
 using UnityEngine;
 

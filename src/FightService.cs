@@ -2,6 +2,7 @@ using Data.Beans;
 using Message;
 using System.Collections.Generic;
 using UnityEngine;
+using ServerReplyHandler = QFramework.Common.CrossThreadQueue.ServerReplyHandler;
 
 /// <summary>
 /// 战斗协议管理

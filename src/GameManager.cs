@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 using UnityEngine;
 using UnityEngine.Events;
+using QFramework.Common;
 
 
 public class GameManager : SingletonBehaviour<GameManager>

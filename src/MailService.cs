@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Message;
+using ServerReplyHandler = QFramework.Common.CrossThreadQueue.ServerReplyHandler;
 
 /// <summary>
 /// Holds the mail list sent by the server and keeps it updated from read, attachment, delete and

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Message;
+using ServerReplyHandler = QFramework.Common.CrossThreadQueue.ServerReplyHandler;
 
 /// <summary>
 /// Splits the shop's items into lists by the main type in the item config: shopId 0 is the mall and

@@ -2,6 +2,7 @@ using System;
 using System.Net.Sockets;
 using System.Threading;
 using Net.Socket;
+using QFramework.Common;
 
 /// <summary>
 /// TCP client of the game server. Each message on the wire, both ways, is one NetFrame: a 4-byte

@@ -1,5 +1,6 @@
 using Data.Beans;
 using Message;
+using ServerReplyHandler = QFramework.Common.CrossThreadQueue.ServerReplyHandler;
 
 /// <summary>
 /// Fills SigninSystem with daily and new-player sign-in data from the server, and sends events when

@@ -61,13 +61,17 @@ public static class PlayerHost
                 if (parts.Length < 2) { output.WriteLine("usage: type PATH TEXT"); break; }
                 if (!UIDriver.Type(parts[1], parts.Length > 2 ? parts[2] : "")) output.WriteLine("not found: " + parts[1]);
                 break;
+            case "slide":
+                if (parts.Length < 3) { output.WriteLine("usage: slide PATH VALUE"); break; }
+                if (!UIDriver.Slide(parts[1], float.Parse(parts[2], CultureInfo.InvariantCulture))) output.WriteLine("not found: " + parts[1]);
+                break;
             case "wait": Run(float.Parse(arg, CultureInfo.InvariantCulture), true); break;
             case "key": UIDriver.Key(arg); break;
             case "stick":
                 UIDriver.Stick(float.Parse(parts[1], CultureInfo.InvariantCulture), float.Parse(parts[2], CultureInfo.InvariantCulture));
                 break;
             case "quit": return false;
-            default: output.WriteLine("commands: screen, click PATH, type PATH TEXT, wait SECONDS, key NAME, stick X Y, quit"); break;
+            default: output.WriteLine("commands: screen, click PATH, type PATH TEXT, slide PATH VALUE, wait SECONDS, key NAME, stick X Y, quit"); break;
         }
         return true;
     }

@@ -13,7 +13,6 @@ namespace cn.sharesdk.unity3d
         public void SetTitle(string title) { content["title"] = title; }
         public void SetUrl(string url) { content["url"] = url; }
         public void SetImageUrl(string imageUrl) { content["imageUrl"] = imageUrl; }
-        public void SetShareType(int shareType) { content["type"] = shareType; } // a cn.sharesdk.unity3d.ContentType code
     }
 
     public class ShareSDK : MonoBehaviour

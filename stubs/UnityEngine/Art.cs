@@ -133,7 +133,6 @@ namespace UnityEngine
         public static string[] devices { get { return new string[0]; } }
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency) { return null; }
         public static void End(string deviceName) { }
-        public static bool IsRecording(string deviceName) { return false; }
     }
 
     public class AudioListener : Behaviour { }
@@ -180,11 +179,6 @@ namespace UnityEngine
             float h = Height(v.z); if (Mathf.Abs(h) < 1e-6f) h = 1e-6f;
             return new Vector3((v.x / (h * W / H) + 0.5f) * W, (v.y / h + 0.5f) * H, v.z);
         }
-        public Vector3 ScreenToWorldPoint(Vector3 p)
-        {
-            float h = Height(p.z);
-            return transform.position + transform.rotation * new Vector3((p.x / W - 0.5f) * h * W / H, (p.y / H - 0.5f) * h, p.z);
-        }
     }
 
     public static class Graphics
@@ -198,14 +192,12 @@ namespace UnityEngine
         Material m_Material = new Material(Shader.Find("Standard"));
         bool m_Own;
         public bool enabled { get; set; } = true;
-        public Material sharedMaterial { get { return m_Material; } set { m_Material = value; } }
         public Material material
         {
             get { if (!m_Own && m_Material != null) { m_Own = true; m_Material = new Material(m_Material); } return m_Material; }
             set { m_Own = true; m_Material = value; }
         }
     }
-    public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
 
     public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }

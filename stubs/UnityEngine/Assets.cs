@@ -11,11 +11,10 @@
 //   any other Object-typed value (Sprite, Material, ...) is a blank placeholder with that name.
 // - Resources.Load(path): Application.dataPath/Resources/<path>.json is a prefab description; otherwise a file
 //   Resources/<path>.* is a TextAsset; otherwise blank art of the asked type (GameObject: null).
-// - AssetBundle bytes (LoadFromMemory, or LoadFromFile of a file) are a JSON bundle description:
+// - AssetBundle bytes (LoadFromMemory) are a JSON bundle description:
 //   {"assets":{"<name>":node or "TypeName"}, "dependencies":{"<bundle>":["<dep>",...]}, "scenes":["<scene>"]}.
-//   "dependencies" serves LoadAsset<AssetBundleManifest>(...). LoadFromFile(<folder>) makes a bundle of the
-//   folder's <name>.json prefab descriptions. Bytes that are not JSON give an empty bundle. Asset names match
-//   without case and without folder/extension; a missing non-GameObject asset is blank art of the asked type.
+//   "dependencies" serves LoadAsset<AssetBundleManifest>(...). Bytes that are not JSON give an empty bundle.
+//   Asset names match without case and without folder/extension; a missing non-GameObject asset is blank art of the asked type.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -69,17 +68,6 @@ namespace UnityEngine
             var ab = new AssetBundle();
             try { ab.Read(JsonDocument.Parse(binary).RootElement); } catch (JsonException) { }
             return ab;
-        }
-        public static AssetBundle LoadFromFile(string path)
-        {
-            if (Directory.Exists(path))
-            {
-                var ab = new AssetBundle { name = Path.GetFileName(path) };
-                foreach (var f in Directory.GetFiles(path, "*.json")) ab.m_Assets[Path.GetFileNameWithoutExtension(f)] = JsonDocument.Parse(File.ReadAllText(f)).RootElement;
-                return ab;
-            }
-            if (!File.Exists(path)) { Debug.LogError("Unable to open archive file: " + path); return null; }
-            var b = LoadFromMemory(File.ReadAllBytes(path)); b.name = Path.GetFileName(path); return b;
         }
 
         void Read(JsonElement root)

@@ -12,17 +12,15 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
         internal static void Advance(float dt)
         {
-            frameCount++; unscaledDeltaTime = dt; realtimeSinceStartup += dt;
+            frameCount++;
             deltaTime = dt * timeScale; time += deltaTime;
         }
-        static Time() { PlayerLoopDriver.s_OnReset += () => { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0; frameCount = 0; timeScale = 1f; }; }
+        static Time() { PlayerLoopDriver.s_OnReset += () => { time = deltaTime = 0; frameCount = 0; timeScale = 1f; }; }
     }
 
     public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
@@ -38,13 +36,11 @@ namespace UnityEngine
             try { Application.RaiseLog(msg, stack, type); } finally { s_InCallback = false; }
         }
         public static void Log(object message) { Write(LogType.Log, message?.ToString() ?? "Null", ""); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message?.ToString() ?? "Null", ""); }
         public static void LogError(object message) { Write(LogType.Error, message?.ToString() ?? "Null", ""); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? ""); }
         public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed", ""); }
         public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message?.ToString(), ""); }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f, bool depthTest = true) { }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
@@ -62,7 +58,6 @@ namespace UnityEngine
         public static string temporaryCachePath { get; set; } = Path.Combine(Path.GetTempPath(), "unity-cache");
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsPlayer;
         public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
         public static string version { get; set; } = "1.0";
@@ -77,11 +72,7 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         internal bool m_Done;
-        internal Action m_Activate;
-        public bool isDone { get { if (!m_Done && m_Activate != null && allowSceneActivation) { var a = m_Activate; m_Activate = null; a(); } return m_Done; } }
-        public float progress { get { return m_Done ? 1f : 0.9f; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
+        public bool isDone { get { return m_Done; } }
         internal static AsyncOperation Done() { return new AsyncOperation { m_Done = true }; }
     }
 
@@ -89,9 +80,7 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
-        public static float dpi { get { return 96f; } }
         public static int sleepTimeout { get; set; }
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; }
     }
 
     public enum SleepTimeout { NeverSleep = -1, SystemSetting = -2 }
@@ -125,23 +114,18 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>(), s_Up = new HashSet<KeyCode>(), s_Next = new HashSet<KeyCode>();
-        static readonly Dictionary<string, float> s_Axis = new Dictionary<string, float>();
-        public static Vector3 mousePosition { get; set; }
+        static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>(), s_Up = new HashSet<KeyCode>();
 
-        /// <summary>The key is down (GetKey/GetKeyDown true) during the next frame and up (GetKeyUp) in the frame after.</summary>
+        /// <summary>The key is down (GetKeyDown true) during the next frame and up (GetKeyUp) in the frame after.</summary>
         public static void SimulateKey(KeyCode key) { s_Down.Add(key); }
-        public static void SetAxis(string axisName, float value) { s_Axis[axisName] = value; }
         internal static void EndFrame() { s_Up.Clear(); s_Up.UnionWith(s_Down); s_Down.Clear(); }
 
-        public static bool GetKey(KeyCode key) { return s_Down.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-        public static float GetAxis(string axisName) { return s_Axis.TryGetValue(axisName, out var v) ? v : 0f; }
-        static Input() { PlayerLoopDriver.s_OnReset += () => { s_Down.Clear(); s_Up.Clear(); s_Axis.Clear(); mousePosition = Vector3.zero; }; }
+        public static float GetAxis(string axisName) { return 0f; } // no axis devices here
+        static Input() { PlayerLoopDriver.s_OnReset += () => { s_Down.Clear(); s_Up.Clear(); }; }
     }
 
     /// <summary>PlayerPrefs kept in memory and saved as JSON to persistentDataPath/PlayerPrefs.json.</summary>
@@ -161,13 +145,10 @@ namespace UnityEngine
         static void Set(string key, object v) { Data[key] = JsonSerializer.SerializeToElement(v); }
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
-        public static void SetString(string key, string value) { Set(key, value); }
         public static int GetInt(string key, int defaultValue = 0) { return Data.TryGetValue(key, out var e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out var v) ? v : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return Data.TryGetValue(key, out var e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return Data.TryGetValue(key, out var e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue; }
         public static bool HasKey(string key) { return Data.ContainsKey(key); }
         public static void DeleteKey(string key) { Data.Remove(key); }
-        public static void DeleteAll() { Data.Clear(); }
         public static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);

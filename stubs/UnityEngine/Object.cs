@@ -219,8 +219,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public static void print(object message) { Debug.Log(message); }
-
         public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoopDriver.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
         public Coroutine StartCoroutine(string methodName, object value)
@@ -233,8 +231,7 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) { PlayerLoopDriver.StopCoroutines(this, c => c.m_Stack.Count > 0 && c.m_Stack.Last().GetType().Name.Contains("<" + methodName + ">")); }
         public void StopAllCoroutines() { PlayerLoopDriver.StopCoroutines(this, c => true); }
 
-        public void Invoke(string methodName, float time) { PlayerLoopDriver.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoopDriver.AddInvoke(this, methodName, time, repeatRate); }
+        public void Invoke(string methodName, float time) { PlayerLoopDriver.AddInvoke(this, methodName, time); }
         public void CancelInvoke() { PlayerLoopDriver.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { PlayerLoopDriver.CancelInvoke(this, methodName); }
         public bool IsInvoking() { return PlayerLoopDriver.IsInvoking(this, null); }

@@ -154,7 +154,7 @@ namespace UnityEngine
     /// <summary>Runs the frames. Used by the Player and the tests.</summary>
     public static class PlayerLoopDriver
     {
-        class Inv { public MonoBehaviour mb; public string name; public float at, rate; }
+        class Inv { public MonoBehaviour mb; public string name; public float at; }
         static readonly List<Coroutine> s_Co = new List<Coroutine>();
         static readonly List<Inv> s_Inv = new List<Inv>();
         static readonly List<KeyValuePair<Object, float>> s_Destroy = new List<KeyValuePair<Object, float>>();
@@ -178,7 +178,7 @@ namespace UnityEngine
             {
                 if (i.mb.m_Destroyed) { s_Inv.Remove(i); continue; }
                 if (Time.time < i.at) continue;
-                if (i.rate > 0) i.at += i.rate; else s_Inv.Remove(i);
+                s_Inv.Remove(i);
                 Lifecycle.Call(i.mb, i.name);
             }
             foreach (var mb in mbs) if (mb.m_Started && Live(mb)) Lifecycle.Call(mb, "LateUpdate");
@@ -264,7 +264,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void AddInvoke(MonoBehaviour mb, string name, float t, float rate) { s_Inv.Add(new Inv { mb = mb, name = name, at = Time.time + t, rate = rate }); }
+        internal static void AddInvoke(MonoBehaviour mb, string name, float t) { s_Inv.Add(new Inv { mb = mb, name = name, at = Time.time + t }); }
         internal static void CancelInvoke(MonoBehaviour mb, string name) { s_Inv.RemoveAll(i => i.mb == (object)mb && (name == null || i.name == name)); }
         internal static bool IsInvoking(MonoBehaviour mb, string name) { return s_Inv.Any(i => i.mb == (object)mb && (name == null || i.name == name)); }
     }

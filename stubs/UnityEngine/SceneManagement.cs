@@ -3,36 +3,27 @@ using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-
     public struct Scene
     {
         internal string m_Name; internal int m_Index;
         public string name { get { return m_Name; } }
-        public int buildIndex { get { return m_Index; } }
     }
 
     public static class SceneManager
     {
         static Scene s_Active = new Scene { m_Name = "Main" };
-        static string s_Pending; static AsyncOperation s_Op;
+        static string s_Pending;
         public static Scene GetActiveScene() { return s_Active; }
         /// <summary>The load happens at the start of the next frame (PlayerLoopDriver.Tick).</summary>
         public static void LoadScene(string sceneName) { s_Pending = sceneName; }
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            var op = new AsyncOperation(); op.m_Activate = () => { s_Pending = sceneName; s_Op = op; };
-            return op;
-        }
         internal static void ProcessPending()
         {
             if (s_Pending == null) return;
             string n = System.IO.Path.GetFileNameWithoutExtension(s_Pending); s_Pending = null;
             foreach (var go in GameObject.s_All.Where(g => g.transform.m_Parent == null && !g.m_DontDestroy).ToArray()) Object.DestroyNow(go);
             s_Active = new Scene { m_Name = n, m_Index = s_Active.m_Index + 1 };
-            if (s_Op != null) { s_Op.m_Done = true; s_Op = null; }
             PlayerLoopDriver.Broadcast("OnLevelWasLoaded", s_Active.m_Index, true);
         }
-        static SceneManager() { PlayerLoopDriver.s_OnReset += () => { s_Active = new Scene { m_Name = "Main" }; s_Pending = null; s_Op = null; }; }
+        static SceneManager() { PlayerLoopDriver.s_OnReset += () => { s_Active = new Scene { m_Name = "Main" }; s_Pending = null; }; }
     }
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
         string m_Error;
         Texture2D m_Tex;
         public string url { get; private set; }
-        public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
 
         public WWW(string url) : this(url, (byte[])null, null) { }
         public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
@@ -48,9 +47,6 @@ namespace UnityEngine
                 using (var resp = await s_Http.SendAsync(req))
                 {
                     m_Bytes = await resp.Content.ReadAsByteArrayAsync();
-                    var hd = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { ["STATUS"] = "HTTP/1.1 " + (int)resp.StatusCode + " " + resp.ReasonPhrase };
-                    foreach (var h in resp.Headers.Concat(resp.Content.Headers)) hd[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-                    responseHeaders = hd;
                     if (!resp.IsSuccessStatusCode) m_Error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
                 }
             }

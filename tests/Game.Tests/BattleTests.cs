@@ -16,20 +16,17 @@ static class BattleSteps
 
     public static Actor Robot { get { return SingletonTemplate<PlayerManager>.Singleton.getAllActor().First(a => a != Me); } }
 
-    /// <summary>The dynamic joystick (the settings' fixed-joystick toggle off), then single mode, 1v1 against a robot, ready.</summary>
+    /// <summary>Single mode, 1v1 against a robot, ready; the battle shows the default, fixed joystick.</summary>
     public static void StartRobotBattle(GameSession game)
     {
         game.EnterMainScreen();
-        game.Click("WindowPlayerMoneyData/btn_setting");
-        game.Click("WindowSystemSetting/Touch_Tog");
-        game.Click("WindowSystemSetting/btnClose");
         game.Click("WindowMainScrene/btn_singleMode");
         game.RunUntil(() => Open("WindowPVE"), "the PVE window");
         game.Click("WindowPVE/btn_startSingle");
         game.Click("WindowModelSelect/btn_1v1");
         game.RunUntil(() => Open("WindowReadyScreen"), "the ready screen");
         game.Click("WindowReadyScreen/btn_ready");
-        game.RunUntil(() => Open("WindowBattling") && Open("WindowJoystickDynamic"), "the battle");
+        game.RunUntil(() => Open("WindowBattling") && Open("WindowJoystick"), "the battle");
         game.Run(0.5f);
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for a person at the screen: prints the active UI and clicks, types, presses keys and moves the joystick (shared by the Player and tests).
+// Stand-in for a person at the screen: prints the active UI and clicks, types, slides, presses keys and holds a finger on the joystick (shared by the Player and tests).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,9 +11,11 @@ namespace UnityEngine
 {
     public static class UIDriver
     {
-        // The joystick stand-in reads StickAxis or listens to StickChanged.
-        public static Vector2 StickAxis;
+        // The dynamic joystick's stand-in (EasyTouch) listens to StickChanged.
         public static event Action<Vector2> StickChanged;
+        // The fixed pad that the finger holds, and the finger.
+        static Behaviour s_Pad;
+        static PointerEventData s_Finger;
 
         static IEnumerable<GameObject> Roots() { return GameObject.s_All.Where(g => g.transform.m_Parent == null && g.activeInHierarchy).ToArray(); }
 
@@ -87,9 +89,16 @@ namespace UnityEngine
             {
                 var hs = t.m_GameObject.m_Components.Where(c => c is T && (!(c is Behaviour b) || b.isActiveAndEnabled)).ToArray();
                 if (hs.Length == 0) continue;
-                foreach (var h in hs) call((T)(object)h);
+                foreach (var h in hs) Handle(() => call((T)(object)h));
                 return;
             }
+        }
+
+        // As the event system does, a handler's exception is logged and the frame goes on.
+        static void Handle(Action a)
+        {
+            try { a(); }
+            catch (Exception ex) { Debug.LogException(ex); }
         }
 
         // Pointer down, up and click on the object at path; false if it is missing or a CanvasGroup above blocks raycasts.
@@ -110,17 +119,53 @@ namespace UnityEngine
             var go = Find(path);
             var f = go == null ? null : go.GetComponentInParent<InputField>();
             if (f == null) return false;
-            f.text = f.Typed(text);
-            f.onEndEdit.Invoke(f.text);
+            Handle(() => f.text = f.Typed(text));
+            Handle(() => f.onEndEdit.Invoke(f.text));
+            return true;
+        }
+
+        // Sets the Slider's value as a drag along it would (onValueChanged).
+        public static bool Slide(string path, float value)
+        {
+            var go = Find(path);
+            var s = go == null ? null : go.GetComponentInParent<Slider>();
+            if (s == null) return false;
+            Handle(() => s.value = value);
             return true;
         }
 
         public static void Key(string name) { Input.SimulateKey((KeyCode)Enum.Parse(typeof(KeyCode), name, true)); }
 
+        // A finger on the joystick that the game shows. The dynamic one hears StickChanged. On a fixed pad (an object whose
+        // component takes a press and a drag), the finger presses the pad's centre and drags toward (x, y), 1 being half
+        // the pad's width, and stays there over the frames until (0, 0) lifts it.
         public static void Stick(float x, float y)
         {
-            StickAxis = new Vector2(x, y);
-            if (StickChanged != null) StickChanged(StickAxis);
+            var axis = new Vector2(x, y);
+            Handle(() => StickChanged?.Invoke(axis));
+            if (!s_Pad) s_Finger = null;
+            if (axis == Vector2.zero)
+            {
+                if (s_Finger != null) Send<IPointerUpHandler>(s_Pad.gameObject, h => h.OnPointerUp(s_Finger));
+                s_Finger = null;
+                return;
+            }
+            if (s_Finger == null)
+            {
+                s_Pad = GameObject.s_All.Where(g => g.activeInHierarchy).SelectMany(g => g.m_Components).OfType<Behaviour>().FirstOrDefault(c => c.enabled
+                    && c is IPointerDownHandler && c is IDragHandler && c.GetType().GetMethod("OnDrag").DeclaringType != typeof(EventTrigger));
+                if (s_Pad == null) return;
+                Vector2 centre = ScreenPoint(s_Pad.transform, Vector2.zero);
+                s_Finger = new PointerEventData { position = centre, pressPosition = centre, pointerCurrentRaycast = new RaycastResult { gameObject = s_Pad.gameObject } };
+                Send<IPointerDownHandler>(s_Pad.gameObject, h => h.OnPointerDown(s_Finger));
+            }
+            Vector2 to = ScreenPoint(s_Pad.transform, axis * ((RectTransform)s_Pad.transform).rect.width / 2);
+            s_Finger.delta = to - s_Finger.position;
+            s_Finger.position = to;
+            Send<IDragHandler>(s_Pad.gameObject, h => h.OnDrag(s_Finger));
         }
+
+        // Where a point of a UI object is on the screen: through the camera of its canvas.
+        static Vector2 ScreenPoint(Transform t, Vector2 local) { return t.GetComponentInParent<Canvas>().worldCamera.WorldToScreenPoint(t.TransformPoint(local)); }
     }
 }

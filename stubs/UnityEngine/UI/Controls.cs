@@ -92,7 +92,7 @@ namespace UnityEngine.UI
     public class ContentSizeFitter : UIBehaviour
     {
         public enum FitMode { Unconstrained, MinSize, PreferredSize }
-        public FitMode horizontalFit, verticalFit;
+        public FitMode horizontalFit;
     }
 
     public class CanvasScaler : UIBehaviour
@@ -104,7 +104,7 @@ namespace UnityEngine.UI
 
 namespace UnityEngine
 {
-    public sealed class Canvas : Behaviour { }
+    public sealed class Canvas : Behaviour { public Camera worldCamera; }
 
     public sealed class CanvasGroup : Behaviour
     {

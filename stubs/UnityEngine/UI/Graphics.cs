@@ -52,7 +52,6 @@ namespace UnityEngine.UI
     public class Shadow : BaseMeshEffect
     {
         public Color effectColor = new Color(0f, 0f, 0f, 0.5f);
-        public Vector2 effectDistance = new Vector2(1f, -1f);
     }
 }
 
