@@ -47,6 +47,12 @@ public class HeroTests
             game.Run(0.2f);
             Assert.Equal("小布", Text("ins_ModelPreview/txt_heroName"));
 
+            // A skill's button explains the skill in a popup that closes itself.
+            game.Click("ins_ModelPreview/obj_skill/btn_skill1");
+            Assert.Equal("冲刺", Text("WindowSkillItemExplain/container_name/txt_name"));
+            Assert.Equal("向前冲一格", Text("WindowSkillItemExplain/txt_content"));
+            game.RunUntil(() => !wm.isWindowOpen("WindowSkillItemExplain"), "the explain window to close itself");
+
             // Pick the hero the role doesn't own: its preview and the unlock prompt show.
             game.Click(CellWith("com_heroList", "obj_mask"));
             Assert.Equal("阿朵", Text("ins_ModelPreview/txt_heroName"));

@@ -15,6 +15,10 @@ public class MatchTests
         {
             game.EnterMainScreen();
             game.Click("WindowMainScrene/btn_match");
+            game.Click("WindowModelSelect/btn_help");
+            Assert.Contains("txt_content \"我是内容\"", game.Screen());
+            game.Click("WindowHelpExplain/btn_close");
+            Assert.False(BattleSteps.Open("WindowHelpExplain"));
             game.Click("WindowModelSelect/btn_1v1");
             game.RunUntil(() => BattleSteps.Open("WindowReadyScreen"), "the ready screen");
             string screen = game.Screen();

@@ -105,6 +105,9 @@ public class SignInTests
                 }
             }
             Assert.Contains("txtTitle \"第七天可领取\"", g.Screen());
+            // A money day's icon has no item to explain: the explain window closes at once.
+            g.ClickIn("WindowNewUserSignin/ContainerGridVertical/Content", "500", "imgItemIcon");
+            Assert.False(wm.isWindowOpen("WindowSkillItemExplain"));
             g.ClickIn("WindowNewUserSignin/ContainerGridVertical/Content", "500", "btnGet");
             g.RunUntil(() => !wm.isWindowOpen("WindowNewUserSignin"), "the window to close itself");
             lock (g.Server.Store) { Assert.Equal(2, RoleOf(g, "newbie").NewSigns.First(x => x.id == 1).state); }
