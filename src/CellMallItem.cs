@@ -267,9 +267,10 @@ public class CellMallItem : SampleUICell
 
     void SetLimit()
     {
-        // Greyed out and not clickable when sold out; unlimited (-1) stays enabled, with the limit
+        // Greyed out and not clickable when sold out; unlimited (-1) is enabled, with the limit
         // label hidden.
         Tools.ImageGreyToggle(btnImg, info.surplus == 0);
+        mBtnBuy.enabled = (info.surplus == 0) ?false:true;
         if (info.surplus == -1)
         {
             getGameobject("objLimit").SetActive(false);
@@ -278,7 +279,6 @@ public class CellMallItem : SampleUICell
         getGameobject("objLimit").SetActive(true);
         string str = info.surplus == 0 ? "已售罄" : string.Format("限购{0}次", info.surplus);
         setText("txtLimit", str);
-        mBtnBuy.enabled = (info.surplus == 0) ?false:true;
     }
 
     /// <summary>

@@ -48,9 +48,9 @@ public class RuneUnit
     /// <summary> 装备此符文 </summary>
     public void AddRune(int runeId)
     {
-        // 0 means an empty slot. Fitting a rune over another does not decrement the old rune's
-        // worn count.
+        // 0 means an empty slot. Fitting a rune over another first takes the old rune off.
         if (runeId == 0)return;
+        UnloadRune();
         runeBean = BeanFactory.getRuneBean(runeId);
         if (runeBean == null) return; 
         // 穿戴符文后 被穿戴的符文Map中加一次

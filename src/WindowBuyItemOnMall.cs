@@ -25,8 +25,7 @@ public class WindowBuyItemOnMall:BaseUIWindow
     private int num=1;
     private t_mallBean mallBean;
 	/// <summary>
-	/// The default cap of 100 applies when the entry has no limit type. It is never reset, so a cap
-	/// set for a limited entry stays in force for later entries without a limit.
+	/// The default cap of 100 applies when the entry has no limit type.
 	/// </summary>
 	private int maxBuy = 100;
     private int allPrice;
@@ -150,6 +149,7 @@ public class WindowBuyItemOnMall:BaseUIWindow
 
     void setLimitBuy()
     {
+        maxBuy = 100;
         if (mallBean.t_limit_type != 0)
         {
             // For a limited entry the cap is the remaining count. A count of 0 still allows 1, so

@@ -135,6 +135,7 @@ public class WindowInputAction : BaseUIWindow
     }
     void setConsumables()
     {
+        isNeedConsumable = false;
         switch (type)
         {
             case InputWindowType.Normal:
@@ -150,8 +151,6 @@ public class WindowInputAction : BaseUIWindow
                 }
                 else
                 {
-                    // Set only here and never reset, so the flag persists only as long as this
-                    // instance.
                     isNeedConsumable = true;
                     string[] arr = gBen.t_string_param.split('_');
                     consumableType = int.Parse(arr[0]);

@@ -77,8 +77,8 @@ public class WindowSystemSetting : BaseUIWindow
 		restoreTogIsOn(); 
         setWindowState();
         // The quit-match reply arrives asynchronously; the scene change happens in quitRobotGame,
-        // not in the button handler.
-        bindProperty<ResQuitFightRes>(FightService.Singleton.quitFight, quitRobotGame);
+        // not in the button handler. Bound without the call on bind, so only a new reply runs it.
+        bindProperty<ResQuitFightRes>(FightService.Singleton.quitFight, quitRobotGame, false);
 
         // This PlayerPrefs read runs after restoreTogIsOn and overrides it; a missing key defaults
         // the joystick to fixed (on).

@@ -62,6 +62,36 @@ public class MallTests
     }
 
     [Fact]
+    public void AfterTheLimitedGiftSellsOutEnergyStonesBuyInAnyQuantity()
+    {
+        using (var g = new GameSession())
+        {
+            g.EnterMainScreen("stocker");
+            SetMoney(g, 110, 0);
+            g.Click("WindowMainScrene/btn_store");
+            g.RunUntil(() => g.Screen().Contains("txtName \"阿朵\""), "the mall");
+            g.Run(0.5f);
+            g.Click("WindowMallStore/com_MainTag/tab_item");
+            const string Goods = "WindowMallStore/com_ContainerGridVerticalElse/content";
+            g.ClickIn(Goods, "金币礼包", "btnBuy");
+            g.Click("WindowBuyItemOnMall/btnSure");
+            g.RunUntil(() => g.Screen().Contains("txtLimit \"已售罄\""), "sold out");
+            // The gift's cap of 1 is not the stone's.
+            g.ClickIn(Goods, "能量石", "btnBuy");
+            g.Click("WindowBuyItemOnMall/btnPlus");
+            g.Click("WindowBuyItemOnMall/btnPlus");
+            Assert.Contains("txtNum \"3\"", g.Screen());
+            g.Click("WindowBuyItemOnMall/btnSure");
+            g.RunUntil(() => SingletonTemplate<BagService>.Singleton.getItemNum(1002) == 7, "three stones");
+            g.Run(0.2f);
+            // The list's cells have changed rows; the one now showing the stone takes the stone's button state.
+            g.ClickIn(Goods, "能量石", "btnBuy");
+            Assert.Contains("txtItemName \"能量石\"", g.Screen());
+            Assert.Empty(g.Exceptions);
+        }
+    }
+
+    [Fact]
     public void ExchangeFragmentsFromTheBag()
     {
         using (var g = new GameSession())

@@ -108,6 +108,21 @@ public class ProfileTests
     }
 
     [Fact]
+    public void ASignatureCostsNothingAfterTheRenameDialog()
+    {
+        using (var game = new GameSession())
+        {
+            OpenProfile(game, r => r.Gold = 0);
+            Input(game, "btnChangeSignature", "第一");
+            game.RunUntil(() => Text(Info + "txtSignature") == "第一", "the first signature");
+            game.Click(Info + "btnChangeName");
+            game.Click("WindowInputAction/btnLeft");
+            Input(game, "btnChangeSignature", "第二");
+            game.RunUntil(() => Text(Info + "txtSignature") == "第二", "the second signature");
+        }
+    }
+
+    [Fact]
     public void HeroAndBattleReportsComeFromFinishedBattles()
     {
         using (var game = new GameSession())

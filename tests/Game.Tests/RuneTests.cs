@@ -86,6 +86,29 @@ public class RuneTests
     }
 
     [Fact]
+    public void AReplacedRuneIsCountedInTheBagOnce()
+    {
+        using (var game = new GameSession())
+        {
+            game.EnterMainScreen("runeswap");
+            var wm = SingletonTemplate<WindowManager>.Singleton;
+            game.Click("WindowMainScrene/btn_rune");
+            game.RunUntil(() => wm.isWindowOpen("WindowRuneSys") && !wm.isWindowOpen("WindowLoading"), "the rune window");
+            game.Click("ins_RuneUnitItems/com_item1");
+            game.Click(RuneCell("泡泡攻击+10"));
+            game.RunUntil(() => Hole(1001).HasRune, "the rune in hole 1001");
+            game.Click("ins_RuneUnitItems/com_item1");
+            game.Click(RuneCell("生命+200"));
+            game.Click("btn_right");
+            game.RunUntil(() => Hole(1001).runeBean.t_id == 102, "the replaced rune");
+            game.Click("btn_right");
+            game.RunUntil(() => wm.isWindowOpen("WindowRuneBag") && !wm.isWindowOpen("WindowLoading"), "the rune bag");
+            game.Run(0.2f);
+            Assert.Equal("2", Text(BagCell("攻击铭文").Replace("/btn_click", "/txt_count")));
+        }
+    }
+
+    [Fact]
     public void TheStandInChecksHolesTypesBagAndMoney()
     {
         using (var game = new GameSession())

@@ -78,4 +78,44 @@ public class SettingsTests
             g.RunUntil(() => { lock (g.Server.Store) { return g.Server.Store.Find(a => a.Role != null && a.Role.Name == "learner").Role.GuideOver; } }, "ReqQuitGuide");
         }
     }
+
+    [Fact]
+    public void ATutorialStepFinishedEarlyDoesNotCutTheNextStepShort()
+    {
+        using (var g = new GameSession())
+        {
+            g.EnterMainScreen("hurry");
+            g.RunUntil(() => g.Screen().Contains("txt_content \"欢迎来到泡泡的世界！点一下继续\""), "the guide's first step");
+            UIDriver.Key("Mouse0");
+            g.Click("WindowMainScrene/btn_startGame");
+            g.RunUntil(() => UIDriver.Find("WindowReadyScreen/btn_ready") != null, "the guide match's ready screen");
+            g.Click("WindowReadyScreen/btn_ready");
+            g.RunUntil(() => g.Screen().Contains("用摇杆移动，点炸弹按钮放下泡泡"), "the 4-second step");
+            g.Run(2.5f);
+            // A bubble ends that step early; the next one still runs its own 3 seconds.
+            g.Click("WindowBattling/ins_opt/btnBoom");
+            g.Run(2f);
+            Assert.Contains("泡泡炸到对手就能赢！新手引导完成", g.Screen());
+            g.RunUntil(() => !SingletonTemplate<WindowManager>.Singleton.isWindowOpen("WindowGuide"), "the guide's end");
+        }
+    }
+
+    [Fact]
+    public void TheSettingsOpenInTheMainScreenAfterQuittingARobotBattle()
+    {
+        using (var g = new GameSession())
+        {
+            BattleSteps.StartRobotBattle(g);
+            g.Click("WindowBattling/btnSeting");
+            g.Click("WindowSystemSetting/btnQuitGame");
+            g.RunUntil(() => BattleSteps.Open("WindowPVE") && !BattleSteps.Open("WindowLoading"), "the PVE window");
+            g.Click("WindowPlayerMoneyData/btn_return");
+            g.RunUntil(() => BattleSteps.Open("WindowMainScrene"), "the main screen");
+            g.Click("WindowPlayerMoneyData/btn_setting");
+            g.Run(1f);
+            Assert.Contains("Touch_Tog [Toggle", g.Screen());
+            Assert.False(BattleSteps.Open("WindowLoading"));
+            Assert.True(g.Exceptions.Count == 0, string.Join("\n", g.Exceptions));
+        }
+    }
 }
