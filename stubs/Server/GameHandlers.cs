@@ -94,7 +94,7 @@ namespace ServerStandIn
             RegisterBattle();
         }
 
-        /// <summary>The player's whole state, in the order the client needs it: time, profile, then the rest.</summary>
+        /// <summary>The player's whole state, in the order the client needs it: time, profile, bubbles, heroes, then the rest.</summary>
         void SendLoginState(Session s)
         {
             Role p = s.Role;
@@ -105,6 +105,10 @@ namespace ServerStandIn
                 headId = p.HeadId, exp = p.Exp, voice = p.Voice, headUrl = p.HeadUrl, sign = p.Sign, headType = p.HeadType, mwsp = p.Mwsp,
                 serverId = 1, serverName = GameServerStandIn.ServerName, createTime = p.CreateTime, guideOver = p.GuideOver,
             });
+            // The bubbles before the heroes: the client gives each hero its bubble as the hero arrives.
+            ResBombList bombs = new ResBombList();
+            bombs.bombs.AddRange(p.Bombs);
+            s.Send(bombs);
             ResSendHeroList heroes = new ResSendHeroList();
             heroes.heros.AddRange(p.Heroes);
             heroes.skins.AddRange(p.Skins);
@@ -140,9 +144,6 @@ namespace ServerStandIn
             ResRuneBagInfo runes = new ResRuneBagInfo();
             runes.runes.AddRange(p.Runes);
             s.Send(runes);
-            ResBombList bombs = new ResBombList();
-            bombs.bombs.AddRange(p.Bombs);
-            s.Send(bombs);
             ResBoxList boxes = new ResBoxList();
             boxes.boxes.AddRange(p.Boxes);
             boxes.timeBoxes.AddRange(RunningBoxes(p));

@@ -1,6 +1,7 @@
 using System.Linq;
 using Message;
 using ServerStandIn;
+using UnityEngine;
 using Xunit;
 using static HeroTests;
 
@@ -59,6 +60,26 @@ public class BubbleTests
                 Assert.Equal("1901:1 1:2 2:1", string.Join(" ", role.Bombs.Select(b => b.id + ":" + b.level)));
                 Assert.Equal(3, role.Items.Single(i => i.modelId == 9001).count);
             }
+
+            // 火焰泡泡 dressed in the hero window is still the hero's bubble after a restart.
+            game.Click("WindowPlayerMoneyData/btn_return");
+            game.Click("WindowPlayerMoneyData/btn_return");
+            game.RunUntil(() => wm.isWindowOpen("WindowMainScrene") && !wm.isWindowOpen("WindowLoading"), "the main screen");
+            game.Click("WindowMainScrene/btn_charcter");
+            game.RunUntil(() => wm.isWindowOpen("WindowHeroAttribute") && !wm.isWindowOpen("WindowLoading"), "the hero window");
+            game.Click("ins_Toggle/tab_popo");
+            game.Click("ins_popoList/Content/cel_hero#2/btn_hero");
+            game.Click("WindowPlayerMoneyData/btn_return");
+            game.RunUntil(() => { lock (game.Server.Store) { return RoleOf(game, "popo").Heroes[0].bombId == 2; } }, "the dressed bubble");
+            game.Restart();
+            game.RunUntil(() => UIDriver.Find("WindowLoginScreen/EnterGame/btn_enterGame") != null, "the automatic login");
+            game.Click("WindowLoginScreen/EnterGame/btn_enterGame");
+            wm = SingletonTemplate<WindowManager>.Singleton;
+            game.RunUntil(() => wm.isWindowOpen("WindowMainScrene") && !wm.isWindowOpen("WindowLoading"), "the main screen");
+            game.Click("WindowMainScrene/btn_charcter");
+            game.RunUntil(() => wm.isWindowOpen("WindowHeroAttribute") && !wm.isWindowOpen("WindowLoading"), "the hero window");
+            game.Click("ins_Toggle/tab_popo");
+            Assert.Equal("ins_popoList/Content/cel_hero#2", Cell("ins_popoList/Content", c => Shows(c, "obj_select")));
             Assert.Empty(game.Exceptions);
         }
     }

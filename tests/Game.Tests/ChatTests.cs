@@ -88,11 +88,25 @@ public class ChatTests
                 game.Run(0.3f);
                 Assert.Empty(ChatService.Singleton.chatTagList);
 
+                // A team message goes to every member of bob's team: the game's 队伍 tab shows it, carol gets nothing.
+                bob.Send(new ReqStartTeam());
+                game.RunUntil(() => bob.Has<ResTeamInfo>(), "bob's team");
+                bob.Send(new ReqTeamInvite { roleId = PlayerInfo.Singleton.roleId });
+                game.RunUntil(() => BattleSteps.Open("WindowFightInvite"), "the invite window");
+                game.Click("WindowFightInvite/btnYes");
+                game.RunUntil(() => BattleSteps.Open("WindowTeamFight"), "the team window");
+                game.Click("ins_UIChatCompent/btnOpenChat");
+                game.Click("cellWorld#2/togCell");
+                Assert.Contains("txtName \"队伍\"", game.Screen());
+                bob.Send(Say(ChatType.TEAM, "go team"));
+                game.RunUntil(() => game.Screen().Contains("txt_content \"go team\""), "the team message");
+                Assert.Equal(2, carol.All<ResChatInfoRes>().Count);
+
                 carol.Dispose();
                 game.Run(0.3f);
                 bob.Send(Say(ChatType.PRIVATE, "still there?", carol.Role.RoleId));
                 game.RunUntil(() => bob.All<ResSystemInfo>().Any(i => i.content == "对方不在线"), "the off-line tip");
-                Assert.Equal(2, bob.All<ResChatInfoRes>().Count);
+                Assert.Equal(3, bob.All<ResChatInfoRes>().Count);
             }
         }
     }

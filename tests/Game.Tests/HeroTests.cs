@@ -51,9 +51,19 @@ public class HeroTests
             game.Click(CellWith("com_heroList", "obj_mask"));
             Assert.Equal("阿朵", Text("ins_ModelPreview/txt_heroName"));
             Assert.Equal("阿朵", Text("obj_missing/txt_unlockName"));
+            MallTests.SetMoney(game, 100, 0);
             game.Click("obj_missing/btn_unlock");
             game.RunUntil(() => wm.isWindowOpen("WindowBuyHeroOnMall"), "the mall's buy window");
-            game.Click("WindowBuyHeroOnMall/btnClose");
+            game.Click("WindowBuyHeroOnMall/btnGoldBuy");
+            game.RunUntil(() => wm.isWindowOpen("WindowGetHeroSkinShow"), "the new hero");
+            game.Click("WindowGetHeroSkinShow/btn_close");
+            // Bought, it is picked again in its own skin, with its first rune hole open.
+            game.Click("com_heroList/Content/cel_hero#1/btn_hero");
+            game.Click("com_heroList/Content/cel_hero#2/btn_hero");
+            Assert.Equal("阿朵", Text("ins_ModelPreview/txt_heroName"));
+            Assert.DoesNotContain("obj_missing", game.Screen());
+            Cell("ins_skinList/Content", c => Shows(c, "obj_select"));
+            Assert.True(SingletonTemplate<RuneSystem>.Singleton.GetRunePage(1902).runeUnitMap[1001].isUnlock);
             game.Click("com_heroList/Content/cel_hero#1/btn_hero");
 
             // The skin on trial: unlocking asks, uses the card and shows the skin got for a day.

@@ -7,7 +7,7 @@ public class MallTests
     static ServerStandIn.Role Role(GameSession g) { return g.Server.Store.All.Single(a => a.Role != null).Role; }
 
     /// <summary>Gives the role gold and diamonds on the server; selling one energy stone brings the totals to the client.</summary>
-    static void SetMoney(GameSession g, long gold, long diamond)
+    internal static void SetMoney(GameSession g, long gold, long diamond)
     {
         var p = Role(g);
         lock (g.Server.Store) { p.Gold = gold - 10; p.Diamond = diamond; }
@@ -36,6 +36,7 @@ public class MallTests
             g.RunUntil(() => g.Screen().Contains("WindowGetHeroSkinShow"), "the new hero");
             Assert.Contains("txt_count1 \"150\"", g.Screen());
             Assert.True(Role(g).Heroes.Single(h => h.heroId == 1902).own);
+            Assert.Equal(1, SingletonTemplate<TaskSystem>.Singleton.GetTask<DailyTask>(TaskType.Daily).GetDailyTask()[2004].progress);
             g.Click("WindowGetHeroSkinShow/btn_close");
 
             g.Click("WindowMallStore/com_MainTag/tab_item");
@@ -75,6 +76,10 @@ public class MallTests
             Assert.Contains("txtHeroDebris \"20\"", g.Screen());
             g.ClickIn("WindowExchangeStore/objGridContainer/content", "阿朵", "btnBuy");
             g.RunUntil(() => g.Screen().Contains("txtHeroDebris \"10\"") && Role(g).Heroes.Any(h => h.heroId == 1902 && h.own), "the exchange");
+            // Owned now: a second exchange is refused and takes nothing.
+            g.ClickIn("WindowExchangeStore/objGridContainer/content", "阿朵", "btnBuy");
+            Tip(g, "您已经拥有该商品了");
+            Assert.Equal(10, Role(g).Items.Single(i => i.modelId == 2001).count);
 
             // The skin needs 30 skin fragments and the bag holds 20.
             g.Click("WindowExchangeStore/objTabGroup/tab_skin");

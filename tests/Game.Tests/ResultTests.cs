@@ -37,6 +37,7 @@ public class ResultTests
                 Assert.True(role.Battles.Single().win && role.Battles[0].killCount == 2 && role.Mvps == 1);
                 Assert.Equal(30, role.Heroes.Single(h => h.heroId == 1901).exp);
             }
+            Assert.Equal(1, SingletonTemplate<TaskSystem>.Singleton.GetTask<DailyTask>(TaskType.Daily).GetDailyTask()[2002].progress);
 
             // The details list both camps; a robot battle offers no add-friend button on any row.
             game.Click("WindowJiesuan/btn_jiesuaType1");

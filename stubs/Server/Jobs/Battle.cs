@@ -425,7 +425,7 @@ namespace ServerStandIn
             if (f != null) { a(f, f.Of(s.Role.RoleId)); }
         }
 
-        /// <summary>Rewards of a finished battle go to the bag; it joins the player's battle records (the profile's); a won challenge is recorded.</summary>
+        /// <summary>Rewards of a finished battle go to the bag; it joins the player's battle records (the profile's) and counts toward the battle tasks; a won challenge is recorded.</summary>
         void Ended(Fight fight)
         {
             mFights.Remove(fight);
@@ -441,6 +441,7 @@ namespace ServerStandIn
                 });
                 if (mvp > 0 && f.Stats.mvpScore == mvp) { f.S.Role.Mvps++; }
                 HeroExp(f.S, f.Info.heroId, win ? 30 : 10);
+                CountTask(f.S, TaskBattle);
                 if (win && (IsRobotMode(fight.Type) || fight.ChallengeId != 0))
                 {
                     int gold = Math.Min(PveGold(f.S.Role).gold, int.Parse(Table<t_globalBean>().First(x => x.t_id == 1034).t_string_param));

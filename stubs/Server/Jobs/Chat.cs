@@ -10,7 +10,7 @@ namespace ServerStandIn
     {
         void RegisterChat()
         {
-            // World goes to every player on line, private to both ends; no teams are kept yet, so a team is its sender alone.
+            // World goes to every player on line, team to every member of the sender's team, private to both ends.
             On<ReqSendChatInfo>((s, r) =>
             {
                 ChatCellData d = r.data;
@@ -21,6 +21,10 @@ namespace ServerStandIn
                 if (r.type == ChatType.WORLD)
                 {
                     lock (mSessions) { to = mSessions.Where(x => x.Role != null && !x.Closed).ToList(); }
+                }
+                else if (r.type == ChatType.TEAM && TeamOf(s) != null)
+                {
+                    to = TeamOf(s).Where(x => !x.Closed).ToList();
                 }
                 else if (r.type == ChatType.PRIVATE)
                 {

@@ -27,6 +27,9 @@ namespace ServerStandIn
                     t_exchangeBean e = Table<t_exchangeBean>().FirstOrDefault(x => x.t_id == r.itemId);
                     BagItem need = e == null ? null : s.Role.Items.FirstOrDefault(x => x.modelId == e.t_item_exchang_id);
                     int cost = e == null ? 0 : (e.t_item_discount != 0 ? e.t_item_discount : e.t_exchange_count) * count;
+                    // A hero or skin (t_main_type 1, 2) is had once.
+                    bool owned = e != null && (e.t_main_type == 1 ? s.Role.Heroes.Any(x => x.heroId == e.t_item_id && x.own) : e.t_main_type == 2 && s.Role.Skins.Any(x => x.id == e.t_item_id && x.reminTime == -1));
+                    if (owned) { Tip(s, "您已经拥有该商品了"); return; }
                     if (e == null || need == null || need.count < cost) { Tip(s, "所需道具不足,兑换失败"); return; }
                     TakeItem(s, need, cost);
                     GiveGoods(s.Role, s, e.t_main_type, e.t_item_id, e.t_item_count * count);
@@ -40,6 +43,7 @@ namespace ServerStandIn
                 s.Role.MallBought.TryGetValue(b.t_id, out bought);
                 s.Role.MallBought[b.t_id] = bought + count;
                 s.Send(new ResUpdateMallItem { shopId = 0, itemId = b.t_id, surplus = Surplus(s.Role, b) });
+                CountTask(s, TaskPurchase);
             });
         }
 
@@ -76,7 +80,7 @@ namespace ServerStandIn
             return true;
         }
 
-        /// <summary>Goods of a mall row's t_item_type (1 hero, 2 skin, 3 item, 4 decoration, 5 wing, 6 rune) for good; the owner's client hears it if on line.</summary>
+        /// <summary>Goods of a mall row's t_item_type (1 hero, with its default skin, 2 skin, 3 item, 4 decoration, 5 wing, 6 rune) for good; the owner's client hears it if on line.</summary>
         void GiveGoods(Role p, Session s, int type, int id, int count)
         {
             object msg = null;
@@ -84,11 +88,18 @@ namespace ServerStandIn
             {
                 HeroInfo h = p.Heroes.FirstOrDefault(x => x.heroId == id);
                 t_heroBean hb = Table<t_heroBean>().FirstOrDefault(x => x.t_id == id);
-                if (h == null) { p.Heroes.Add(h = new HeroInfo { heroId = id, level = 1, skinId = hb == null ? 0 : hb.t_default_skinId, bombId = id }); }
+                if (h == null) { p.Heroes.Add(h = new HeroInfo { heroId = id, level = 1, bombId = id }); }
+                if (h.skinId == 0 && hb != null) { h.skinId = hb.t_default_skinId; }
+                // The rune holes open at level 1, empty, as the starter hero's.
+                if (h.suneIds.Count == 0) { h.suneIds.AddRange(Table<t_RuneUnlockBean>().Where(x => x.unLockLevel == 1).Select(x => new HeroInfo.SuneObj { holeId = x.id })); }
                 h.own = true;
                 h.reminTime = -1;
-                if (h.skinId != 0 && !p.Skins.Any(x => x.id == h.skinId)) { p.Skins.Add(new DecorateInfo { id = h.skinId, reminTime = -1 }); }
-                msg = new ResAddHero { hero = h };
+                if (s != null) { s.Send(new ResAddHero { hero = h }); }
+                if (h.skinId == 0) { return; }
+                DecorateInfo skin = p.Skins.FirstOrDefault(x => x.id == h.skinId);
+                if (skin == null) { p.Skins.Add(skin = new DecorateInfo { id = h.skinId, reminTime = -1 }); }
+                // The client's hero wears a skin only once it hears of it, after the hero.
+                msg = new ResAddDecorate { type = (int)DecorateType.Skin, decorate = skin };
             }
             else if (type == 3)
             {
