@@ -65,4 +65,28 @@ public class ChatTests
             }
         }
     }
+
+    [Fact]
+    public void ATeamMessageReachesTheTeammatesTeamTab()
+    {
+        using (var game = new GameSession())
+        {
+            game.EnterMainScreen();
+            using (var bob = new Peer(game, "bob"))
+            {
+                bob.Send(new ReqStartTeam());
+                game.RunUntil(() => bob.Has<ResTeamInfo>(), "bob's team");
+                bob.Send(new ReqTeamInvite { roleId = PlayerInfo.Singleton.roleId });
+                game.RunUntil(() => BattleSteps.Open("WindowFightInvite"), "the invite window");
+                game.Click("WindowFightInvite/btnYes");
+                game.RunUntil(() => BattleSteps.Open("WindowTeamFight"), "the team window");
+                game.Click("ins_UIChatCompent/btnOpenChat");
+                game.Click("cellWorld#2/togCell");
+                Assert.Contains("txtName \"队伍\"", game.Screen());
+                bob.Send(Say(ChatType.TEAM, "go team"));
+                game.RunUntil(() => game.Screen().Contains("txt_content \"go team\""), "the team message");
+                Assert.Empty(game.Exceptions);
+            }
+        }
+    }
 }
