@@ -54,7 +54,8 @@ public class HeroTests
             game.RunUntil(() => !wm.isWindowOpen("WindowSkillItemExplain"), "the explain window to close itself");
 
             // Pick the hero the role doesn't own: its preview and the unlock prompt show.
-            game.Click(CellWith("com_heroList", "obj_mask"));
+            string aduo = CellWith("com_heroList", "obj_mask");
+            game.Click(aduo);
             Assert.Equal("阿朵", Text("ins_ModelPreview/txt_heroName"));
             Assert.Equal("阿朵", Text("obj_missing/txt_unlockName"));
             MallTests.SetMoney(game, 100, 0);
@@ -65,7 +66,7 @@ public class HeroTests
             game.Click("WindowGetHeroSkinShow/btn_close");
             // Bought, it is picked again in its own skin, with its first rune hole open.
             game.Click("com_heroList/Content/cel_hero#1/btn_hero");
-            game.Click("com_heroList/Content/cel_hero#2/btn_hero");
+            game.Click(aduo);
             Assert.Equal("阿朵", Text("ins_ModelPreview/txt_heroName"));
             Assert.DoesNotContain("obj_missing", game.Screen());
             Cell("ins_skinList/Content", c => Shows(c, "obj_select"));
