@@ -16,12 +16,11 @@ public class BubbleTests
         using (var game = new GameSession())
         {
             game.EnterMainScreen("popo");
-            var wm = SingletonTemplate<WindowManager>.Singleton;
             lock (game.Server.Store) { RoleOf(game, "popo").Gold = 500; }
             game.Click("WindowMainScrene/btn_box");
-            game.RunUntil(() => wm.isWindowOpen("WindowTimeBox") && !wm.isWindowOpen("WindowLoading"), "the time-box window");
+            game.RunUntilShown("WindowTimeBox");
             game.Click("WindowTimeBox/btnPopoLevelup");
-            game.RunUntil(() => wm.isWindowOpen("WindowPopoLevelup") && !wm.isWindowOpen("WindowLoading"), "the bubble window");
+            game.RunUntilShown("WindowPopoLevelup");
             game.Run(0.2f);
             Assert.Equal("初级泡泡", Text("WindowPopoLevelup/txt_tabName"));
             Assert.Equal("普通泡泡", Text("ins_Bomb/txt_bombName"));
@@ -64,9 +63,9 @@ public class BubbleTests
             // 火焰泡泡 dressed in the hero window is still the hero's bubble after a restart.
             game.Click("WindowPlayerMoneyData/btn_return");
             game.Click("WindowPlayerMoneyData/btn_return");
-            game.RunUntil(() => wm.isWindowOpen("WindowMainScrene") && !wm.isWindowOpen("WindowLoading"), "the main screen");
+            game.RunUntilShown("WindowMainScrene");
             game.Click("WindowMainScrene/btn_charcter");
-            game.RunUntil(() => wm.isWindowOpen("WindowHeroAttribute") && !wm.isWindowOpen("WindowLoading"), "the hero window");
+            game.RunUntilShown("WindowHeroAttribute");
             game.Click("ins_Toggle/tab_popo");
             game.Click("ins_popoList/Content/cel_hero#2/btn_hero");
             game.Click("WindowPlayerMoneyData/btn_return");
@@ -74,10 +73,9 @@ public class BubbleTests
             game.Restart();
             game.RunUntil(() => UIDriver.Find("WindowLoginScreen/EnterGame/btn_enterGame") != null, "the automatic login");
             game.Click("WindowLoginScreen/EnterGame/btn_enterGame");
-            wm = SingletonTemplate<WindowManager>.Singleton;
-            game.RunUntil(() => wm.isWindowOpen("WindowMainScrene") && !wm.isWindowOpen("WindowLoading"), "the main screen");
+            game.RunUntilShown("WindowMainScrene");
             game.Click("WindowMainScrene/btn_charcter");
-            game.RunUntil(() => wm.isWindowOpen("WindowHeroAttribute") && !wm.isWindowOpen("WindowLoading"), "the hero window");
+            game.RunUntilShown("WindowHeroAttribute");
             game.Click("ins_Toggle/tab_popo");
             Assert.Equal("ins_popoList/Content/cel_hero#2", Cell("ins_popoList/Content", c => Shows(c, "obj_select")));
             Assert.Empty(game.Exceptions);

@@ -104,6 +104,13 @@ public sealed class GameSession : IDisposable
         Run(0.2f);
     }
 
+    /// <summary>Runs frames until the window is open and no loading window covers it.</summary>
+    public void RunUntilShown(string window)
+    {
+        var wm = SingletonTemplate<WindowManager>.Singleton;
+        RunUntil(() => wm.isWindowOpen(window) && !wm.isWindowOpen("WindowLoading"), window);
+    }
+
     /// <summary>Points t_global addresses on the login server's port (8600 in the shipped tables) at the in-process server.</summary>
     public void UseServerUrls(params int[] globalIds)
     {

@@ -43,7 +43,7 @@ public class HeroTests
             game.EnterMainScreen("hero");
             var wm = SingletonTemplate<WindowManager>.Singleton;
             game.Click("WindowMainScrene/btn_charcter");
-            game.RunUntil(() => wm.isWindowOpen("WindowHeroAttribute") && !wm.isWindowOpen("WindowLoading"), "the hero window");
+            game.RunUntilShown("WindowHeroAttribute");
             game.Run(0.2f);
             Assert.Equal("小布", Text("ins_ModelPreview/txt_heroName"));
 
@@ -95,7 +95,7 @@ public class HeroTests
 
             // The rune page button leaves the window, which sends the outfit; the stand-in keeps the skin for the next login.
             game.Click("ins_baseInfo/btn_showMingwen");
-            game.RunUntil(() => wm.isWindowOpen("WindowRuneSys") && !wm.isWindowOpen("WindowLoading"), "the hero's rune page");
+            game.RunUntilShown("WindowRuneSys");
             lock (game.Server.Store) { Assert.Equal(190102, RoleOf(game, "hero").Heroes.Single(h => h.heroId == 1901).skinId); }
             Assert.Empty(game.Exceptions);
         }

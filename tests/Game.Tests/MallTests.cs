@@ -87,9 +87,9 @@ public class MallTests
 
             // In the hero window each comes after the "none" cell: picked and left, the hero wears them.
             string[][] lists = { new[] { "tab_wing", "ins_wingList" }, new[] { "tab_decorate", "ins_dressupList" } };
-            g.RunUntil(() => BattleSteps.Open("WindowMainScrene") && !BattleSteps.Open("WindowLoading"), "the main screen");
+            g.RunUntilShown("WindowMainScrene");
             g.Click("WindowMainScrene/btn_charcter");
-            g.RunUntil(() => BattleSteps.Open("WindowHeroAttribute") && !BattleSteps.Open("WindowLoading"), "the hero window");
+            g.RunUntilShown("WindowHeroAttribute");
             g.Run(0.2f);
             foreach (string[] l in lists) { g.Click("ins_Toggle/" + l[0]); g.Click(l[1] + "/Content/cel_hero#2/btn_hero"); }
             g.Click("WindowPlayerMoneyData/btn_return");
@@ -100,9 +100,9 @@ public class MallTests
             g.Restart();
             g.RunUntil(() => UnityEngine.UIDriver.Find("WindowLoginScreen/EnterGame/btn_enterGame") != null, "the automatic login");
             g.Click("WindowLoginScreen/EnterGame/btn_enterGame");
-            g.RunUntil(() => BattleSteps.Open("WindowMainScrene") && !BattleSteps.Open("WindowLoading"), "the main screen");
+            g.RunUntilShown("WindowMainScrene");
             g.Click("WindowMainScrene/btn_charcter");
-            g.RunUntil(() => BattleSteps.Open("WindowHeroAttribute") && !BattleSteps.Open("WindowLoading"), "the hero window");
+            g.RunUntilShown("WindowHeroAttribute");
             g.Run(0.2f);
             foreach (string[] l in lists)
             {

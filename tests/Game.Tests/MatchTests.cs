@@ -52,7 +52,7 @@ public class MatchTests
 
             // Cancelling goes back to the main screen with nothing started.
             game.Click("WindowReadyScreen/btn_cancel");
-            game.RunUntil(() => BattleSteps.Open("WindowMainScrene") && !BattleSteps.Open("WindowLoading"), "the main screen");
+            game.RunUntilShown("WindowMainScrene");
             Assert.False(BattleSteps.Open("WindowReadyScreen"));
 
             // Chaos fight: three robots fill the room; ready starts the battle's loading and then the battle.
@@ -141,7 +141,7 @@ public class MatchTests
                 game.RunUntil(() => BattleSteps.Open("WindowFightInvite"), "the invite window");
                 Assert.Contains("玩家[boss]邀请你加入3V3组队游戏", game.Screen());
                 game.Click("WindowFightInvite/btnYes");
-                game.RunUntil(() => BattleSteps.Open("WindowTeamFight") && !BattleSteps.Open("WindowLoading"), "the team window");
+                game.RunUntilShown("WindowTeamFight");
                 string screen = game.Screen();
                 Assert.Contains("txt_name \"boss\"", screen);
                 Assert.Contains("txt_name \"tester\"", screen);

@@ -20,10 +20,9 @@ public class RuneTests
         using (var game = new GameSession())
         {
             game.EnterMainScreen("rune");
-            var wm = SingletonTemplate<WindowManager>.Singleton;
             lock (game.Server.Store) { RoleOf(game, "rune").Gold = 500; }
             game.Click("WindowMainScrene/btn_rune");
-            game.RunUntil(() => wm.isWindowOpen("WindowRuneSys") && !wm.isWindowOpen("WindowLoading"), "the rune window");
+            game.RunUntilShown("WindowRuneSys");
 
             // Insert: an empty hole lists the bag's runes of its type.
             game.Click("ins_RuneUnitItems/com_item1");
@@ -53,7 +52,7 @@ public class RuneTests
 
             // The bag: every copy of 生命铭文 is on the page, so it can't be sold; no rune currency, so nothing is bought.
             game.Click("btn_right");
-            game.RunUntil(() => wm.isWindowOpen("WindowRuneBag") && !wm.isWindowOpen("WindowLoading"), "the rune bag");
+            game.RunUntilShown("WindowRuneBag");
             game.Run(0.2f);
             game.Click(BagCell("生命铭文"));
             Assert.Equal("拥有:1", Text("WindowRuneBuyAndSell/txt_count"));
@@ -91,9 +90,8 @@ public class RuneTests
         using (var game = new GameSession())
         {
             game.EnterMainScreen("runeswap");
-            var wm = SingletonTemplate<WindowManager>.Singleton;
             game.Click("WindowMainScrene/btn_rune");
-            game.RunUntil(() => wm.isWindowOpen("WindowRuneSys") && !wm.isWindowOpen("WindowLoading"), "the rune window");
+            game.RunUntilShown("WindowRuneSys");
             game.Click("ins_RuneUnitItems/com_item1");
             game.Click(RuneCell("泡泡攻击+10"));
             game.RunUntil(() => Hole(1001).HasRune, "the rune in hole 1001");
@@ -102,7 +100,7 @@ public class RuneTests
             game.Click("btn_right");
             game.RunUntil(() => Hole(1001).runeBean.t_id == 102, "the replaced rune");
             game.Click("btn_right");
-            game.RunUntil(() => wm.isWindowOpen("WindowRuneBag") && !wm.isWindowOpen("WindowLoading"), "the rune bag");
+            game.RunUntilShown("WindowRuneBag");
             game.Run(0.2f);
             Assert.Equal("2", Text(BagCell("攻击铭文").Replace("/btn_click", "/txt_count")));
         }

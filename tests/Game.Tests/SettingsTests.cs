@@ -108,7 +108,7 @@ public class SettingsTests
             BattleSteps.StartRobotBattle(g);
             g.Click("WindowBattling/btnSeting");
             g.Click("WindowSystemSetting/btnQuitGame");
-            g.RunUntil(() => BattleSteps.Open("WindowPVE") && !BattleSteps.Open("WindowLoading"), "the PVE window");
+            g.RunUntilShown("WindowPVE");
             g.Click("WindowPlayerMoneyData/btn_return");
             g.RunUntil(() => BattleSteps.Open("WindowMainScrene"), "the main screen");
             g.Click("WindowPlayerMoneyData/btn_setting");
