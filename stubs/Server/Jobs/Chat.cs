@@ -22,9 +22,9 @@ namespace ServerStandIn
                 {
                     lock (mSessions) { to = mSessions.Where(x => x.Role != null && !x.Closed).ToList(); }
                 }
-                else if (r.type == ChatType.TEAM && TeamOf(s) != null)
+                else if (r.type == ChatType.TEAM && TeamOf(s) is List<Session> team)
                 {
-                    to = TeamOf(s).Where(x => !x.Closed).ToList();
+                    to = team.Where(x => !x.Closed).ToList();
                 }
                 else if (r.type == ChatType.PRIVATE)
                 {
