@@ -96,4 +96,41 @@ public class TaskTests
             Assert.True(g.Exceptions.Count == 0, string.Join("\n", g.Exceptions));
         }
     }
+
+    [Fact]
+    public void TheActivityTabPaysItsTasksAndOpensOnlyReachedChests()
+    {
+        using (var g = new GameSession())
+        {
+            g.EnterMainScreen("active");
+            long diamonds = RoleOf(g, "active").Diamond;
+            g.Click("btn_task");
+            g.Click("com_MainTag/tabActivity");
+            g.RunUntil(() => g.Screen().Contains("WindowActivityTask"), "the activity tab");
+            Assert.Contains("imgActivityTip", g.Screen());
+            Assert.Contains("txtActAllPoint \"0\"", g.Screen());
+            // A chest whose points aren't reached only tips.
+            g.ClickIn("com_ActivityPointBox/ContainerHorizon/Content", "90", "btnWeekOne");
+            g.RunUntil(() => g.Screen().Contains("还没有达到目标活跃度哦,快去完成吧~"), "the chest tip");
+            Assert.False(Task(g, "active", 3102).rec);
+
+            g.ClickIn("WindowActivityTask/ContainerVertical/Content", "活动登录", "btnGoOrGet");
+            g.RunUntil(() => g.Screen().Contains("txtActAllPoint \"30\""), "the login task's points");
+            string s = g.Screen();
+            Assert.Contains("txt_count2 \"" + (diamonds + 10) + "\"", s);
+            Assert.Contains("txtBtn \"已领取\"", s);
+            // The 30-point chest can be opened now, so the tab's tip stays lit until it is.
+            Assert.Contains("imgActivityTip", s);
+            g.Click("WindowGetItemListShow/btn_close");
+            g.ClickIn("com_ActivityPointBox/ContainerHorizon/Content", "30", "btnWeekOne");
+            g.RunUntil(() => Task(g, "active", 3101).rec, "the 30-point chest");
+            g.RunUntil(() => !g.Screen().Contains("imgActivityTip"), "the tip to go out");
+
+            g.Click("com_MainTag/tabDaily");
+            g.RunUntil(() => g.Screen().Contains("WindowDailyTask"), "the daily tab");
+            g.Click("com_MainTag/tabGrowup");
+            g.RunUntil(() => g.Screen().Contains("WindowGrowupTask"), "the growth tab");
+            Assert.True(g.Exceptions.Count == 0, string.Join("\n", g.Exceptions));
+        }
+    }
 }

@@ -22,9 +22,10 @@ namespace ServerStandIn
                     return;
                 }
                 t.rec = true;
+                // The points count first: the client redraws its task tips on the claimed task's update.
+                CountTask(s, TaskPoints, b.t_award_point);
                 SendTask(s, t);
                 Reward(s, b.t_award_item, b.t_award_money_type, b.t_award_money, b.t_award_exp);
-                CountTask(s, TaskPoints, b.t_award_point);
                 AddExp(s, b.t_award_exp);
             });
         }
