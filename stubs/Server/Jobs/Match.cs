@@ -298,9 +298,10 @@ namespace ServerStandIn
         {
             room.Started = true;
             mRooms.Remove(room);
+            t_matchBean match = Table<t_matchBean>().First(x => x.id == room.Type);
             if (mapId == 0)
             {
-                string[] maps = Table<t_matchBean>().First(x => x.id == room.Type).maps.Split(';');
+                string[] maps = match.maps.Split(';');
                 mapId = int.Parse(maps[new Random().Next(maps.Length)]);
             }
             Fight f = new Fight(mOwner.AssetsRoot, After, mapId, room.Type, challengeId) { Ended = Ended };
@@ -309,7 +310,7 @@ namespace ServerStandIn
                 Session s;
                 room.Humans.TryGetValue(r.roleId, out s);
                 BagItem item = s == null ? null : s.Role.Items.FirstOrDefault(x => x.modelId == r.itemId);
-                f.Add(r, s, item == null ? 0 : item.modelId, item == null ? 0 : Math.Min(item.count, Table<t_matchBean>().First(x => x.id == room.Type).useItemCount));
+                f.Add(r, s, item == null ? 0 : item.modelId, item == null ? 0 : Math.Min(item.count, match.useItemCount));
             }
             mFights.Add(f);
             ResMapAllInfo all = f.AllInfo();
