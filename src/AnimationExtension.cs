@@ -76,11 +76,11 @@ public static class AnimationExtension
 					animation.AddClip (clip, name);
 				}
 			} else {
-				// For example, "uiani_open" loads "uiani_open" and registers it as "open". A plain
+				// For example, "uiani_open" loads "uiani_open" and registers it as "uiani_open". A plain
 				// "open" loads "uiani_open" and registers it as "open".
 				if (name.Contains ("uiani_")) {
 					clip = ModelAssetManager.Singleton.GetAnimationClip (name);
-					animation.AddClip (clip, name.Replace ("uiani_", string.Empty));
+					animation.AddClip (clip, name);
 				} else {
 					clip = ModelAssetManager.Singleton.GetAnimationClip ("uiani_" + name);
 					animation.AddClip (clip, name);
