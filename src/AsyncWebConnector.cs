@@ -110,7 +110,11 @@ public class AsyncWebConnector
         {
             // executeOnlyOnce is false, so the wait also fires when the request completes.
             // timeoutCallback ignores that case, and dispose unregisters the wait.
-            httpRequest.mWaitHandle = ThreadPool.RegisterWaitForSingleObject(httpRequest.mResult.AsyncWaitHandle, new WaitOrTimerCallback(timeoutCallback),httpRequest, httpRequest.mWebRequest.Timeout, false);
+            httpRequest.mWaitHandle = ThreadPool.RegisterWaitForSingleObject(httpRequest.mResult.AsyncWaitHandle, new WaitOrTimerCallback(timeoutCallback),httpRequest, timeOut * 1000, false);
+            if(httpRequest.mWebRequest == null)
+            {
+                httpRequest.dispose();
+            }
         }
         return httpRequest.mId;
     }
