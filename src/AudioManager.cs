@@ -13,6 +13,7 @@ public class AudioManager : SingletonBehaviour<AudioManager>
     public AudioSource bgmAudio;//播放背景
 
     private AudioSource chatAudio;//语音消息音频
+    private float bgmVolumeBeforeChat = -1;//聊天语音前的背景音量
     private AudioSource heroAudio;//头像音频播放 
 
     [HideInInspector]
@@ -327,6 +328,10 @@ public class AudioManager : SingletonBehaviour<AudioManager>
         }
 
         // Background music is lowered to 0.3 whenever a chat clip starts.
+        if (bgmVolumeBeforeChat < 0)
+        {
+            bgmVolumeBeforeChat = bgmAudio.volume;
+        }
         bgmAudio.volume = 0.3f;
 
         // The chat source is taken from the pool once and never added to audioPlayeringMap.
@@ -341,6 +346,13 @@ public class AudioManager : SingletonBehaviour<AudioManager>
         // Assigning a new clip and calling Play cuts off any chat clip still playing.
         chatAudio.clip = clip;
         chatAudio.Play();
+        delayCall(clip.length, delegate
+        {
+            if (chatAudio != null && chatAudio.clip == clip)
+            {
+                restoreBgmVolume();
+            }
+        });
 
     }
 
@@ -357,6 +369,16 @@ public class AudioManager : SingletonBehaviour<AudioManager>
         if (chatAudio.isPlaying)
         {
             chatAudio.Stop();
+        }
+        restoreBgmVolume();
+    }
+
+    private void restoreBgmVolume()
+    {
+        if (bgmVolumeBeforeChat >= 0)
+        {
+            bgmAudio.volume = bgmVolumeBeforeChat;
+            bgmVolumeBeforeChat = -1;
         }
     }
 
