@@ -13,8 +13,7 @@ public class BagService : BaseService<BagService>
 	public XProperty<long> gridID;
 	public Dictionary<long, BagItem> mDicBagList;
 	/// <summary>
-	/// This holds one BagItem per model id, so a model split across several grids reports only the
-	/// first grid's count.
+	/// This holds one BagItem per model id, and only for a model that sits in a single grid.
 	/// </summary>
 	public Dictionary<int, BagItem> mItemNumDic;
 
@@ -102,8 +101,10 @@ public class BagService : BaseService<BagService>
 			item.modelId = res.modelId;
 			item.count = res.count;
 
-			// A new item is not put into mItemNumDic; getItemNum finds it later by scanning.
+			// A new item is not put into mItemNumDic, and the model's cache entry is dropped so
+			// getItemNum scans again.
 			mDicBagList.Add(res.id, item);
+			mItemNumDic.Remove(res.modelId);
 			SingletonTemplate<GED>.Singleton.ED.dispatchEvent(101037);
 			SingletonTemplate<GED>.Singleton.ED.dispatchEvent(101038, res);
 		}
@@ -173,20 +174,24 @@ public class BagService : BaseService<BagService>
 			return item.count;
 		}
 
-		// On a cache miss the first grid holding this model is used and then cached; zero is
-		// returned when no grid holds it.
+		// On a cache miss the counts of all grids holding this model are summed, and the item is
+		// cached only when a single grid holds it; zero is returned when no grid holds it.
+		int total = 0;
+		int grids = 0;
 		foreach (var kv in mDicBagList)
 		{
 			if (kv.Value.modelId == itemID)
 			{
 				item = kv.Value;
-				break;
+				total += item.count;
+				grids++;
 			}
 		}
 		if (item == null)
 			return 0;
-		mItemNumDic.Add(itemID, item);
-		return item.count;
+		if (grids == 1)
+			mItemNumDic.Add(itemID, item);
+		return total;
 	}
 
 	public bool getItemInvalid(int gridID)
