@@ -53,8 +53,8 @@ public class BattleMaxTips : SingletonBehaviourTemp<BattleMaxTips> {
         /// 每帧更新图标
         /// </summary>
         public void Update() {
-            // If the tip object is destroyed elsewhere, its entry is dropped.
-            if (tips == null) {
+            // If the tip object or its target is destroyed elsewhere, its entry is dropped.
+            if (tips == null || target == null) {
                 SingletonBehaviourTemp<BattleMaxTips>.Singleton.Remove(this);
                 return;
             }
