@@ -152,8 +152,8 @@ public class CellDailyTask : SampleUICell
         setText(mTxtTaskDes, data.bean.t_des);
         taskId = data.bean.t_id;
         jumpType = data.bean.t_jump_page;
-        // Tasks with jump page 0 show no button, even when claimable.
-        mBtnGoOrGet.gameObject.SetActive(jumpType == 0 ? false : true);
+        // Tasks with jump page 0 show no button, unless claimable.
+        mBtnGoOrGet.gameObject.SetActive(jumpType != 0 || data.getTaskState() == 0);
         setText(mTxtPercent, string.Format("{0}/{1}", data.progress, data.allProgress));
 
         List<TaskAwardData> awards = SingletonTemplate<TaskSystem>.Singleton.getTaskAward(taskId);
