@@ -83,8 +83,8 @@ public class CellLevelTask : SampleUICell
 
         jumpType = data.bean.t_jump_page;
 
-        // A jump page of 0 hides the button, which also hides the claim action for that task.
-        mBtnGetOrGo.gameObject.SetActive(jumpType != 0);
+        // A jump page of 0 hides the button unless the task's reward is claimable.
+        mBtnGetOrGo.gameObject.SetActive(jumpType != 0 || data.getTaskState() == 0);
 
         // This value is replaced by setBtnState below, so the task state decides whether a click
         // claims.
