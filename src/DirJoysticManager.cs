@@ -45,7 +45,7 @@ public class DirJoysticManager : SingletonTemplate<DirJoysticManager>
         }
         // Confusion reverses the stored direction, so left becomes (1,0,0) and up becomes
         // (0,0,-1); the centre (zero) is unchanged.
-        if (mPlayer.isBeChaos)
+        if (mPlayer != null && mPlayer.isBeChaos)
         {
             this.dir *= -1f;
         }
