@@ -339,8 +339,12 @@ public class FightService : BaseService<FightService>
 
     private void changeActorState(ResUseSkill res)
     {
-        // There is no null check, so a skill from a caster this client does not know throws here.
+        // A skill from a caster this client does not know is dropped.
         Actor actor = SingletonTemplate<PlayerManager>.Singleton.getPlayer(res.roleId);
+        if (actor == null)
+        {
+            return;
+        }
         actor.skillManager.UseSkill(res.skillId, res);
         // The event is raised only for the local player's own skills.
         if (res.roleId == PlayerInfo.Singleton.roleId)
