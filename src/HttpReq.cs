@@ -174,6 +174,8 @@ public class HttpReq : SingletonTemplate<HttpReq>
 
     void PushLose( string error )
     {
+        SingletonTemplate<PublicWindowManager>.Singleton.closeServiceDataWindow ();
+        SingletonTemplate<PublicWindowManager>.Singleton.openTipWindow("上传头像失败", 2f);
         Debug.LogError ( error );
     }
 }
