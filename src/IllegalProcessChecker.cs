@@ -138,7 +138,10 @@ public class IllegalProcessChecker: MonoBehaviour
 	{
 		List<string> illegalProcessList = new List<string>();
 		if(m_RunningList.Count == 0)
+		{
+			m_bGetting = false;
 			return;
+		}
 		foreach(string p in m_RunningList)
 		{
 			foreach(string k in m_KeywordList)
