@@ -92,13 +92,13 @@ public class JoySticker : SingletonBehaviour<JoySticker> {
     }
     else //更改摇杆位置
     {
-      // When unlocked the stick base jumps to the touch, so it follows a finger that leaves the
-      // ring.
+      // When unlocked the stick base is dragged along, so its ring edge follows a finger that
+      // leaves the ring.
       if (!mPositionLocked)
       {
-        mAreaOriginPos = pos;
-        mFingerOriginPos = pos;
-        Finger.transform.localPosition = pos;
+        mAreaOriginPos = pos - mAreaRadius * new Vector2(Mathf.Sin(mOutputAngleRad), Mathf.Cos(mOutputAngleRad));
+        mFingerOriginPos = mAreaOriginPos;
+        Area.transform.localPosition = mAreaOriginPos;
       }
       mOutputForce = 1.0f;
 
