@@ -149,10 +149,8 @@ public class LoginService : BaseService<LoginService>
 		long time = TimeUtils.currentMilliseconds();
 		//milliseconds
 		time -= startTimeTick;
-		System.DateTime _datatime = TimeUtils.javaTimeToCSharpTime(time);
-		// Only the millisecond part of the converted DateTime is kept, so the value stays between
-		// 0 and 999.
-		pingMs.setProperty(_datatime.Millisecond);
+		// The whole elapsed round trip in milliseconds is published.
+		pingMs.setProperty((int)time);
 	}
 
 	private void resAddDecorate(RMessage rMsg)
