@@ -32,7 +32,7 @@ public class MapLoder : SingletonBehaviourTemp<MapLoder> {
         // The roots must exist before any load callback runs, because every created map object is
         // parented under them.
         CreateRoot();
-        SingletonTemplate<MapPreLoading>.Singleton.Load(mapId, LoadMapFinished, LoadPreMapProgress, LoadMapFinished);
+        SingletonTemplate<MapPreLoading>.Singleton.Load(mapId, LoadMapFinished, LoadPreMapProgress, LoadMapError);
     }
     /// <summary>
     /// The lists assigned below are first read by StartLoadObstacle and StartLoadActorObject, which
