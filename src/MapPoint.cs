@@ -36,9 +36,9 @@ public class MapPoint {
     /// <param name="point">Point.</param>
 	public void CopyTo(MapPoint point)
 	{
-		// Copies the argument's values into this instance.
-		x = point.x;
-		y = point.y;
+		// Copies this instance's values into the argument.
+		point.x = x;
+		point.y = y;
     }
     /// <summary>
     /// 复制属性到另一点
