@@ -104,7 +104,7 @@ public class MapPreLoading : SingletonTemplate<MapPreLoading>
             this.loadProgress = loadProgress;
             return;
         }
-        if (currentMapId != -1)
+        if (currentMapId != -1 || mapConfig != null || mapDecorateConfig != null)
         {
             ClearAll();
         }
@@ -114,6 +114,7 @@ public class MapPreLoading : SingletonTemplate<MapPreLoading>
         // load.
         if (mapBean == null)
         {
+            this.loadError = loadError;
             LoadError();
             return;
         }
