@@ -193,6 +193,7 @@ public class ModelAssetManager : SingletonTemplate<ModelAssetManager>
         // Lowers the pool count for the bundle and each of its dependencies. A bundle reaching
         // zero is unloaded with its assets.
         modelRef.bundleInfo.ReleaseBundle();
+        modelMap.Remove(name);
     }
 
     /// <summary>
@@ -209,6 +210,7 @@ public class ModelAssetManager : SingletonTemplate<ModelAssetManager>
             return;
         }
         anim.Destroy();
+        charAnimAssets.Remove(abname);
     }
 
     /// <summary>
