@@ -149,7 +149,7 @@ public class MonoObjectPool : SingletonBehaviour<MonoObjectPool>
                 pool = null;
             }
         }
-        mPools.remove ( name );
+        mPools.clear ();
     }
 
     GameObject newObject ( UnityEngine.Object obj )
