@@ -21,6 +21,7 @@ public class MoveToTarget : MonoBehaviour
     /// <param name="param">参数(通过Action回调)</param>
     public void Init(Transform target, float speed, object param, Action<object> onComplete = null)
     {
+        this.enabled = true;
         this.isMove = true;
         this.onComplete = onComplete;
         this.target = target;
