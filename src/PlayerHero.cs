@@ -46,6 +46,7 @@ public class PlayerHero
         decorateDatas = new Dictionary<int, DecorateData>();
         heroDatas = new Dictionary<int, PlayerHeroData>();
         skinDatas = new Dictionary<int, HeroSkinInfo>();
+        notOwnHeroSkinDatas.Clear();
 
         // Wings and decorations must be loaded before heroes, because AddHeroRes looks up each
         // hero's equipped wing and decoration by id.
