@@ -110,13 +110,13 @@ public class PopoObstacle : ObstacleBase
     }
 
     /// <summary>
-    /// Loops i and j from 1 to 2*power-1, starting at point-2. For example, power 2 covers x from
+    /// Loops i and j from 1 to 2*power-1, starting at point-power. For example, power 2 covers x from
     /// point.x-1 to point.x+1, a 3x3 square. The bomb's own cell is skipped as a bomb and added
     /// once before the loop.
     /// </summary>
     private void CreateRectAttackArea(ref List<Vector3> areaPosition, bool isRedraw = false)
     {
-        MapPoint area = new MapPoint(point.x - 2, point.y - 2);
+        MapPoint area = new MapPoint(point.x - power, point.y - power);
         Vector3 popoPosition = MapManager.Singleton.PointToPosition(point);
         areaPosition.Add(popoPosition);
         for (int i = 1, length = power * 2; i < length; i++)
