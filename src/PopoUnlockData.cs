@@ -11,10 +11,13 @@ public class PopoUnlockData
     {
         this.unlockBean = bean;
         tabName = bean.t_tabName;
-        // t_endBombId is a ';' separated list of tail bomb ids. Each one starts a tree at line 0.
+        // t_endBombId is a ';' separated list of tail bomb ids. Each one not already built by an
+        // earlier tail starts a tree at line 0.
         int[] endBomblist = StringExtension.splitToIntArray(bean.t_endBombId,';');
         for (int i = 0; i < endBomblist.Length;i++ )
         {
+            if (PopoUnlockLineData.allLink.ContainsKey(endBomblist[i]))
+                continue;
             PopoUnlockLineData le = PopoUnlockLineData.Set(endBomblist[i], 0);
             if (le != null)
             {
@@ -91,8 +94,9 @@ public class PopoUnlockData
             lineMap.Add(link.line, list);
         }
         // A node shared by several parents is added to its line only once.
-        if (!list.Contains(link))
-            list.Add(link);
+        if (list.Contains(link))
+            return;
+        list.Add(link);
         if (link.linkIndex == null)
             return;
         foreach(PopoUnlockLineData line in link.linkIndex)
