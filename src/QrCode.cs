@@ -191,6 +191,10 @@ public class QrCode : MonoBehaviour {
 
 		}
 
+		if (webCam != null)
+		{
+			webCam.Stop();
+		}
 		// The camera may not deliver the requested size, so width and height are read from webCam
 		// on every frame.
 		webCam = new WebCamTexture(devices[0].name, Screen.width, Screen.height);
@@ -236,6 +240,11 @@ public class QrCode : MonoBehaviour {
 
 	public void Stop(){
 		StopAllCoroutines ();
+
+		if (webCam != null)
+		{
+			webCam.Stop();
+		}
 
 		barcodeReader = null;
 
