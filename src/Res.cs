@@ -39,6 +39,8 @@ public class Res : SingletonTemplate<Res>
         
         // Returns null when the name is empty or the model bundle fails to load.
         GameObject model = ModelAssetManager.Singleton.InstantiateModel(name);
+        if (model != null && pos.HasValue) model.transform.position = pos.Value;
+        if (model != null && rotation.HasValue) model.transform.rotation = rotation.Value;
        
         return model;
     }
@@ -52,6 +54,8 @@ public class Res : SingletonTemplate<Res>
     public GameObject InstantiateEffcet(string name, Vector3? pos = null, Quaternion? rotation = null)
     {
         GameObject effect = ModelAssetManager.Singleton.InstantiateModel(name);
+        if (effect != null && pos.HasValue) effect.transform.position = pos.Value;
+        if (effect != null && rotation.HasValue) effect.transform.rotation = rotation.Value;
         return effect;
     }
 
