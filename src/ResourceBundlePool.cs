@@ -155,7 +155,10 @@ public class ResourceBundlePool
             return;
         }
 
-        tempAssetBundleInfo.m_Dependencies = new List<string>();
+        if (tempAssetBundleInfo.m_Dependencies == null)
+        {
+            tempAssetBundleInfo.m_Dependencies = new List<string>();
+        }
 
         for (int i = 0; i < dependencies.Length; i++)
         {
