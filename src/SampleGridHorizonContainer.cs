@@ -83,9 +83,9 @@ public class SampleGridHorizonContainer : SampleContainer {
 		base.gotoOffset(offset);
 		// Limited to the scrollable width, which is 0 when the content is narrower than the mask.
 		offset = Mathf.Min(offset, Mathf.Max(0, RtContent.sizeDelta.x - MaskContent.sizeDelta.x));
-		RtContent.anchoredPosition = new Vector2(offset, RtContent.anchoredPosition.y);
+		RtContent.anchoredPosition = new Vector2(-offset, RtContent.anchoredPosition.y);
 	}
 	public override float getOffset(){
-		return RtContent.anchoredPosition.x;
+		return -RtContent.anchoredPosition.x;
 	}
 }
