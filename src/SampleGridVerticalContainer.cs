@@ -85,7 +85,7 @@ public class SampleGridVerticalContainer : SampleContainer {
 		// Removes the leading offset, then clamps to the maximum scroll so the view never scrolls
 		// past the end.
 		vec.y = Mathf.Min(vec.y - BeginOffset, Mathf.Max(0, RtContent.sizeDelta.y - MaskContent.sizeDelta.y));
-		RtContent.anchoredPosition = new Vector2(-vec.x + BeginOffset, vec.y);
+		RtContent.anchoredPosition = new Vector2(-vec.x, vec.y);
 	}
 
 	public override void gotoOffset(float offset){
