@@ -72,9 +72,9 @@ public class SampleHorizonContainer : SampleContainer {
 		base.gotoOffset(offset);
 		// Capped at the scrollable width; 0 when everything fits.
 		offset = Mathf.Min(offset, Mathf.Max(0, RtContent.sizeDelta.x - MaskContent.sizeDelta.x));
-		RtContent.anchoredPosition = new Vector2(offset, RtContent.anchoredPosition.y);
+		RtContent.anchoredPosition = new Vector2(-offset, RtContent.anchoredPosition.y);
 	}
 	public override float getOffset(){
-		return RtContent.anchoredPosition.x;
+		return -RtContent.anchoredPosition.x;
 	}
 }
