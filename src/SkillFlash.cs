@@ -59,9 +59,9 @@ public class SkillFlash : Skill
         playeGethitEffect(SingletonTemplate<MapManager>.Singleton.PointToPosition(points[0]));
         count++;
 
-        // The move happens 0.3 s after each hop starts. If timer is shorter than 0.3 s, StartUse
-        // can run again before the previous move removes its point.
-        CoroutineManager.Singleton.delayedCall(0.3f, MoveTo);
+        // The move happens 0.3 s after each hop starts, or after timer if that is shorter, so the
+        // previous move removes its point before StartUse runs again.
+        CoroutineManager.Singleton.delayedCall(Mathf.Min(0.3f, timer), MoveTo);
         // The chain repeats until points is empty. UseEnd sets points to null, so a pending
         // StartUse or MoveTo after the end would throw.
         CoroutineManager.Singleton.delayedCall(timer, StartUse);
