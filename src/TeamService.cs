@@ -21,7 +21,7 @@ public class TeamService : BaseService<TeamService>
     /// <summary>
     /// 已经被邀请的玩家列表
     /// </summary>
-    public List<long> haveBeenInvitedRoleId;
+    public List<long> haveBeenInvitedRoleId = new List<long>();
     public TeamService()
     {
     }
