@@ -62,9 +62,10 @@ public class UIAtlasManager : SingletonTemplate<UIAtlasManager>
             return false;
         }
         Sprite sp = atlasInfo[spName];
-        // A cached sprite that Unity reports as null is retried with the bare sprite name, so the
-        // atlas then comes from the image's current texture.
+        // A cached sprite that Unity reports as null drops its atlas's cache entry and is retried
+        // with the bare sprite name, so the atlas then comes from the image's current texture.
         if (sp == null) {
+            spritInfos.Remove(atlasName);
             return SetImageSprite(image, spName);
         }
         image.sprite = sp;
