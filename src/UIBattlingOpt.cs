@@ -127,7 +127,7 @@ public class UIBattlingOpt : UIInterfaceItem
     {
         float allTime = coolTime;
         Image img = getIndexImage(index);
-        img.raycastTarget = true;
+        img.raycastTarget = coolTime > 0;
         float nowTime = Time.time;
         while (coolTime > 0)
         {
