@@ -58,7 +58,7 @@ public class UIGrowupTaskLevel : UIInterfaceItem
 
         jumpType = item.bean.t_jump_page;
 
-        getGameobject("btnGet").SetActive(jumpType != 0);
+        getGameobject("btnGet").SetActive(jumpType != 0 || item.getTaskState() == 0);
 
         setText("txtTaskExplain", item.bean.t_des);
 
