@@ -41,6 +41,7 @@ public class UISelectRuneCell : SampleUICell
         setImage("img_icon", item.bean.t_icon1);
         txt_desc.text = item.bean.t_desc;
         txt_count.text = "X" + item.count;
+        SetBg();
 
         addButtonListener(mInterface.GetComponent<Button>(), OnClick, true);
     }
@@ -57,15 +58,17 @@ public class UISelectRuneCell : SampleUICell
     }
 
     /// <summary>
-    /// Only the flag is stored here; the background is not redrawn.
+    /// The flag is stored here and the background is redrawn.
     /// </summary>
     public void OnSelect()
     {
         isSelect = true;
+        SetBg();
     }
 
     public void CancelSelect()
     {
         isSelect = false;
+        SetBg();
     }
 }
