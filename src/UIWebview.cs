@@ -157,7 +157,7 @@ public class UIWebview : MonoBehaviour
     {
         enabled = true;
 
-        if (_webView == null)
+        if (_webView == null || !isActive)
         {
             return;
         }
@@ -184,8 +184,8 @@ public class UIWebview : MonoBehaviour
         {
             return;
         }
-        // While the component is enabled, the popup layer alone decides visibility on every frame.
-        if (WindowManager.Singleton.hasWindowOnLayer(UILayer.Popup))
+        // While the component is enabled, isActive and the popup layer decide visibility on every frame.
+        if (!isActive || WindowManager.Singleton.hasWindowOnLayer(UILayer.Popup))
         {
             _webView.Hide();
         }
