@@ -117,14 +117,15 @@ public class WindowBuildMood : BaseUIWindow
     }
 
     /// <summary>
-    /// A closed slot moves to the end of the list so active ones stay packed in front; its stored
-    /// index is left as it was.
+    /// A closed slot moves to the end of the list so active ones stay packed in front; every
+    /// shifted slot gets its new position as its stored index.
     /// </summary>
     void OnCloseItem(int index)
     {
         ImageItem imageItem = items[index];
         items.RemoveAt(index);
         items.Add(imageItem);
+        for (int i = index; i < items.Count; i++) items[i].SetIndex(i);
         curCount--;
         if (!btn_add.gameObject.activeSelf) btn_add.gameObject.SetActive(true);
         SetCountDesc();
@@ -268,6 +269,10 @@ public class WindowBuildMood : BaseUIWindow
             addButtonListener("btn_close", OnClickClose);
             this.index = index;
             onClose = callback;
+        }
+        public void SetIndex(int value)
+        {
+            index = value;
         }
         public void SetData(byte[] data, Texture2D tex)
         {
