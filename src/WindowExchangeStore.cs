@@ -109,9 +109,11 @@ public class WindowExchangeStore:BaseUIWindow
     private void creatItemList(int index)
     {
         List<MallItemInfo> exList = SingletonTemplate<MallStoreService>.Singleton.getExStoreItemListByIndex(index);
-        // An empty tab returns early, leaving the previous tab's cells on screen.
+        // An empty tab clears the previous tab's cells and returns early.
         if (exList.Count == 0)
         {
+            mContainerGridVertical.setDatas(new List<SampleCell>());
+            mContainerGridVertical.display();
             return;
         }
         List<SampleCell> mList = new List<SampleCell>();
