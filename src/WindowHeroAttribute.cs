@@ -491,6 +491,10 @@ public class WindowHeroAttribute : BaseUIWindow
                     break;
                 case DecorateType.Skin:
                     HeroAttributeSkinData skinData = item.Value as HeroAttributeSkinData;
+                    if (!skinData.isHave)
+                    {
+                        continue;
+                    }
                     decorateId = skinData.skinBean.t_id;
                     if (heroData.heroData.curSkin.heroSkinId != decorateId)
                     {
