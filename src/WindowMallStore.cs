@@ -301,8 +301,8 @@ public class WindowMallStore : BaseUIWindow
     {
         t_mallBean bean1 = BeanFactory.getMallBean(info1.itemId);
         t_mallBean bean2 = BeanFactory.getMallBean(info2.itemId);
-        // Never returns 0, so items with equal t_index have no defined relative order.
-        return bean1.t_index < bean2.t_index ? -1 : 1;
+        // Returns 0 for equal t_index, so those items have no defined relative order.
+        return bean1.t_index < bean2.t_index ? -1 : (bean1.t_index > bean2.t_index ? 1 : 0);
     }
     void changeMallStoreLayout(MallTagType type)
     {
