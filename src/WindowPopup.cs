@@ -77,8 +77,7 @@ public class WindowPopup : BaseUIWindow
         setText(mTxtContent, content);
         setText(mTxtBtnLeft, leftBtnTxt);
         setText(mTxtBtnRight, rightBtnTxt);
-        // Right confirms and also closes; left runs noAction only, which does not close the dialog
-        // by itself.
+        // Right confirms and also closes; left runs noAction and also closes.
         if (yesAction != null)
         {
             // Listeners are added on every show with no removal here, so a reused dialog can fire
@@ -91,7 +90,7 @@ public class WindowPopup : BaseUIWindow
         }
         if(noAction !=null)
         {
-            mBtnLeft.onClick.AddListener(noAction);
+            mBtnLeft.onClick.AddListener(noCallBaclk);
         }
         else
         {
