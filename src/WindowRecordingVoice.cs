@@ -59,7 +59,7 @@ public class WindowRecordingVoice : BaseUIWindow
     protected override void addListeners()
     {
         base.addListeners();
-        addButtonListener(mBtnClose, onClose);
+        addButtonListener(mBtnClose, onBtnCloseClick);
         addButtonListener(mBtnPush, onBtnPushClick);
         addButtonListener(mBtnPlay, onBtnPlayClick);
         addButtonListener(mBtnEnd, onBtnEndClick);
@@ -199,6 +199,16 @@ public class WindowRecordingVoice : BaseUIWindow
         mBtnEnd.gameObject.SetActive(false);
         mBtnRecording.gameObject.SetActive(true);
         startRecord = false;
+    }
+    private void onBtnCloseClick()
+    {
+        if (startRecord)
+        {
+            // The take goes with the window, so nothing is called back into it.
+            SingletonBehaviourTemp<SpeakManager>.Singleton.AddEvent(null);
+            onBtnEndClick();
+        }
+        onClose();
     }
     void onBtnPushClick()  //上传
     {
