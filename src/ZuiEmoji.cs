@@ -375,6 +375,8 @@ public class ZuiEmoji : MonoBehaviour
                         {
                             if (ch == '=')
                                 state = 3;
+                            else if (ch == '>')
+                                state = 1;
                         }
                         continue;
                     //色彩值
