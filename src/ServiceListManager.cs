@@ -97,11 +97,14 @@ public class ServiceListManager : SingletonTemplate<ServiceListManager>
     //从高到底 进行按钮排序
     int sortService(Hashtable hash1, Hashtable hash2)
     {
-        // Never returns 0, so equal ids compare as -1 both ways and their final order is not
-        // defined.
+        // Returns 0 for equal ids, so their final order is not defined.
         if (hash1.HashToInt("id") < hash2.HashToInt("id"))
         {
             return 1;
+        }
+        else if (hash1.HashToInt("id") == hash2.HashToInt("id"))
+        {
+            return 0;
         }
         else
         {
