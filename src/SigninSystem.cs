@@ -114,6 +114,8 @@ public class SigninSystem : SingletonTemplate<SigninSystem>
   {
     if (bean1.t_day < bean2.t_day)
       return -1;
+    else if (bean1.t_day == bean2.t_day)
+      return 0;
     else
       return 1;
   }
