@@ -954,6 +954,10 @@ public class InputManager : SingletonTemplate<InputManager>
 	{
 		if (InputMode == ControlMode.JinZhi)
 			return;
+		if (mPlayer == null)
+			mPlayer = SingletonTemplate<PlayerManager>.Singleton.MainPlayer;
+		if (mPlayer == null)
+			return;
 
 		// Dead, floating and hurt players keep their current state and last direction; joystick
 		// input is ignored.
