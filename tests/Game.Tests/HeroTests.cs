@@ -100,4 +100,23 @@ public class HeroTests
             Assert.Empty(game.Exceptions);
         }
     }
+
+    [Fact]
+    public void ASkinLookedAtButNotOwnedIsNotSentOnLeaving()
+    {
+        using (var game = new GameSession())
+        {
+            game.EnterMainScreen("looker");
+            game.Click("WindowMainScrene/btn_charcter");
+            game.RunUntilShown("WindowHeroAttribute");
+            game.Click("ins_Toggle/tab_skin");
+            game.Click(CellWith("ins_skinList", "obj_probations"));
+            Assert.Equal("海盗小布", Text("ins_ModelPreview/txt_heroName"));
+            game.Click("ins_baseInfo/btn_showMingwen");
+            game.RunUntilShown("WindowRuneSys");
+            game.Run(0.5f);
+            Assert.DoesNotContain("未拥有该皮肤", game.Screen());
+            lock (game.Server.Store) { Assert.Equal(190101, RoleOf(game, "looker").Heroes.Single(h => h.heroId == 1901).skinId); }
+        }
+    }
 }

@@ -142,6 +142,23 @@ public class ProfileTests
     }
 
     [Fact]
+    public void APublishedVoiceLowersTheMusicOnlyWhileItPlays()
+    {
+        using (var game = new GameSession())
+        {
+            // One second of silence, as the recording side stores it (gzip, 16500 Hz).
+            OpenProfile(game, r => r.Voice = GZip.zip(new byte[16500]));
+            float volume = AudioManager.Singleton.bgmAudio.volume;
+            game.Click(Info + "btnVoice");
+            game.Click("WindowRecordingVoice/btnPlay");
+            Assert.Equal(0.3f, AudioManager.Singleton.bgmAudio.volume);
+            game.Run(1.5f);
+            Assert.Equal(volume, AudioManager.Singleton.bgmAudio.volume);
+            Assert.Empty(game.Exceptions);
+        }
+    }
+
+    [Fact]
     public void SexHeadVoiceAndMood()
     {
         using (var game = new GameSession())
