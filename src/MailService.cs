@@ -234,7 +234,7 @@ public class MailService : BaseService<MailService>
 	}
 
 	//好友邮件是否有未读,true红点
-	public bool getFriendMaillListIsRead()
+	public bool getFriendMailListHasUnread()
 	{
 		foreach (var item in mailList) {
 			if (item.mailType == 1 && item.isRead == false) {
@@ -245,7 +245,7 @@ public class MailService : BaseService<MailService>
 	}
 
 	//系统邮件列表中是否有未读的
-	public bool getSystemMaillListIsRead()
+	public bool getSystemMailListHasUnread()
 	{
 		foreach (var item in mailList) {
 			if (item.mailType == 0 && item.isRead == false) {
@@ -256,7 +256,7 @@ public class MailService : BaseService<MailService>
 	}
 
 	//全部邮件贴切外面显示
-	public bool getAllMailIsRead()
+	public bool getAllMailHasUnread()
 	{
 		foreach (var item in mailList) {
 			if (item.isRead == false) {

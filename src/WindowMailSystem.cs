@@ -72,8 +72,8 @@ public class WindowMailSystem : BaseUIWindow
     void setMailTagIsRead(BaseEvent e)
     {
         // Each read marker is driven by the service's per-category read state.
-        imgFriendRead.gameObject.SetActive(MailService.Singleton.getFriendMaillListIsRead());
-        imgSystemRead.gameObject.SetActive(MailService.Singleton.getSystemMaillListIsRead());
+        imgFriendRead.gameObject.SetActive(MailService.Singleton.getFriendMailListHasUnread());
+        imgSystemRead.gameObject.SetActive(MailService.Singleton.getSystemMailListHasUnread());
     }
 
     /// <summary>

@@ -185,7 +185,7 @@ public class WindowMainScreen : BaseUIWindow
 
     private void setMailPoint(BaseEvent e = null)
     {
-        objMailTip.SetActive(SingletonTemplate<MailService>.Singleton.getAllMailIsRead());
+        objMailTip.SetActive(SingletonTemplate<MailService>.Singleton.getAllMailHasUnread());
     }
 
     private void setSignPoint(BaseEvent e = null)
