@@ -193,10 +193,10 @@ namespace ServerStandIn
             {
                 switch (modelId)
                 {
-                    case 0: p.Gold += count; break;
-                    case 1: p.Diamond += count; break;
-                    case 2: p.Rmb += count; break;
-                    case 3: p.Mwsp += count; break;
+                    case (int)MoneyType.gold: p.Gold += count; break;
+                    case (int)MoneyType.diamond: p.Diamond += count; break;
+                    case (int)MoneyType.rmb: p.Rmb += count; break;
+                    case (int)MoneyType.rune: p.Mwsp += count; break;
                 }
                 s.Send(new ResUpdateMoney { gold = p.Gold, diamond = p.Diamond, rmb = p.Rmb, mwsp = p.Mwsp });
             }

@@ -141,7 +141,7 @@ namespace ServerStandIn
             lock (Store) { text = SpacePath(path, q); }
             if (text != null)
             {
-                Log("[login] " + c.Request.HttpMethod + " /" + path + " " + string.Join(" ", Keys(q)) + " -> " + text);
+                Log("[login] " + c.Request.HttpMethod + " /" + path + " " + string.Join(" ", LogFields(q)) + " -> " + text);
                 Reply(c, 200, Encoding.UTF8.GetBytes(text), "text/plain; charset=utf-8");
                 return;
             }
@@ -154,11 +154,11 @@ namespace ServerStandIn
                 return;
             }
             string json = JsonSerializer.Serialize(reply, JsonOpts);
-            Log("[login] " + c.Request.HttpMethod + " /" + path + " " + string.Join(" ", Keys(q)) + " -> " + json);
+            Log("[login] " + c.Request.HttpMethod + " /" + path + " " + string.Join(" ", LogFields(q)) + " -> " + json);
             Reply(c, 200, Encoding.UTF8.GetBytes(json), "application/json; charset=utf-8");
         }
 
-        static IEnumerable<string> Keys(Dictionary<string, string> q)
+        static IEnumerable<string> LogFields(Dictionary<string, string> q)
         {
             foreach (KeyValuePair<string, string> kv in q)
             {

@@ -50,7 +50,7 @@ namespace ServerStandIn
         public Action<Fight> Ended;
         readonly string mRoot;
         readonly Action<double, Action> mAfter;
-        long mNextBomb = 1L << 40;
+        long mNextObjectId = 1L << 40;
         readonly Random mRandom = new Random();
 
         public Fight(string assetsRoot, Action<double, Action> after, int mapId, int type, int challengeId)
@@ -168,7 +168,7 @@ namespace ServerStandIn
         {
             string[] items = Map.drop_item.Split(';').Where(i => i != "").ToArray();
             if (items.Length == 0 || mRandom.Next(100) >= Map.drop_rate) { return; }
-            DropItemInfo d = new DropItemInfo { id = mNextBomb++, itemId = int.Parse(items[(x + y) % items.Length]), x = x + 0.5f, y = y + 0.5f };
+            DropItemInfo d = new DropItemInfo { id = mNextObjectId++, itemId = int.Parse(items[(x + y) % items.Length]), x = x + 0.5f, y = y + 0.5f };
             Drops.Add(d);
             Vec3 at = new Vec3 { x = d.x, z = d.y };
             mAfter(0, () => All(new ResDropItem { id = d.id, itemId = d.itemId, point = at, pos = at }));
@@ -218,7 +218,7 @@ namespace ServerStandIn
             float x, y;
             Pos(f, out x, out y);
             if (Bombs.Any(b => b.X == (int)x && b.Y == (int)y)) { return null; }
-            Bomb bomb = new Bomb { Id = mNextBomb++, Owner = f, X = (int)x, Y = (int)y, Power = f.Power };
+            Bomb bomb = new Bomb { Id = mNextObjectId++, Owner = f, X = (int)x, Y = (int)y, Power = f.Power };
             Bombs.Add(bomb);
             f.Stats.busyCount++;
             All(new ResCreatePop { id = bomb.Id, itemId = GameServer.Table<t_bombBean>(mRoot)[0].t_id, vec = new Vec3 { x = bomb.X + 0.5f, z = bomb.Y + 0.5f }, power = bomb.Power });

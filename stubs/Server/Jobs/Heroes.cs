@@ -18,20 +18,20 @@ namespace ServerStandIn
                 if (h == null) { return; }
                 switch (r.type)
                 {
-                    case 0:
+                    case (int)DecorateType.Skin:
                         t_skinBean skin = Table<t_skinBean>().FirstOrDefault(x => x.t_id == r.skinId);
                         if (skin == null || skin.t_heroId != h.heroId || !p.Skins.Any(x => x.id == r.skinId)) { Tip(s, "未拥有该皮肤"); return; }
                         h.skinId = r.skinId;
                         break;
-                    case 1:
+                    case (int)DecorateType.Wing:
                         if (r.skinId != 0 && !p.Wings.Any(x => x.id == r.skinId)) { Tip(s, "未拥有该背饰"); return; }
                         h.wingId = r.skinId;
                         break;
-                    case 2:
+                    case (int)DecorateType.Decorate:
                         if (r.skinId != 0 && !p.Decorates.Any(x => x.id == r.skinId)) { Tip(s, "未拥有该装饰"); return; }
                         h.decorateId = r.skinId;
                         break;
-                    case 3:
+                    case (int)DecorateType.Bomb:
                         if (!p.Bombs.Any(x => x.id == r.skinId)) { Tip(s, "未拥有该泡泡"); return; }
                         h.bombId = r.skinId;
                         break;

@@ -93,7 +93,7 @@ namespace ServerStandIn
         bool SpendMoney(Session s, int moneyType, int amount)
         {
             Role p = s.Role;
-            long have = moneyType == 0 ? p.Gold : moneyType == 1 ? p.Diamond : moneyType == 2 ? p.Rmb : p.Mwsp;
+            long have = moneyType == (int)MoneyType.gold ? p.Gold : moneyType == (int)MoneyType.diamond ? p.Diamond : moneyType == (int)MoneyType.rmb ? p.Rmb : p.Mwsp;
             if (have < amount) { return false; }
             Give(s, 2, moneyType, -amount);
             return true;

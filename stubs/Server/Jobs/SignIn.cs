@@ -92,7 +92,7 @@ namespace ServerStandIn
 
         static long Money(Role p, int type)
         {
-            return type == 0 ? p.Gold : type == 1 ? p.Diamond : type == 2 ? p.Rmb : p.Mwsp;
+            return type == (int)MoneyType.gold ? p.Gold : type == (int)MoneyType.diamond ? p.Diamond : type == (int)MoneyType.rmb ? p.Rmb : p.Mwsp;
         }
     }
 }
