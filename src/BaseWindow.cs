@@ -358,7 +358,7 @@ public class BaseWindow {
     }
 
     public void openwindowvoice(){
-        if(IgnoreWndMusic() && isPlayVoice){
+        if(PlaysWndMusic() && isPlayVoice){
             SingletonBehaviour<AudioManager>.Singleton.playVoice(10013);
         }
     }
@@ -366,7 +366,7 @@ public class BaseWindow {
     protected bool isPlayVoice = true;
 
     protected void closeWindowVoice(){
-        if (IgnoreWndMusic() && isPlayVoice) {
+        if (PlaysWndMusic() && isPlayVoice) {
             SingletonBehaviour<AudioManager>.Singleton.playVoice(2051);
         }
     }
@@ -374,7 +374,7 @@ public class BaseWindow {
     /// Returns false for the listed names, meaning open and close sounds play only for windows not
     /// in this list.
     /// </summary>
-    protected virtual bool IgnoreWndMusic()
+    protected virtual bool PlaysWndMusic()
     {
         
         switch (Name)

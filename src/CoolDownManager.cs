@@ -54,7 +54,7 @@ public class CoolDownManager {
     /// <summary>
     /// Unknown keys count as ready, so a missing timer never blocks.
     /// </summary>
-    public bool isCoolDown(string key) {
+    public bool isCoolDownOver(string key) {
         CoolDown cd = getCoolDown(key);
         if (cd != null) {
             return TimeUtils.currentMilliseconds() >= cd.endTime;

@@ -68,10 +68,9 @@ public class WindowInputAction : BaseUIWindow
     protected override void addListeners()
     {
         base.addListeners();
-        // The left button is wired to the cancel handler and the right button to the confirm
-        // handler, despite their method names.
-        addButtonListener(mBtnleft, onBtnRightClick, true);
-        addButtonListener(mBtnRight, onBtnLeftClick, true);
+        // The left button cancels and the right button confirms.
+        addButtonListener(mBtnleft, onBtnCancelClick, true);
+        addButtonListener(mBtnRight, onBtnSureClick, true);
     }
 
     protected override void onShow()
@@ -179,7 +178,7 @@ public class WindowInputAction : BaseUIWindow
         }
     }
 
-    private void onBtnLeftClick()
+    private void onBtnSureClick()
     {
         string inputStr = mCom_InputField.text;
         if (inputStr.isNullOrEmpty())
@@ -241,7 +240,7 @@ public class WindowInputAction : BaseUIWindow
         onClose();
     }
 
-    private void onBtnRightClick()
+    private void onBtnCancelClick()
     {
         if (noAction != null)
             noAction();
