@@ -129,13 +129,13 @@ public class WindowBattling : BaseUIWindow
 		isOverFight.setProperty(true);
 		WindowManager.Singleton.open("WindowPlayEnd", res, UILayout.Center, UILayer.Popup);
 
-		// Only type 9 results report challenge completion or failure, keyed by challengeId.
-		if (res.type == 9)
+		// Only challenge results report challenge completion or failure, keyed by challengeId.
+		if ((ReqFightType)res.type == ReqFightType.Challenge)
 		{
             if (res.isWin)
             {
                 SingletonTemplate<TalkingDataMrg>.Singleton.onCompleted(res.challengeId, 1);
-                SingletonTemplate<TalkingDataMrg>.Singleton.codingFightEvent(2, res.challengeId);
+                SingletonTemplate<TalkingDataMrg>.Singleton.codingFightEvent(TalkingDataMrg.ChallengeType.End, res.challengeId);
             }
 			else
 				SingletonTemplate<TalkingDataMrg>.Singleton.onFailed(res.challengeId, 1, string.Empty);

@@ -107,7 +107,7 @@ public class WindowTeamFight : BaseUIWindow
         List<SampleCell> cells = new List<SampleCell>();
         foreach (PlayerForFriendInfo friend in SingletonTemplate<FriendService>.Singleton.getListSortByOnline(0))
         {
-            if (friend.state == 4 || IsMember(friend.roleId))
+            if (friend.state == (int)ChatOnLineState.offLine || IsMember(friend.roleId))
             {
                 continue;
             }
