@@ -18,7 +18,7 @@ public class EnterGameTests
         using (var game = new GameSession())
         {
             int pings = 0;
-            SingletonTemplate<GED>.Singleton.ED.addListener(101077, e => pings++);
+            SingletonTemplate<GED>.Singleton.ED.addListener((int)EventId.Ping, e => pings++);
             game.EnterMainScreen("hero1");
             string screen = game.Screen();
             Assert.Contains("txt_playerName \"hero1\"", screen);

@@ -37,15 +37,15 @@ public class NetworkTests : IDisposable
     {
         bool connected = false, announced = false;
         ReqCreate reply = null;
-        MessageUtils.addNetworkListener(101004, m => connected = true);
-        MessageUtils.addNetworkListener(100202, m => reply = m.deserialize<ReqCreate>());
+        MessageUtils.addNetworkListener(NetworkManager.CONNECTED, m => connected = true);
+        MessageUtils.addNetworkListener((int)ReqCreate.MsgID.eMsgID, m => reply = m.deserialize<ReqCreate>());
         Action<BaseEvent> onEvent = e => announced = true;
-        SingletonTemplate<GED>.Singleton.ED.addListener(101004, onEvent);
+        SingletonTemplate<GED>.Singleton.ED.addListener(NetworkManager.CONNECTED, onEvent);
         NetworkManager.Singleton.connect("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port, ServerType.GameServer);
         NetworkStream peer = (await server.AcceptTcpClientAsync(new CancellationTokenSource(3000).Token)).GetStream();
         peer.ReadTimeout = 3000;
         TickUntil(() => connected && announced);
-        SingletonTemplate<GED>.Singleton.ED.removeListener(101004, onEvent);
+        SingletonTemplate<GED>.Singleton.ED.removeListener(NetworkManager.CONNECTED, onEvent);
 
         var sent = new SMessage((int)ReqCreate.MsgID.eMsgID, new ReqCreate { userId = "u1", name = "n" });
         MessageUtils.sendToServer(sent);
@@ -66,7 +66,7 @@ public class NetworkTests : IDisposable
         int port = ((IPEndPoint)server.LocalEndpoint).Port;
         server.Stop();
         bool failed = false;
-        MessageUtils.addNetworkListener(101006, m => failed = true);
+        MessageUtils.addNetworkListener(NetworkManager.CONNECT_FAILED, m => failed = true);
         NetworkManager.Singleton.connect("127.0.0.1", port, ServerType.GameServer);
         TickUntil(() => failed);
         Assert.False(NetworkManager.Singleton.isConnected());
