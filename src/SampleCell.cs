@@ -30,7 +30,7 @@ public class SampleCell {
 		cell.setDatas(sampleData);
 		if(size.HasValue)
 		{
-			((SampleCell)cell).mSize = size.Value;
+			cell.mSize = size.Value;
 		}
 		return cell;
 	}
