@@ -36,7 +36,7 @@ namespace ServerStandIn
             MemoryStream ms = new MemoryStream();
             ProtoBuf.Serializer.NonGeneric.Serialize(ms, msg);
             byte[] frame = NetFrame.Encode(GameServer.MsgId(msg.GetType()), ms.ToArray());
-            lock (mStream) { Write(mBatch ?? (Stream)mStream, frame); }
+            lock (mStream) { Write(mBatch ?? mStream, frame); }
             lock (mSent) { mSent.Add(msg.GetType().Name); }
         }
 
