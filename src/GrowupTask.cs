@@ -14,7 +14,7 @@ public class GrowupTask : ITask
     public GrowupTask() : base()
     {
         // Only levels 1 to this maximum get a bucket.
-        int level = BeanFactory.getGlobalBean((int)Global.C_GROWUP_LEVER_MAX).t_int_param;
+        int level = BeanFactory.getGlobalBean(Global.C_GROWUP_LEVER_MAX).t_int_param;
         taskMap = new Dictionary<int, List<TaskDataItem>>();
         allTask = new Dictionary<int, TaskDataItem>();
 

@@ -85,7 +85,7 @@ public class WindowGrowupTask : BaseUIChildWindow
     {
         List<SampleCell> cellList = new List<SampleCell>();
 
-        int level = BeanFactory.getGlobalBean((int)Global.C_GROWUP_LEVER_MAX).t_int_param;
+        int level = BeanFactory.getGlobalBean(Global.C_GROWUP_LEVER_MAX).t_int_param;
 
         // Pages hold exactly five levels, so any maximum not divisible by 5 hides the level strip
         // altogether.
