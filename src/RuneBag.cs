@@ -122,8 +122,8 @@ public class RuneBag
         List<RuneBagItem> list = new List<RuneBagItem>();
         foreach (RuneInfo info in infos)
         {
-            int runeId = (int)info.runeId;
-            int runeCount = (int)info.count;
+            int runeId = info.runeId;
+            int runeCount = info.count;
             RuneBagItem item = null;
             if (!allItems.TryGetValue(runeId, out item))
             {
