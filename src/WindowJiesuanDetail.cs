@@ -90,7 +90,7 @@ public class WindowJiesuanDetailItem : UIInterfaceItem
         setText("txt_score4", info.unLockCount.ToString());
         roleId = info.roleId;
         bool isShow = true;
-        switch ((ReqFightType)(int)SingletonTemplate<FightService>.Singleton.mapBattleInfo.getProperty().type)
+        switch ((ReqFightType)SingletonTemplate<FightService>.Singleton.mapBattleInfo.getProperty().type)
         {
             case ReqFightType.Solo:
             case ReqFightType.Team:
