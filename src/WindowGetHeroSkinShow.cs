@@ -56,7 +56,7 @@ public class WindowGetHeroSkinShow : BaseUIWindow {
         int id = hashTable.HashToInt("id");
         int time = hashTable.HashToInt("time");
 
-        // The default hero, skin 100111 and type 0 close the window at once without showing
+        // The default hero, skin 100111 and type Def close the window at once without showing
         // anything.
         if (blockDefHero(type,id))
         {
@@ -126,7 +126,7 @@ public class WindowGetHeroSkinShow : BaseUIWindow {
             return true;
         if (type == HeroSkinShow.Skin && id == 100111)
             return true;
-        if((int)type == 0)
+        if(type == HeroSkinShow.Def)
             return true;
         return false;
     }
