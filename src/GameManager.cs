@@ -309,7 +309,7 @@ public class GameManager : SingletonBehaviour<GameManager>
     {
         if (mStateMachine != null)
         {
-            CurrentState = (GameState)gameState;
+            CurrentState = gameState;
             mStateMachine.changeState((int)gameState, obj);
         }
     }
