@@ -54,7 +54,7 @@ public class WindowUpdateRes : MonoBehaviour
         {
             displaySize = 0.01f;
         }
-        value = (int)v;
+        value = v;
         mSdr_value.value = 0.0f;
 
         mTxt_value.text = String.Format("下载资源:{0}m/{1}m", 0, displaySize.ToString("F2"));
