@@ -42,8 +42,7 @@ public class JoySticker : SingletonBehaviour<JoySticker> {
 
   public bool isHitMe(Vector2 touchPos)
   {
-    bool b = true;
-    return b && mValidArea.Contains(touchPos);
+    return mValidArea.Contains(touchPos);
   }
 
   public void reset()
