@@ -64,8 +64,8 @@ public class WindowSigninToday : BaseUIWindow
   protected override void addListeners()
   {
     base.addListeners();
-    this.addButtonListener(this.mBtnClose, (UnityEngine.Events.UnityAction) (() => this.closeWindow()), true);
-    this.addButtonListener(this.btnGetLastAward, (UnityEngine.Events.UnityAction) (() => this.getMaxAward()), true);
+    this.addButtonListener(this.mBtnClose, (() => this.closeWindow()), true);
+    this.addButtonListener(this.btnGetLastAward, (() => this.getMaxAward()), true);
 
     // Event 101062 follows a sign-in and rebuilds the day grid and the button. Event 101063
     // follows a box claim and carries the box id in Data.
@@ -91,9 +91,9 @@ public class WindowSigninToday : BaseUIWindow
   {
     base.onShow();
     // initWindow runs before UISignBox.Init, which rebuilds the box strip and button on its own.
-    this.initWindow((BaseEvent) null);
+    this.initWindow(null);
     this.setGrandPrizeModel();
-    this.UISignBox.Init((object) null);
+    this.UISignBox.Init(null);
   }
 
     private void getMaxAward()
@@ -129,11 +129,11 @@ public class WindowSigninToday : BaseUIWindow
     List<SignInfo> signList = SingletonTemplate<SigninSystem>.Singleton.signList;
     int signedDayNum = SingletonTemplate<SigninSystem>.Singleton.getSignedDayNum();
     int count = signList.Count;
-    this.setText(this.mTxtSignRate, string.Format("{0}/{1}", (object) signedDayNum, (object) count));
+    this.setText(this.mTxtSignRate, string.Format("{0}/{1}", signedDayNum, count));
     List<SampleCell> userData = new List<SampleCell>();
     foreach (SignInfo info in signList)
     {
-      SampleCell @base = SampleCell.create<CellDailySignin>(this.mCellTodaySignin, (BaseWindow) this, new Vector2?(), (object) info);
+      SampleCell @base = SampleCell.create<CellDailySignin>(this.mCellTodaySignin, this, new Vector2?(), info);
       userData.Add(@base);
     }
     this.mCellTodaySignin.SetActive(false);
