@@ -30,18 +30,18 @@ public class WindowNewUserSignin : BaseUIWindow
   protected override void clearComponents()
   {
     base.clearComponents();
-    this.mContainerGridVertical = (SampleContainer) null;
-    this.mCellNewUserSignin = (GameObject) null;
-    this.uiModelPreview = (UIModelPreview) null;
-    this.mTxtTitle = (Text) null;
-    this.mBtnGetLastDay = (Button) null;
+    this.mContainerGridVertical = null;
+    this.mCellNewUserSignin = null;
+    this.uiModelPreview = null;
+    this.mTxtTitle = null;
+    this.mBtnGetLastDay = null;
         objShowGetSuc = null;
   }
 
   protected override void addListeners()
   {
     base.addListeners();
-    this.addButtonListener(this.mBtnGetLastDay, (UnityAction) (() => this.onBtnGetLastDayClick()), true);
+    this.addButtonListener(this.mBtnGetLastDay, (() => this.onBtnGetLastDayClick()), true);
     // Event 101064 follows a new-player claim with the day id in Data. Both handlers run on every
     // claim, and the full grid is rebuilt each time.
     SingletonTemplate<GED>.Singleton.ED.addListener(101064, new Action<BaseEvent>(this.showGetSucAnmin));
@@ -71,7 +71,7 @@ public class WindowNewUserSignin : BaseUIWindow
   protected override void onShow()
   {
     base.onShow();
-    this.initWindow((BaseEvent) null);
+    this.initWindow(null);
     initLastAward();
   }
 
@@ -84,7 +84,7 @@ public class WindowNewUserSignin : BaseUIWindow
       // Day 7 is kept out of the grid and shown as the featured model with its own button.
       if (info.id == 7)
         continue;
-      SampleCell @base = SampleCell.create<CellNewUserSignin>(this.mCellNewUserSignin, (BaseWindow) this, new Vector2?(), (object) info);
+      SampleCell @base = SampleCell.create<CellNewUserSignin>(this.mCellNewUserSignin, this, new Vector2?(), info);
       userData.Add(@base);
     }
     this.mCellNewUserSignin.SetActive(false);
