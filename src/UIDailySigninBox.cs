@@ -22,8 +22,8 @@ public class UIDailySigninBox : UIInterfaceItem
     base.Init(param);
     this.init();
     // Passing null is safe here, since both handlers ignore the event argument.
-    this.setBtnText((BaseEvent) null);
-    this.creatSignBox((BaseEvent) null);
+    this.setBtnText(null);
+    this.creatSignBox(null);
   }
 
     private void init()
@@ -31,7 +31,7 @@ public class UIDailySigninBox : UIInterfaceItem
         slider = getComponent<Slider>(7);
         objPrice = getGameobject("ins_repairPrice");
 
-        this.addButtonListener("btnSignin", (UnityAction)(() => this.reqSign()), true);
+        this.addButtonListener("btnSignin", (() => this.reqSign()), true);
         txtBtnSign = getComponent<RectTransform>("txtBtn");
     }
 
@@ -55,7 +55,7 @@ public class UIDailySigninBox : UIInterfaceItem
         else
         {
           string typeString = SingletonTemplate<PlayerInfo>.Singleton.getMoneyStringNameByType(moneyType);
-          SingletonTemplate<PublicWindowManager>.Singleton.openTipWindow(string.Format("玩家[{0}]额度不足,补签失败~", (object) typeString));
+          SingletonTemplate<PublicWindowManager>.Singleton.openTipWindow(string.Format("玩家[{0}]额度不足,补签失败~", typeString));
         }
       }
       else
@@ -68,7 +68,7 @@ public class UIDailySigninBox : UIInterfaceItem
   public void setBtnText(BaseEvent e = null)
   {
     this.creatSignRate();
-    this.creatSignBox((BaseEvent) null);
+    this.creatSignBox(null);
     // The three branches are exclusive. Once the button is made non-interactable, no branch here
     // enables it again, even if a missed day shows up later in this window.
     if (!SingletonTemplate<SigninSystem>.Singleton.todayIsSigned())
@@ -117,7 +117,7 @@ public class UIDailySigninBox : UIInterfaceItem
     // by the window, not as a cell.
     for (int index = 0; index < thisMonthBox.Count - 1; ++index)
     {
-      SampleCell @base = SampleCell.create<CellDailySigninBox>(objCell, this.baseWindow, new Vector2?(), (object) thisMonthBox[index]);
+      SampleCell @base = SampleCell.create<CellDailySigninBox>(objCell, this.baseWindow, new Vector2?(), thisMonthBox[index]);
       userData.Add(@base);
     }
     // The template cell is hidden after cloning so that only the created cells show.
