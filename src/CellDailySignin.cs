@@ -65,7 +65,7 @@ public class CellDailySignin : SampleUICell
       string s = strArray[1];
       t_itemBean itemBean = BeanFactory.getItemBean(id);
       Res.Singleton.SetImageSprite(this.mImgItemIcon, itemBean.t_icon);
-      this.setText(this.mTxtNum, string.Format("X{0}", (object) s));
+      this.setText(this.mTxtNum, string.Format("X{0}", s));
     }
 
         // State 2 shows the make-up mark and state 1 the signed mark; state 0 shows neither.
