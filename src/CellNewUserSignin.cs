@@ -2,7 +2,6 @@ using Data.Beans;
 using Message;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Events;
 public class CellNewUserSignin : SampleUICell
 {
 

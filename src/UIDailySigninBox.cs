@@ -2,7 +2,6 @@ using Data.Beans;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Events;
 using Message;
 
 
