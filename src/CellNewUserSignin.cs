@@ -23,8 +23,8 @@ public class CellNewUserSignin : SampleUICell
   {
         base.addListeners();
         this.initComponents();
-        this.addButtonListener(this.mBtnGet, (() => this.onBtnGetClick()), true);
-        this.addButtonListener(this.btnIcon, (() => this.onBtnIcon()), true);
+        this.addButtonListener(this.mBtnGet, () => this.onBtnGetClick(), true);
+        this.addButtonListener(this.btnIcon, () => this.onBtnIcon(), true);
   }
 
     /// <summary>

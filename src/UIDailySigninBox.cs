@@ -30,7 +30,7 @@ public class UIDailySigninBox : UIInterfaceItem
         slider = getComponent<Slider>(7);
         objPrice = getGameobject("ins_repairPrice");
 
-        this.addButtonListener("btnSignin", (() => this.reqSign()), true);
+        this.addButtonListener("btnSignin", () => this.reqSign(), true);
         txtBtnSign = getComponent<RectTransform>("txtBtn");
     }
 

@@ -40,7 +40,7 @@ public class WindowNewUserSignin : BaseUIWindow
   protected override void addListeners()
   {
     base.addListeners();
-    this.addButtonListener(this.mBtnGetLastDay, (() => this.onBtnGetLastDayClick()), true);
+    this.addButtonListener(this.mBtnGetLastDay, () => this.onBtnGetLastDayClick(), true);
     // Event 101064 follows a new-player claim with the day id in Data. Both handlers run on every
     // claim, and the full grid is rebuilt each time.
     SingletonTemplate<GED>.Singleton.ED.addListener(101064, new Action<BaseEvent>(this.showGetSucAnmin));

@@ -64,8 +64,8 @@ public class WindowSigninToday : BaseUIWindow
   protected override void addListeners()
   {
     base.addListeners();
-    this.addButtonListener(this.mBtnClose, (() => this.closeWindow()), true);
-    this.addButtonListener(this.btnGetLastAward, (() => this.getMaxAward()), true);
+    this.addButtonListener(this.mBtnClose, () => this.closeWindow(), true);
+    this.addButtonListener(this.btnGetLastAward, () => this.getMaxAward(), true);
 
     // Event 101062 follows a sign-in and rebuilds the day grid and the button. Event 101063
     // follows a box claim and carries the box id in Data.
