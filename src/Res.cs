@@ -53,10 +53,7 @@ public class Res : SingletonTemplate<Res>
     /// <param name="rotation"></param>
     public GameObject InstantiateEffcet(string name, Vector3? pos = null, Quaternion? rotation = null)
     {
-        GameObject effect = ModelAssetManager.Singleton.InstantiateModel(name);
-        if (effect != null && pos.HasValue) effect.transform.position = pos.Value;
-        if (effect != null && rotation.HasValue) effect.transform.rotation = rotation.Value;
-        return effect;
+        return InstantiateModel(name, pos, rotation);
     }
 
     public GameObject InstantiateEffcet(int resID)
