@@ -105,7 +105,7 @@ public class CellLevelTask : SampleUICell
         {
             setText(mTxtAwardNum, string.Format("X{0}", data.bean.t_award_money.ToString()));
 
-            SingletonTemplate<Res>.Singleton.SetImageSprite(mImgAward16, SingletonTemplate<PlayerInfo>.Singleton.getMoneyStringNameByType((MoneyType)data.bean.t_award_money_type));
+            SingletonTemplate<Res>.Singleton.SetImageSprite(mImgAward16, SingletonTemplate<PlayerInfo>.Singleton.getMoneyImgNameByType((MoneyType)data.bean.t_award_money_type));
         }
         else
         {
