@@ -125,7 +125,7 @@ public class WindowJiesuan : BaseUIWindow
     }
 
     /// <summary>
-    /// Returns the first member of the player's own camp, or null when the camp has no members.
+    /// Returns the player's own entry in their camp, or null when the camp does not list the player.
     /// </summary>
     private Message.BattleRoleInfo GetSelfInfo()
     {
@@ -133,7 +133,10 @@ public class WindowJiesuan : BaseUIWindow
         long roleId = SingletonTemplate<PlayerInfo>.Singleton.roleId;
         foreach (var item in list.members)
         {
-            return item;
+            if (item.roleId == roleId)
+            {
+                return item;
+            }
         }
         return null;
     }
