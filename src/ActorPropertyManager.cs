@@ -32,4 +32,13 @@ public class ActorPropertyManager
         listeners.TryGetValue(type, out call);
         listeners[type] = call + callback;
     }
+
+    public void RemoveListeners(ActorPropertyType type, Action<long> callback)
+    {
+        Action<long> call;
+        if (listeners.TryGetValue(type, out call))
+        {
+            listeners[type] = call - callback;
+        }
+    }
 }

@@ -68,6 +68,11 @@ public class battleHpBar : BaseBehaviour
 
 	protected override void OnDestroy()
 	{
+		if (mActor != null)
+		{
+			mActor.mPropertyManager.RemoveListeners(ActorPropertyType.HP, onChangeValueHp);
+			mActor.mPropertyManager.RemoveListeners(ActorPropertyType.MP, onChangeValueMp);
+		}
 		mImgHP = null;
 		mImgMp = null;
 		mTxtName = null;
