@@ -546,8 +546,7 @@ public class HeadImgManager : SingletonTemplate<HeadImgManager>
         if (www.isDone && www.error.isNullOrEmpty())
         {
             // The 128x128 size is only a starting size: LoadImageIntoTexture resizes the texture
-            // to the downloaded image. Sprite creation below always cuts a 128x128 rect, so larger
-            // images are cropped and smaller ones raise an error in Sprite.Create.
+            // to the downloaded image, and sprites are later cut to the whole image.
             Texture2D texture = new Texture2D(128, 128);//创建空的纹理  
             www.LoadImageIntoTexture(texture);//附给空纹理
             byte[] pngData = texture.EncodeToPNG();
@@ -586,16 +585,16 @@ public class HeadImgManager : SingletonTemplate<HeadImgManager>
     private void isEqualLocalData(long roleId, string newurl)
     {
         Initialize();
-        if (File.Exists(filePate + roleId) && headMap.ContainsKey(roleId))
+        if (File.Exists(filePate + roleId) && headMap.ContainsKey(roleId.ToString()))
         {
-            string str = headMap[roleId].ToString();
+            string str = headMap[roleId.ToString()].ToString();
             // The old image is looked up under a file named after the old url, while images are
             // saved under the role id. The cached file for the role is overwritten on the next
             // successful download.
             if (str != newurl&&File.Exists(filePate + str))
             {
                 File.Delete(filePate + str);
-                headMap.Remove(roleId);
+                headMap.Remove(roleId.ToString());
             }
         }
     }
@@ -603,13 +602,12 @@ public class HeadImgManager : SingletonTemplate<HeadImgManager>
     private void writeDataToJson(long roleId, string url)
     {
         Initialize();
-        // Entries are looked up by a string key but added with a long key, and entries loaded from
-        // JSON may have either key type. The same role can therefore appear under two keys, and
-        // ContainsKey(roleId) in isEqualLocalData does not match a string key.
+        // Entries are keyed by the role id as a string, the form the keys take when the map is
+        // read back from JSON.
         if (headMap.ContainsKey(roleId.ToString()))
         headMap[roleId.ToString()] = url;
         else {
-            headMap.Add(roleId, url);
+            headMap.Add(roleId.ToString(), url);
         }
 
     }
@@ -672,7 +670,7 @@ public class HeadImgManager : SingletonTemplate<HeadImgManager>
 
     public Sprite Texture2dToSprite(Texture2D tex)
     {
-        Sprite sprite = Sprite.Create(tex, new Rect(0, 0, 128, 128), Vector2.zero);
+        Sprite sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), Vector2.zero);
         return sprite;
     }
 

@@ -159,6 +159,23 @@ public class ProfileTests
     }
 
     [Fact]
+    public void AnUploadedHeadAfterTheLoginsDownloadIsKeptWholeAtItsOwnSize()
+    {
+        using (var game = new GameSession())
+        {
+            string photo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+            System.IO.File.WriteAllBytes(photo, new Texture2D(64, 64).EncodeToPNG());
+            OpenProfile(game, r => { r.HeadUrl = photo; r.HeadType = 1; });
+            game.RunUntil(() => HeadImgManager.Singleton.getSelfUrlHead() != null, "the login's download");
+            // An upload's new address for the same role downloads again in the same session.
+            PlayerInfo.Singleton.setHeadUrl(photo);
+            game.Run(0.5f);
+            Assert.Empty(game.Exceptions);
+            Assert.Equal(64, HeadImgManager.Singleton.getSelfUrlHead().rect.width);
+        }
+    }
+
+    [Fact]
     public void SexHeadVoiceAndMood()
     {
         using (var game = new GameSession())
