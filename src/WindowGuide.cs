@@ -222,6 +222,7 @@ public class WindowGuide : BaseUIWindow
         {
             obj_arrow.transform.SetParent(mInterface.transform);
             obj_ui.transform.parent = obj_uiOldParent.transform;
+            obj_uiOldParent.getOrAddComponent<GameObjectDestroyNotify>().AddDestryCallback(null);
         }
         // t_param is a scene path for GameObject.Find; when nothing matches, the step has no
         // highlight and SetArrowDir hides the arrow.
@@ -367,7 +368,12 @@ public class WindowGuide : BaseUIWindow
         obj_point.transform.position = worldPos;
 
         targetMapPoint = new MapPoint(posArr[0], posArr[1]);
-
+        // Without the main player yet there is no start cell for the arrow; MapGuideUpdate waits
+        // for the player.
+        if (mActor == null)
+        {
+            return;
+        }
 
         MapPoint playerMapPoint = SingletonTemplate<MapManager>.Singleton.PositionToPoint(mActor.TransformExt.position);
 
@@ -429,11 +435,8 @@ public class WindowGuide : BaseUIWindow
 
         if (SingletonTemplate<MapManager>.Singleton.WorldPointEqualsMapPoint(mActor.TransformExt.position, targetMapPoint))
         {
-            // The step is advanced before this step's markers are cleaned up. obj_point and
-            // arrawEffect are still this step's objects because the next step's Guide does not
-            // replace them unless it is a type 2 step.
-            FinishedStep(null);
-
+            // This step's markers are cleaned up before the step is advanced, since a type 2 next
+            // step puts its own markers in obj_point and arrawEffect.
             if (obj_point != null)
             {
                 SingletonTemplate<Res>.Singleton.destroy(obj_point, true);
@@ -442,6 +445,7 @@ public class WindowGuide : BaseUIWindow
             {
                 SingletonTemplate<Res>.Singleton.destroy(arrawEffect, true);
             }
+            FinishedStep(null);
 
             if (JoystickConsole.instance != null)
             {
