@@ -128,7 +128,7 @@ public class MatchTests
     }
 
     [Fact]
-    public void AnInviteeAcceptsInItsWindowAndTheLeaderStartsTheTeamsMatch()
+    public void AnInviteeAcceptsInItsWindowAndTheLeaderStartsTheTeamsMatchWhoseResultShowsThePlayersOwnRow()
     {
         using (var game = new GameSession())
         {
@@ -149,6 +149,23 @@ public class MatchTests
                 leader.Send(new Message.ReqMatch { type = (int)ReqFightType.Team });
                 game.RunUntil(() => BattleSteps.Open("WindowReadyScreen"), "the ready screen");
                 Assert.Contains("txt_name \"boss\"", game.Screen());
+                leader.Send(new Message.ReqReady { ready = true });
+                game.Click("WindowReadyScreen/btn_ready");
+                game.RunUntil(() => leader.Has<Message.ResMapAllInfo>(), "the battle's map");
+                leader.Send(new Message.ReqLoadMapState { amount = 100 });
+                game.RunUntil(() => BattleSteps.Open("WindowBattling") && BattleSteps.Open("WindowJoystick"), "the battle");
+                game.Run(0.5f);
+                // Along the top row and down into the enemy corner (6,4): a bubble there traps the robots around it, and walking back down finishes those at (6,3) and (6,4).
+                BattleSteps.Walk(game, 1, 0, 2.5f);
+                BattleSteps.Walk(game, 0, -1, 1.5f);
+                game.Click("WindowBattling/ins_opt/btnBoom");
+                BattleSteps.Walk(game, 0, 1, 0.8f);
+                game.RunUntil(() => SingletonTemplate<PlayerManager>.Singleton.getAllActor().Count(a => a.getCurState() == ActorState.Floating) >= 2, "the robots trapped");
+                BattleSteps.Walk(game, 0, -1, 1.2f);
+                game.RunUntil(() => BattleSteps.Open("WindowJiesuan"), "the result window");
+                game.Run(0.5f);
+                // The leader comes first in the camp; the kills shown are the player's.
+                Assert.Contains("txt_killCount \"2\"", game.Screen());
                 Assert.Empty(game.Exceptions);
             }
         }

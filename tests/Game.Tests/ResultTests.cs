@@ -70,42 +70,4 @@ public class ResultTests
             Assert.Empty(game.Exceptions);
         }
     }
-
-    [Fact]
-    public void ATeamResultShowsThePlayersOwnRowWhenTheLeaderIsListedFirst()
-    {
-        using (var game = new GameSession())
-        {
-            game.EnterMainScreen();
-            using (var leader = new Peer(game, "boss"))
-            {
-                leader.Send(new Message.ReqStartTeam());
-                game.RunUntil(() => leader.Has<Message.ResTeamInfo>(), "the leader's team");
-                leader.Send(new Message.ReqTeamInvite { roleId = PlayerInfo.Singleton.roleId });
-                game.RunUntil(() => BattleSteps.Open("WindowFightInvite"), "the invite window");
-                game.Click("WindowFightInvite/btnYes");
-                game.RunUntilShown("WindowTeamFight");
-                leader.Send(new Message.ReqMatch { type = (int)ReqFightType.Team });
-                game.RunUntil(() => BattleSteps.Open("WindowReadyScreen"), "the ready screen");
-                leader.Send(new Message.ReqReady { ready = true });
-                game.Click("WindowReadyScreen/btn_ready");
-                game.RunUntil(() => leader.Has<Message.ResMapAllInfo>(), "the battle's map");
-                leader.Send(new Message.ReqLoadMapState { amount = 100 });
-                game.RunUntil(() => BattleSteps.Open("WindowBattling") && BattleSteps.Open("WindowJoystick"), "the battle");
-                game.Run(0.5f);
-                // Along the top row and down into the enemy corner (6,4): a bubble there traps the robots around it, and walking back down finishes those at (6,3) and (6,4).
-                BattleSteps.Walk(game, 1, 0, 2.5f);
-                BattleSteps.Walk(game, 0, -1, 1.5f);
-                game.Click("WindowBattling/ins_opt/btnBoom");
-                BattleSteps.Walk(game, 0, 1, 0.8f);
-                game.RunUntil(() => SingletonTemplate<PlayerManager>.Singleton.getAllActor().Count(a => a.getCurState() == ActorState.Floating) >= 2, "the robots trapped");
-                BattleSteps.Walk(game, 0, -1, 1.2f);
-                game.RunUntil(() => BattleSteps.Open("WindowJiesuan"), "the result window");
-                game.Run(0.5f);
-                // The leader comes first in the camp; the kills shown are the player's.
-                Assert.Contains("txt_killCount \"2\"", game.Screen());
-                Assert.Empty(game.Exceptions);
-            }
-        }
-    }
 }
